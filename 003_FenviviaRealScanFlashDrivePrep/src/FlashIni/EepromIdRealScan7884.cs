@@ -1,0 +1,31 @@
+namespace Fenvivia.RealScan.FlashDrivePrep.FlashIni
+{
+    /// <summary>
+    /// Model for one EEPROM section. It adds a Name to the shared push, pull and definition-file
+    /// fields.
+    /// </summary>
+    public class EepromIdRealScan7884: EepromIdSection
+    {
+        #region Data Members
+
+        protected string name;
+
+        #endregion
+
+        #region Constructor
+
+        public EepromIdRealScan7884() { }
+
+        #endregion
+
+        #region Properties
+
+        public string Name
+        {
+            get { return name; }
+            set { name = value; }
+        }
+
+        #endregion
+    }
+}
