@@ -15,11 +15,12 @@ namespace Fenvivia.RealScan.FlashDrivePrep.Tests
     {
         public readonly string Path;
 
-        public TestFolder()
+        public TestFolder(bool openLog = true)
         {
             Path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "fdp" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(Path);
-            Logger.OpenConfigFile(Path);
+            if (openLog)
+                Logger.OpenConfigFile(Path);
         }
 
         public string File(string name)

@@ -571,9 +571,9 @@ namespace Fenvivia.RealScan.Utilities
                         {
                             Logger.Log(Logger.Info, "Drive " + driveName + " [Removable Drive Type]");
                             string vol = GetVolumeInformation(driveName);
-                            // Each entry is the drive name, a backslash, then the volume label,
+                            // Each entry is the drive name, the path separator, then the volume label,
                             // for example E:\LABEL, or E:\ when the drive has no label.
-                            string fullpath_filename = driveName + "\\" + vol;
+                            string fullpath_filename = driveName + System.IO.Path.DirectorySeparatorChar + vol;
 
                             driveList.Add(fullpath_filename);
                             Logger.Log(Logger.Info, "Adding drive [ " + fullpath_filename + " ] to list.");
@@ -651,7 +651,7 @@ namespace Fenvivia.RealScan.Utilities
                         {
                             Logger.Log(Logger.Info, "Drive " + driveName + " [Removable Drive Type]");
                             string vol = GetVolumeInformation(driveName);
-                            string fullpath_filename = driveName + "\\" + vol;
+                            string fullpath_filename = driveName + System.IO.Path.DirectorySeparatorChar + vol;
 
                             driveList.Add(fullpath_filename);
                             Logger.Log(Logger.Info, "Adding drive [ " + fullpath_filename + " ] to list.");
