@@ -1,6 +1,5 @@
 namespace Fenvivia.RealScan.FlashDrivePrep
 {
-    using IniFile;
 
     using System;
     using System.Collections.Generic;
@@ -9,12 +8,9 @@ namespace Fenvivia.RealScan.FlashDrivePrep
     using System.Resources;
     using System.Windows.Forms;
 
-    using Fenvivia.RealScan.FlashDrivePrep.Constants;
     using Fenvivia.RealScan.FlashDrivePrep.Utilities;
     using Fenvivia.RealScan.Utilities;
     using System.Drawing;
-    using Fenvivia.RealScan.Utilities.Constants;
-    using Fenvivia.RealScan.FlashDrivePrep.Pdf2Png;
 
     /// <summary>
     /// Flash Drive Preparation Application

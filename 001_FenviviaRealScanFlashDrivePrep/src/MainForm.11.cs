@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Fenvivia.RealScan.Utilities;
-using Fenvivia.RealScan.Plugin.FlashIni;
 using System.Runtime.InteropServices; // DLL support
 using System.Collections; // ArrayList support
 using System.IO;
@@ -17,147 +16,6 @@ namespace Fenvivia.RealScan.FlashDrivePrep
     public partial class MainForm : System.Windows.Forms.Form
     {
         #region User Forms Components
-        private Panel headerPanel;
-        private PictureBox UsbLogoPictureBox;
-        private TabControl mainTabControl;
-        private TabPage targetScannerTabPage;
-        private Panel otherScannerSettingsPreviewPanel;
-        private PictureBox Label7884PicBox;
-        private PictureBox Label7874PicBox;
-        private PictureBox Label7878PicBox;
-        /// <summary>
-        /// Sits beside the middle preview row (y 86) and starts hidden. Navigator84Panelb instead
-        /// sits at the top row (y 2), in the same place as Navigator78Panel.
-        /// </summary>
-        private Panel Navigator84Panela;
-        private Panel Navigator84Panelb;
-        /// <summary>
-        /// Starts hidden, beside the bottom preview row (y 170).
-        /// </summary>
-        private Panel Navigator74Panel;
-        private Panel Navigator78Panel;
-        /// <summary>
-        /// The three preview rows are 84 pixels apart (y 0, 84, 168). Each row's firmware and
-        /// parameter icons sit at row + 24 and row + 46.
-        /// </summary>
-        private PictureBox Scanner74PreviewPictureBox;
-        private PictureBox Scanner84PreviewPictureBox;
-        private PictureBox Scanner78PreviewPictureBox;
-        private PictureBox Pm74DownloadPictureBox;
-        private PictureBox Pm84DownloadPictureBox;
-        private PictureBox Pm78DownloadPictureBox;
-        private PictureBox Fw74DownloadPictureBox;
-        private PictureBox Fw84DownloadPictureBox;
-        private PictureBox Fw78DownloadPictureBox;
-        private PictureBox Fw74PictureBox;
-        private PictureBox Fw84PictureBox;
-        private PictureBox Fw78PictureBox;
-        private PictureBox Pm74PictureBox;
-        private PictureBox Pm84PictureBox;
-        private PictureBox Pm78PictureBox;
-        private Label Scanner7874PreviewLabel;
-        private Label Scanner7884PreviewLabel;
-        private Label Scanner7878PreviewLabel;
-        private PictureBox progressBarPicBox1;
-        private PictureBox parameterIconPictureBox;
-        private PictureBox firmwareLinkPictureBox;
-        private PictureBox firmwareIconPictureBox;
-        private Label parametersSectionLabel;
-        private Label firmwareSectionLabel;
-        /// <summary>
-        /// Items are added in the order Scanner7878, Scanner7884, Scanner7874. firmwareBinComboBox
-        /// lists its defaults in the same order, so reordering one list without the other breaks
-        /// any index pairing between them.
-        /// </summary>
-        private ComboBox pxaScannersComboBox;
-        private GroupBox extractScannerParametersGroupBox;
-        private TextBox extractParameterFilenameTextBox;
-        private Label extractScannerParameterFilenameLabel;
-        private CheckBox pullParametersCheckBox;
-        private GroupBox extractScannerFirmwareGroupBox;
-        private TextBox extractFirmwareFilenameTextBox;
-        private Label extractScannerFirmwareFilenameLabel;
-        private CheckBox pullFirmwareCheckBox;
-        private GroupBox updateScannerParametersGroupBox;
-        private Button browseOrAddParameterBinButton;
-        private ComboBox parameterBinComboBox;
-        private Label enterScannerParametersFilenameLabel;
-        private CheckBox pushParametersCheckBox;
-        private GroupBox updateScannerFirmwareGroupBox;
-        private Button browseOrAddFirmwareBinButton;
-        private ComboBox firmwareBinComboBox;
-        private Label enterScannerFirmwareFilenameLabel;
-        private CheckBox pushFirmwareCheckBox;
-        private CheckBox sectionOverrideCheckBox;
-        private CheckBox flashOverrideCheckBox;
-        /// <summary>
-        /// Starts with the 7878 image, which matches the first item in pxaScannersComboBox.
-        /// </summary>
-        private PictureBox scannerConfiguredPictureBox;
-        private PictureBox progressBarPicBox2;
-        private TabPage cloneAndMemoryDumpTabPage;
-        private Label memoryDumpSectionLabel;
-        private Label cloneModeSectionLabel;
-        private GroupBox memoryDumpGroupBox;
-        /// <summary>
-        /// Starts disabled, so no tally clearing can be chosen until code enables it.
-        /// </summary>
-        private CheckBox clearTalliesCheckBox;
-        private CheckBox memoryDumpCheckBox;
-        private GroupBox scannerCloningGroupBox;
-        /// <summary>
-        /// Starts checked and disabled, so purge is selected by default and the user cannot clear
-        /// it until code enables the box.
-        /// </summary>
-        private CheckBox purgeCloneCheckBox;
-        private CheckBox eepromCloneParameterCheckBox;
-        private CheckBox firmwareCloneParameterCheckBox;
-        private Label label1;
-        private Label parametersToBeClonedLabel;
-        private TabPage fileViewerTabPage;
-        private GroupBox scannerMemoryDumpFilesGroupBox;
-        private Button deleteAllScannerDumpButton;
-        private Button deleteScannerDumpButton;
-        private Button viewScannerDumpButton;
-        private ComboBox dumpFilesInFlashDriveComboBox;
-        private Label dumpFilesInFlashDriveLabel;
-        private GroupBox scannerLogFilesGroupBox;
-        private Button deleteAllScannerLogButton;
-        private Button deleteScannerLogButton;
-        private Button viewScannerLogButton;
-        private ComboBox logFilesInFlashDriveComboBox;
-        private Label logFilesInFlashDriveLabel;
-        private Label logsAndDumpsSectionLabel;
-        private Button cancelButton;
-        private Button prepFlashDriveButton;
-        /// <summary>
-        /// Starts disabled, so there is nothing to confirm until code enables it.
-        /// </summary>
-        private Button confirmChangesButton;
-        private ToolStripMenuItem helpToolStripMenuItem;
-        private ToolStripMenuItem topicsToolStripMenuItem;
-        private ToolStripMenuItem aboutToolStripMenuItem;
-        private ToolStripMenuItem viewToolStripMenuItem;
-        private ToolStripMenuItem applicationLogToolStripMenuItem;
-        private ToolTip flashDrivePrepTooltip;
-        private OpenFileDialog openFirmwareDialog;
-        private OpenFileDialog openParametersDialog;
-        private ErrorProvider firmwareFilenameErrorProvider;
-        private ErrorProvider parameterFilenameErrorProvider;
-        private PictureBox headearAndTabCtrlSeparatorPicBox;
-        private PictureBox flashDriveImagePictureBox;
-        private PictureBox appLogPictureBox;
-        private LinkLabel aboutLinkLabel;
-        private LinkLabel helpLinkLabel;
-        private LinkLabel appLogLinkLabel;
-        private PictureBox aboutPictureBox;
-        private PictureBox helpPictureBox;
-        /// <summary>
-        /// Starts hidden, and the same goes for RefreshLogsButton. Their click handlers are
-        /// reachable only after code makes them visible.
-        /// </summary>
-        private Button RefreshDumpsButton;
-        private Button RefreshLogsButton;
         
         #endregion
 
@@ -496,6 +354,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
             this.otherScannerSettingsPreviewPanel.Name = "otherScannerSettingsPreviewPanel";
             this.otherScannerSettingsPreviewPanel.Size = new System.Drawing.Size(200, 157);
             this.otherScannerSettingsPreviewPanel.TabIndex = 9;
+            this.otherScannerSettingsPreviewPanel.MouseHover += new System.EventHandler(this.otherScannerSettingsPreviewPanel_MouseHover);
             this.flashDrivePrepTooltip.SetToolTip(this.otherScannerSettingsPreviewPanel, "Preview of scanner flash drive configuration...");
             // 
             // Label7884PicBox

@@ -6,12 +6,7 @@ using System.Net.NetworkInformation;
 using System.Security.Principal;
 
 using Fenvivia.RealScan.Utilities;
-using Fenvivia.RealScan.Utilities.LogConstants;
-using Fenvivia.RealScan.Utilities.MappedDrive;
-using Fenvivia.RealScan.Utilities.NetworkUtilities;
-using Fenvivia.RealScan.Utilities.Collector;
 using Fenvivia.RealScan.FlashDrivePrep.FlashIni;
-using Fenvivia.RealScan.FlashDrivePrep.FlashFileProperties;
 using Fenvivia.RealScan.FlashDrivePrep.Utilities;
 
 namespace Fenvivia.RealScan.FlashDrivePrep
@@ -86,10 +81,19 @@ namespace Fenvivia.RealScan.FlashDrivePrep
             CloneAndMemoryDump = 1,
             FileViewer = 2
         }
+
+        /// <summary>
+        /// The drive dialog's answer: Attached is its Submit.
+        /// </summary>
+        public enum FlashDrive
+        {
+            Attached = FlashDriveDetectorForm.Submit
+        }
         #endregion
 
         #region Fields
         static int exitCounter = 0;
+        public static System.Reflection.Assembly currentProgramAssem = null;      // The program's assembly, which holds the embedded images.
         /// <summary>
         /// These names are public static and not readonly, so any code can reassign them at run
         /// time.
@@ -100,10 +104,6 @@ namespace Fenvivia.RealScan.FlashDrivePrep
 
         // Configuration of the user drive, either in default or cloning mode.
         public static FlashDriveIni userFlashDriveConfiguration = null;                // Holds the user configuration either in default or cloning mode.
-        /// <summary>
-        /// Null until a configuration is loaded; check before use.
-        /// </summary>
-        public static FlashDriveIni active = null;                                     // Current configuration object which have the same content of the flash ini currently used.
                                                                                        /*
                                                                                         * Cloning and Default objects replicate the default and cloning file contents,
                                                                                         * named default.bak and cloning.bak.

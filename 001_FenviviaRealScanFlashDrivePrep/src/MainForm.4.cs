@@ -9,7 +9,6 @@ namespace Fenvivia.RealScan.FlashDrivePrep
    using System.Windows.Forms;
    using System.Configuration.Assemblies;
    using Fenvivia.RealScan.FlashDrivePrep.Utilities;
-   using Fenvivia.RealScan.FlashDrivePrep.RealScanRegistry;
    using Fenvivia.RealScan.FlashDrivePrep.FlashIni;
    using Fenvivia.RealScan.Utilities;
    #endregion

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.IO;
 using Fenvivia.RealScan.FlashDrivePrep.FlashIni;
-using Fenvivia.RealScan.FlashDrivePrep.Validations;
 using Fenvivia.RealScan.FlashDrivePrep.Utilities;
 using System.Collections.Generic;
 using System.Diagnostics;

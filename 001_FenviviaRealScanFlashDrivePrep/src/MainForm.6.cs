@@ -13,65 +13,8 @@ namespace Fenvivia.RealScan.FlashDrivePrep
 {
     public partial class MainForm : Form
     {
-        /// <summary>
-        /// The reflected assembly handle starts out null.
-        /// </summary>
-        private System.Reflection.Assembly a = null;
-        private ProgressFeedbackForm progressFeedback = null;
-        private bool cloningFlag = false;
-        private bool hasConfirmedFirmwareCloning = false;
-        private bool hasConfirmedEepromCloning = false;
-        private bool firmwareCloning = false;
-        private bool eepromCloning = false;
-        private bool save7878OkFlag = false;
-        private bool save7884OkFlag = false;
-        private bool save7874OkFlag = false;
-        private bool pushFirmwareInvalid = false;
-        private bool ignoreFirmwareAndParametersMutex = false;
-        private bool cancelTabChange = false;
-        /// <summary>
-        /// These members are static, so every instance of the form shares them.
-        /// </summary>
-        public static bool isDriveDetached = false;
-        public static string selectedScanner = string.Empty;
-        FenviviaRealScanIniProfiler p = new FenviviaRealScanIniProfiler();
 
-        TabPage firstTabPage = null;
-        string prevScanner = string.Empty;
-        private const string Scanner7878 = "7878";
-        private const string Scanner7884 = "7884";
-        private const string Scanner7874 = "7874";
-        private TabControl mainTabControl;
-        private Button confirmChangesButton;
-        private CheckBox eepromCloneParameterCheckBox;
-        private CheckBox firmwareCloneParameterCheckBox;
-        private ComboBox pxaScannersComboBox;
-        private ComboBox firmwareBinComboBox;
-        private CheckBox pushFirmwareCheckBox;
-        private CheckBox purgeCloneCheckBox;
-        private Panel otherScannerSettingsPreviewPanel;
-        private Panel Navigator84Panela;
-        private Panel Navigator84Panelb;
-        private Panel Navigator74Panel;
-        private Panel Navigator78Panel;
-        private PictureBox Scanner74PreviewPictureBox;
-        private PictureBox Scanner84PreviewPictureBox;
-        private PictureBox Scanner78PreviewPictureBox;
-        private PictureBox Label7874PicBox;
-        private PictureBox Label7878PicBox;
-        private PictureBox Label7884PicBox;
-        static int exitCounter = 0;
 
-        /// <summary>
-        /// The user's editable copy of the drive configuration. It is compared against active to
-        /// find unsaved changes.
-        /// </summary>
-        public static FlashDriveIni userFlashDriveConfiguration = null;
-        /// <summary>
-        /// The configuration as loaded from the drive. It serves as the baseline for comparisons
-        /// and for discarding edits.
-        /// </summary>
-        public static FlashDriveIni active = null;
 
         #region GUI Control Events
         /// <summary>

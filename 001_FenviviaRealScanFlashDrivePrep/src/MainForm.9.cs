@@ -197,7 +197,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
                         Logger.Log(Logger.Info, "Copying Clone Template to UserFlashDriveConfiguration...");
                         // The user configuration is replaced by the clone template. Only the clone
                         // flags set just below are layered on top of it.
-                        iniTool.CleanAndCopyConfiguration(cloneTemplate, ref userFlashDriveConfiguration);
+                        p.CleanAndCopyConfiguration(cloneTemplate, ref userFlashDriveConfiguration);
 
                         if (firmwareCloning)
                         {
@@ -260,7 +260,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
                         // The configuration round-trips: user to active, then PortType is
                         // normalized, then active back to user. This keeps both objects identical
                         // to what goes onto the drive.
-                        iniTool.CleanAndCopyConfiguration(userFlashDriveConfiguration, ref active);
+                        p.CleanAndCopyConfiguration(userFlashDriveConfiguration, ref active);
 
                         string localConfigCopy = System.Windows.Forms.Application.StartupPath + "\\" + flashDriveIniFilename;
                         string config = FlashDriveDetectorForm.selectedFlashDrive + "\\" + flashDriveIniFilename;
@@ -269,7 +269,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
                         active.CurrentComSection.PortType = active.CurrentComSection.PortType.ToLower();
 
                         Logger.Log(Logger.Info, "Copying Active Configuration to UserFlashDriveConfiguration.", 1);
-                        iniTool.CleanAndCopyConfiguration(active, ref userFlashDriveConfiguration);
+                        p.CleanAndCopyConfiguration(active, ref userFlashDriveConfiguration);
 
                         // An existing file on the drive is only checked for existence. The local
                         // copy in the startup folder is what gets modified and then copied over
@@ -278,7 +278,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
                         if (System.IO.File.Exists(config))
                         {
                             Logger.Log(Logger.Info, "Modifying INI...");
-                            iniTool.ModifyIni(localConfigCopy, active);
+                            p.ModifyIni(localConfigCopy, active);
                             ProcessDumpSection(localConfigCopy);
 
                             Logger.Log(Logger.Info, "Copying local Config copy to Flash Drive...", 1);
@@ -287,7 +287,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
                         else
                         {
                             Logger.Log(Logger.Info, "Convert Active Config Object to clean INI.", 1);
-                            iniTool.ConvertToCleanIni(localConfigCopy, active);
+                            p.ConvertToCleanIni(localConfigCopy, active);
                             ProcessDumpSection(localConfigCopy);
 
                             Logger.Log(Logger.Info, "Copying local Config copy to Flash Drive...", 1);
@@ -319,7 +319,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
                     prepFlashDriveButton.Enabled = false;
 
                     Logger.Log(Logger.Info, "Copying UserFlashDriveConfiguration to Active Configuration.", 1);
-                    iniTool.CleanAndCopyConfiguration(userFlashDriveConfiguration, ref active);
+                    p.CleanAndCopyConfiguration(userFlashDriveConfiguration, ref active);
 
                     Logger.Log(Logger.Info, active.FlashIdRealScan7878.PushFilenameAndFlag);
                     // Each push entry has the form "filename,flag". Index 0 is the file name
@@ -350,15 +350,15 @@ namespace Fenvivia.RealScan.FlashDrivePrep
                     {
                         case Scanner7878:
                             Logger.Log(Logger.Info, "Save 7878 Settings.");
-                            Save7878(iniTool, false);
+                            Save7878(p, false);
                             break;
                         case Scanner7884:
                             Logger.Log(Logger.Info, "Save 7884 Settings.");
-                            Save7884(iniTool, false);
+                            Save7884(p, false);
                             break;
                         case Scanner7874:
                             Logger.Log(Logger.Info, "Save 7874 Settings.");
-                            Save7874(iniTool, false);
+                            Save7874(p, false);
                             break;
                     }
 
@@ -485,7 +485,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
                         }
 
                         Logger.Log(Logger.Info, "Copying Active Configuration to UserFlashDriveConfiguration.", 1);
-                        iniTool.CleanAndCopyConfiguration(active, ref userFlashDriveConfiguration);
+                        p.CleanAndCopyConfiguration(active, ref userFlashDriveConfiguration);
 
                         // Same write sequence as in the cloning path. ProcessDumpSection runs on
                         // the local file after it is written and before it is copied, so dump
@@ -493,7 +493,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
                         if (File.Exists(config))
                         {
                             Logger.Log(Logger.Info, "Modifying current Configuration...");
-                            iniTool.ModifyIni(localConfigCopy, active);
+                            p.ModifyIni(localConfigCopy, active);
 
                             Logger.Log(Logger.Info, "Process DUMP Section (if necessary).");
                             ProcessDumpSection(localConfigCopy);
@@ -504,7 +504,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
                         else
                         {
                             Logger.Log(Logger.Info, "Creating New Configuration...");
-                            iniTool.ConvertToCleanIni(localConfigCopy, active);
+                            p.ConvertToCleanIni(localConfigCopy, active);
 
                             Logger.Log(Logger.Info, "Process DUMP Section (if necessary).");
                             ProcessDumpSection(localConfigCopy);

@@ -227,6 +227,24 @@ namespace Fenvivia.RealScan.Utilities
         }
 
         /// <summary>
+        /// Logs at trace 0. With sameLineAsNextMsg true the line is left open, so the next message
+        /// continues it; false ends the line.
+        /// </summary>
+        public static void Log(string level, string message, bool sameLineAsNextMsg)
+        {
+            DateTime currentDate = DateTime.Now;
+            string fullMessage = currentDate.ToString(Logger.LogFileFormat, DateTimeFormatInfo.InvariantInfo);
+            fullMessage += Logger.LogFileSpaces + level + Logger.LogFileSpaces + message;
+            if (sameLineAsNextMsg)
+            {
+                logStreamWriter.Write(fullMessage + Logger.LogFileSpaces);
+                logStreamWriter.Flush();
+            }
+            else
+                ValidateTraceLevel(0, fullMessage);
+        }
+
+        /// <summary>
         /// A message is written only when its trace value is at most the configured level; for
         /// example, trace 2 needs TraceLevel 2. Each line is flushed at once.
         /// </summary>

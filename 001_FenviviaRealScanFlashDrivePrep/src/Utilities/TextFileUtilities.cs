@@ -2,8 +2,6 @@ using System;
 using System.IO;
 
 using Fenvivia.RealScan.Utilities;
-using Fenvivia.RealScan.Utilities.LogConstants;
-using Fenvivia.RealScan.Utilities.Collector;
 
 namespace Fenvivia.RealScan.FlashDrivePrep.Utilities
 {
