@@ -1,0 +1,98 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+
+namespace Fenvivia.RealScan.FlashDrivePrep.Tests
+{
+    /// <summary>
+    /// Works the program's windows from a scenario as a user would: each step waits for an open
+    /// form that it matches (by type name, or by the text of a message box), then acts on it. The
+    /// steps run in order on a timer of the UI thread, also while a modal dialog is up.
+    /// </summary>
+    public static class Driver
+    {
+        private static readonly Queue<KeyValuePair<Func<Form, bool>, Action<Form>>> steps = new Queue<KeyValuePair<Func<Form, bool>, Action<Form>>>();
+        private static Timer timer;
+
+        public static void When(string formTypeOrText, Action<Form> act)
+        {
+            steps.Enqueue(new KeyValuePair<Func<Form, bool>, Action<Form>>(
+                form => form.Visible && (form.GetType().Name == formTypeOrText || TextOf(form).Contains(formTypeOrText)), act));
+            if (timer == null)
+            {
+                timer = new Timer();
+                timer.Interval = 300;
+                timer.Tick += OnTick;
+                timer.Start();
+            }
+        }
+
+        /// <summary>
+        /// Every text shown by the form and its controls, a message box's message included.
+        /// </summary>
+        public static string TextOf(Control control)
+        {
+            string text = control.Text;
+            FieldInfo message = control.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+            if (message != null)
+                text += "\n" + message.GetValue(control);
+            foreach (Control child in control.Controls)
+                text += "\n" + TextOf(child);
+            return text;
+        }
+
+        public static T Get<T>(Form form, string name) where T : Control
+        {
+            return (T)form.Controls.Find(name, true).First();
+        }
+
+        /// <summary>
+        /// Clicks the button whose text (without its '&amp;') is the given one.
+        /// </summary>
+        public static void Click(Form form, string buttonText)
+        {
+            Button button = All(form).OfType<Button>().First(b => b.Text.Replace("&", "") == buttonText);
+            button.PerformClick();
+        }
+
+        private static IEnumerable<Control> All(Control control)
+        {
+            foreach (Control child in control.Controls)
+            {
+                yield return child;
+                foreach (Control grandChild in All(child))
+                    yield return grandChild;
+            }
+        }
+
+        public static bool Done
+        {
+            get { return steps.Count == 0; }
+        }
+
+        private static void OnTick(object sender, EventArgs e)
+        {
+            if (steps.Count == 0)
+                return;
+            foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
+            {
+                if (steps.Peek().Key(form))
+                {
+                    Action<Form> act = steps.Dequeue().Value;
+                    try
+                    {
+                        act(form);
+                    }
+                    catch (Exception ex)
+                    {
+                        Console.Error.WriteLine(ex);
+                        Environment.Exit(2);
+                    }
+                    return;
+                }
+            }
+        }
+    }
+}
