@@ -8,18 +8,17 @@ namespace Fenvivia.RealScan.FlashDrivePrep.Tests
 {
     /// <summary>
     /// Works the program's windows from a scenario as a user would: each step waits for an open
-    /// form that it matches (by type name, or by the text of a message box), then acts on it. The
+    /// enabled form that it matches (by type name, or by the text of a message box), then acts on it. The
     /// steps run in order on a timer of the UI thread, also while a modal dialog is up.
     /// </summary>
     public static class Driver
     {
-        private static readonly Queue<KeyValuePair<Func<Form, bool>, Action<Form>>> steps = new Queue<KeyValuePair<Func<Form, bool>, Action<Form>>>();
+        private static readonly Queue<KeyValuePair<string, Action<Form>>> steps = new Queue<KeyValuePair<string, Action<Form>>>();
         private static Timer timer;
 
         public static void When(string formTypeOrText, Action<Form> act)
         {
-            steps.Enqueue(new KeyValuePair<Func<Form, bool>, Action<Form>>(
-                form => form.Visible && (form.GetType().Name == formTypeOrText || TextOf(form).Contains(formTypeOrText)), act));
+            steps.Enqueue(new KeyValuePair<string, Action<Form>>(formTypeOrText, act));
             if (timer == null)
             {
                 timer = new Timer();
@@ -78,18 +77,25 @@ namespace Fenvivia.RealScan.FlashDrivePrep.Tests
                 return;
             foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
             {
-                if (steps.Peek().Key(form))
+                string match = steps.Peek().Key;
+                if (form.Visible && form.Enabled && (form.GetType().Name == match || TextOf(form).Contains(match)))
                 {
+                    Console.WriteLine("step: " + match);
                     Action<Form> act = steps.Dequeue().Value;
-                    try
+                    // Run after this tick, so that a modal dialog the action opens does not hold
+                    // up the timer.
+                    form.BeginInvoke(new MethodInvoker(() =>
                     {
-                        act(form);
-                    }
-                    catch (Exception ex)
-                    {
-                        Console.Error.WriteLine(ex);
-                        Environment.Exit(2);
-                    }
+                        try
+                        {
+                            act(form);
+                        }
+                        catch (Exception ex)
+                        {
+                            Console.Error.WriteLine(ex);
+                            Environment.Exit(2);
+                        }
+                    }));
                     return;
                 }
             }

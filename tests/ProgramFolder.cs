@@ -54,7 +54,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep.Tests
             {
                 var error = process.StandardError.ReadToEndAsync();
                 var output = process.StandardOutput.ReadToEndAsync();
-                if (!process.WaitForExit(120000))
+                if (!process.WaitForExit(60000))
                 {
                     process.Kill();
                     Assert.Fail(scenario + " did not end:\n" + output.Result + error.Result);

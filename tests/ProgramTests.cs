@@ -46,6 +46,35 @@ namespace Fenvivia.RealScan.FlashDrivePrep.Tests
         }
 
         [Fact]
+        public void Job7_SubmitLoadsTheDefaultAndPrepWritesFlashDriveIni()
+        {
+            using (var folder = new ProgramFolder())
+            {
+                string drive = folder.Drive();
+                folder.Run(nameof(SubmitThenPrep));
+                string[] written = File.ReadAllLines(drive + "FlashDrive.ini");
+                Assert.Equal(new[] { "[FlashID01]", "[EEPROMID01]", "[FlashID02]", "[EEPROMID02]", "[FlashID03]", "[EEPROMID03]", "[CURRENT COM]", "[CLONE]" },
+                             written.Where(line => line.StartsWith("[")).ToArray());
+                Assert.True(File.Exists(drive + "0460010.bin"));
+            }
+        }
+
+        private static void SubmitThenPrep()
+        {
+            Driver.When("FlashDriveDetectorForm", form => Driver.Click(form, "Submit"));
+            Driver.When("MainForm", form =>
+            {
+                Assert.Equal(",N", MainForm.active.FlashIdRealScan7878.PushFilenameAndFlag);
+                Driver.Click(form, "Prep Flash Drive");
+            });
+            Driver.When("Flash Drive is now ready to be plugged in the scanner!", form => Driver.Click(form, "OK"));
+            Driver.When("MainForm", form => Driver.Click(form, "Exit"));
+            Driver.When("Are you sure you want to quit?", form => Driver.Click(form, "Yes"));
+            StartProgram();
+            Assert.True(Driver.Done);
+        }
+
+        [Fact]
         public void DriveDetectorRaisesArrivalAndRemovalWithTheDriveRoot()
         {
             using (var folder = new TestFolder())

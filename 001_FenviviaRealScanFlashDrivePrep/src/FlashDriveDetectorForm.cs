@@ -360,11 +360,11 @@ namespace Fenvivia.RealScan.FlashDrivePrep
          // one because Application.StartupPath has no trailing separator.
          fromPath = selectedFlashDrive + MainForm.flashDriveIniFilename;
          Logger.Log(Logger.Info, "Setting source file to: " + fromPath);
-         toPath = System.Windows.Forms.Application.StartupPath + @"\" + MainForm.flashDriveIniFilename;
+         toPath = System.Windows.Forms.Application.StartupPath + Path.DirectorySeparatorChar + MainForm.flashDriveIniFilename;
          Logger.Log(Logger.Info, "Setting destination file to: " + toPath);
-         defaultPath = System.Windows.Forms.Application.StartupPath + @"\" + MainForm.defaultConfigurationFilename;
+         defaultPath = System.Windows.Forms.Application.StartupPath + Path.DirectorySeparatorChar + MainForm.defaultConfigurationFilename;
          Logger.Log(Logger.Info, "Setting default configuration file to: " + defaultPath);
-         defaultCloneFilePath = System.Windows.Forms.Application.StartupPath + @"\" + MainForm.defaultCloningFilename;
+         defaultCloneFilePath = System.Windows.Forms.Application.StartupPath + Path.DirectorySeparatorChar + MainForm.defaultCloningFilename;
          Logger.Log(Logger.Info, "Setting cloning configuration file to: " + defaultCloneFilePath);
          
          Logger.WriteProcessDivider("Creating Profile");
@@ -761,7 +761,9 @@ namespace Fenvivia.RealScan.FlashDrivePrep
          }//end-if
 
          Cursor = Cursors.Default;
-         // Closing ends the modal loop, and the static ShowDialog then returns selectedOption.
+         // Closing ends the modal loop, and the static ShowDialog then returns selectedOption. The
+         // form is enabled again first: a disabled form ignores Close under Mono.
+         Enabled = true;
          Close();
       }
 

@@ -37,7 +37,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
 
                     // The file is looked for in the application folder, where binaries from the
                     // drive are copied.
-                    if (File.Exists(Application.StartupPath + "\\" + pushParameters[0]))
+                    if (File.Exists(Application.StartupPath + Path.DirectorySeparatorChar + pushParameters[0]))
                     {
                         pushParametersCheckBox.Checked = true;
                         parameterBinComboBox.Enabled = true;
@@ -89,7 +89,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
 
                     parameterBinComboBox.SelectedIndex = parameterBinComboBox.FindStringExact(pushParameters[0]);
 
-                    if (File.Exists(Application.StartupPath + "\\" + pushParameters[0]))
+                    if (File.Exists(Application.StartupPath + Path.DirectorySeparatorChar + pushParameters[0]))
                     {
                         pushParametersCheckBox.Checked = true;
                         parameterBinComboBox.Enabled = true;
@@ -139,7 +139,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
 
                     parameterBinComboBox.SelectedIndex = parameterBinComboBox.FindStringExact(pushParameters[0]);
 
-                    if (File.Exists(Application.StartupPath + "\\" + pushParameters[0]))
+                    if (File.Exists(Application.StartupPath + Path.DirectorySeparatorChar + pushParameters[0]))
                     {
                         pushParametersCheckBox.Checked = true;
                         parameterBinComboBox.Enabled = true;
@@ -421,12 +421,12 @@ namespace Fenvivia.RealScan.FlashDrivePrep
 
         protected void AddFirmwareBinfileInComboBox(string fileToBeAdded)
         {
-            int lastIndexOfBackSlashInFile = fileToBeAdded.LastIndexOf("\\");
+            int lastIndexOfBackSlashInFile = fileToBeAdded.LastIndexOf(Path.DirectorySeparatorChar);
             int fileToBeAddedLength = fileToBeAdded.Length;
             // The name is whatever follows the last backslash; with no backslash, LastIndexOf
             // gives -1 and the whole string is used. For "C:\bin\a.bin" (length 12, last backslash
             // at 6), Substring(7, 5) yields "a.bin".
-            string binfileToBeAdded = fileToBeAdded.Substring(fileToBeAdded.LastIndexOf("\\") + 1, (fileToBeAddedLength - (lastIndexOfBackSlashInFile + 1)));
+            string binfileToBeAdded = fileToBeAdded.Substring(fileToBeAdded.LastIndexOf(Path.DirectorySeparatorChar) + 1, (fileToBeAddedLength - (lastIndexOfBackSlashInFile + 1)));
 
             MainForm.ScannerImage scannerImage = (ScannerImage)binfileValidator.IsPxaBin(fileToBeAdded);
 
@@ -569,11 +569,11 @@ namespace Fenvivia.RealScan.FlashDrivePrep
 
         protected void AddParameterBinfileInComboBox(string fileToBeAdded)
         {
-            int lastIndexOfBackSlashInFile = fileToBeAdded.LastIndexOf("\\");
+            int lastIndexOfBackSlashInFile = fileToBeAdded.LastIndexOf(Path.DirectorySeparatorChar);
             int fileToBeAddedLength = fileToBeAdded.Length;
             // Same split as the firmware case: the text after the last backslash becomes the list
             // entry, and the full path is kept in the parallel FullPath list.
-            string binfileToBeAdded = fileToBeAdded.Substring(fileToBeAdded.LastIndexOf("\\") + 1, (fileToBeAddedLength - (lastIndexOfBackSlashInFile + 1)));
+            string binfileToBeAdded = fileToBeAdded.Substring(fileToBeAdded.LastIndexOf(Path.DirectorySeparatorChar) + 1, (fileToBeAddedLength - (lastIndexOfBackSlashInFile + 1)));
 
             bool isEepromBinary = binfileValidator.IsEepromBin(fileToBeAdded, Application.StartupPath);
 
@@ -677,11 +677,11 @@ namespace Fenvivia.RealScan.FlashDrivePrep
                         // range when the path holds no backslash; any other path throws here and
                         // lands in the general catch, so the file is logged and skipped rather
                         // than copied.
-                        string validBinaryFilenameOnly = validBinary.Substring(validBinary.LastIndexOf("\\") + 1, validBinary.Length);
+                        string validBinaryFilenameOnly = validBinary.Substring(validBinary.LastIndexOf(Path.DirectorySeparatorChar) + 1, validBinary.Length);
 
                         // The copy keeps only the file name, so files of the same name from the
                         // drive overwrite local copies without asking.
-                        File.Copy((FlashDriveDetectorForm.selectedFlashDrive + validBinary), (Application.StartupPath + "\\" + validBinaryFilenameOnly), overwrite: true);
+                        File.Copy((FlashDriveDetectorForm.selectedFlashDrive + validBinary), (Application.StartupPath + Path.DirectorySeparatorChar + validBinaryFilenameOnly), overwrite: true);
                         // DoEvents lets the form repaint between copies; any queued UI event can
                         // run here, in the middle of the copy loop.
                         Application.DoEvents();
@@ -749,11 +749,11 @@ namespace Fenvivia.RealScan.FlashDrivePrep
             {
                 foreach (var validBinary in binFiles)
                 {
-                    var binFile = validBinary.Substring(validBinary.LastIndexOf("\\") + 1);
+                    var binFile = validBinary.Substring(validBinary.LastIndexOf(Path.DirectorySeparatorChar) + 1);
 
                     Logger.Log(Logger.Info, "Checking if [" + binFile + "] is a valid PXA Flash file.");
 
-                    var scannerImage = (ScannerImage)binfileValidator.IsPxaBin(Application.StartupPath + "\\" + binFile);
+                    var scannerImage = (ScannerImage)binfileValidator.IsPxaBin(Application.StartupPath + Path.DirectorySeparatorChar + binFile);
 
                     // The validator result is cast to ScannerImage; a negative value means the
                     // file is not a flash image, so it is tried as an EEPROM image instead.
@@ -788,7 +788,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
                     {
                         Logger.Log(Logger.Info, "Checking if [" + binFile + "] is a valid EEUSER file.");
 
-                        bool isParameterBinary = binfileValidator.IsEepromBin(Application.StartupPath + "\\" + binFile, Application.StartupPath);
+                        bool isParameterBinary = binfileValidator.IsEepromBin(Application.StartupPath + Path.DirectorySeparatorChar + binFile, Application.StartupPath);
 
                         if (isParameterBinary)
                         {

@@ -32,13 +32,13 @@ namespace Fenvivia.RealScan.FlashDrivePrep
             {
                 foreach (string filename in binFilesFound)
                 {
-                    string binaryFilename = filename.Substring(filename.LastIndexOf("\\") + 1, filename.Length - 3);
+                    string binaryFilename = filename.Substring(filename.LastIndexOf(Path.DirectorySeparatorChar) + 1, filename.Length - 3);
 
                     FenviviaRealScanLogger.Log(FenviviaRealScanLogger.Info, "Checking if " + binaryFilename + " is a valid PXA Flash file ...");
                     // IsPxaBin returns an integer that is cast to ScannerImage; any value of zero
                     // or above counts as a PXA flash image, and only a negative value falls
                     // through to the EEUSER check.
-                    ScannerImage pxaFlashFileResult = (ScannerImage)binfileValidator.IsPxaBin(FlashDriveDetectorForm.selectedFlashDrive + "\\" + binaryFilename);
+                    ScannerImage pxaFlashFileResult = (ScannerImage)binfileValidator.IsPxaBin(FlashDriveDetectorForm.selectedFlashDrive + Path.DirectorySeparatorChar + binaryFilename);
                     
                     if (pxaFlashFileResult >= 0)
                     {
@@ -51,7 +51,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
                         // The EEUSER check is reached only when the PXA check returned a negative
                         // value, so a file is added to the list at most once, whichever test it
                         // passes.
-                        bool eepromUserFileResult = binfileValidator.IsEepromBin(FlashDriveDetectorForm.selectedFlashDrive + "\\" + binaryFilename, Application.StartupPath);
+                        bool eepromUserFileResult = binfileValidator.IsEepromBin(FlashDriveDetectorForm.selectedFlashDrive + Path.DirectorySeparatorChar + binaryFilename, Application.StartupPath);
                         
                         if (eepromUserFileResult == true) 
                         {
@@ -91,7 +91,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
                         // The short name is the text after the last backslash. For example,
                         // "E:\\scan.log" gives start 2 and length 8 - 3 = 5, which is "scan.log"
                         // with a length of 8.
-                        startingIndexDriveToken = filename.LastIndexOf("\\");
+                        startingIndexDriveToken = filename.LastIndexOf(Path.DirectorySeparatorChar);
                         endingIndexDriveToken = filename.Length;
                         localstring = filename.Substring(startingIndexDriveToken + 1, (endingIndexDriveToken - (startingIndexDriveToken + 1)));
                         //add log filename to list of log files found;
@@ -124,7 +124,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
                 {
                     try
                     {
-                        startingIndexDriveToken = filename.LastIndexOf("\\");
+                        startingIndexDriveToken = filename.LastIndexOf(Path.DirectorySeparatorChar);
                         endingIndexDriveToken = filename.Length;
                         localstring = filename.Substring(startingIndexDriveToken + 1, (endingIndexDriveToken - (startingIndexDriveToken + 1)));
                         dumpfiles.Add(localstring);

@@ -78,6 +78,8 @@ namespace Fenvivia.RealScan.FlashDrivePrep
 				// ShowDialog blocks this handler until the feedback form closes, so the field is
 				// cleared and the cursor is restored only after the prep work has finished.
 				progressFeedback.ShowDialog(this);
+				// Hiding the progress form ends ShowDialog, but Mono then leaves this owner disabled.
+				Enabled = true;
 				progressFeedback = null;
 			}
 			catch (Exception Ex)
@@ -281,7 +283,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
 				// The path is built from the drive letter of the last arrived drive and the name
 				// shown in the combo box. With no selection, SelectedItem is null and ToString
 				// throws; the catch below reports that.
-				string filename = FlashDriveDetectorForm.driveArrived + "\\" +
+				string filename = FlashDriveDetectorForm.driveArrived + Path.DirectorySeparatorChar +
 					logFilesInFlashDriveComboBox.SelectedItem.ToString();
 
 				if (File.Exists(filename))
@@ -320,7 +322,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
 		{
 			try
 			{
-				string filename = FlashDriveDetectorForm.driveArrived + "\\" +
+				string filename = FlashDriveDetectorForm.driveArrived + Path.DirectorySeparatorChar +
 					dumpFilesInFlashDriveComboBox.SelectedItem.ToString();
 
 				// There is no existence check here, unlike the log viewer; a missing file is left
@@ -362,7 +364,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
 					if (confirmDelete == DialogResult.Yes)
 					{
 						string filename = FlashDriveDetectorForm.driveArrived + 
-							"\\" + logFilesInFlashDriveComboBox.SelectedItem.ToString();
+							Path.DirectorySeparatorChar + logFilesInFlashDriveComboBox.SelectedItem.ToString();
 
 						File.Delete(filename);
 						// The short name is removed from logfiles and the full path from
@@ -467,7 +469,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
 						// The path is built the same way as in the dump viewer, so the same entry
 						// is removed from both dump lists.
 						string filename = FlashDriveDetectorForm.driveArrived +
-							"\\" + dumpFilesInFlashDriveComboBox.SelectedItem.ToString();
+							Path.DirectorySeparatorChar + dumpFilesInFlashDriveComboBox.SelectedItem.ToString();
 
 						File.Delete(filename);
 						dumpfiles.Remove(dumpFilesInFlashDriveComboBox.SelectedItem.ToString());

@@ -50,7 +50,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
             {
                 // The help file is expected next to the executable. If it is missing or cannot be
                 // opened, the error is logged and shown rather than thrown.
-                ProcessStartInfo processStartInfo = new ProcessStartInfo(Application.StartupPath + "\\readme.chm");
+                ProcessStartInfo processStartInfo = new ProcessStartInfo(Application.StartupPath + System.IO.Path.DirectorySeparatorChar + "readme.chm");
                 Process.Start(processStartInfo);
             }
             catch (Exception ex)
@@ -68,7 +68,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
                 // under the name the Logger reports.
                 ProcessStartInfo processStartInfo = new ProcessStartInfo("notepad.exe");
                 processStartInfo.WindowStyle = ProcessWindowStyle.Normal;
-                processStartInfo.Arguments = Application.StartupPath + "\\" + Fenvivia.RealScan.Utilities.Logger.GetLogFileName();
+                processStartInfo.Arguments = Application.StartupPath + System.IO.Path.DirectorySeparatorChar + Fenvivia.RealScan.Utilities.Logger.GetLogFileName();
                 Process.Start(processStartInfo);
             }
             catch (Exception ex)
@@ -549,6 +549,8 @@ namespace Fenvivia.RealScan.FlashDrivePrep
                 // ShowDialog blocks here until the progress form is closed. Only after that is the
                 // reference cleared.
                 progressFeedback.ShowDialog(this);
+                // Hiding the progress form ends ShowDialog, but Mono then leaves this owner disabled.
+                Enabled = true;
                 progressFeedback = null;
             }
             catch (Exception ex)
@@ -588,7 +590,8 @@ namespace Fenvivia.RealScan.FlashDrivePrep
                 }
                 else
                 {
-                    Application.Exit();
+                    // The second pass comes from Application.Exit itself, so the form just closes:
+                    // under Mono calling Application.Exit again here recurses without end.
                 }
             }
             else

@@ -262,8 +262,8 @@ namespace Fenvivia.RealScan.FlashDrivePrep
                         // to what goes onto the drive.
                         p.CleanAndCopyConfiguration(userFlashDriveConfiguration, ref active);
 
-                        string localConfigCopy = System.Windows.Forms.Application.StartupPath + "\\" + flashDriveIniFilename;
-                        string config = FlashDriveDetectorForm.selectedFlashDrive + "\\" + flashDriveIniFilename;
+                        string localConfigCopy = System.Windows.Forms.Application.StartupPath + Path.DirectorySeparatorChar + flashDriveIniFilename;
+                        string config = FlashDriveDetectorForm.selectedFlashDrive + Path.DirectorySeparatorChar + flashDriveIniFilename;
                         
                         // PortType is stored in lower case in the written configuration.
                         active.CurrentComSection.PortType = active.CurrentComSection.PortType.ToLower();
@@ -377,7 +377,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
                         if (!File.Exists(filePath))
                         {
                             Logger.Log(Logger.Info, "Prepping EEUSER Definition File to Flash Drive.");
-                            File.Copy(System.Windows.Forms.Application.StartupPath + "\\" + active.EepromIdRealScan7878.EeuserDefinitionFile, filePath, true);
+                            File.Copy(System.Windows.Forms.Application.StartupPath + Path.DirectorySeparatorChar + active.EepromIdRealScan7878.EeuserDefinitionFile, filePath, true);
                         }
 
                         // 7878 flash.bin
@@ -465,9 +465,9 @@ namespace Fenvivia.RealScan.FlashDrivePrep
 
                         // The configuration is built in the startup folder first and then copied
                         // onto the drive root, overwriting any existing file.
-                        string localConfigCopy = System.Windows.Forms.Application.StartupPath + "\\" + flashDriveIniFilename;
+                        string localConfigCopy = System.Windows.Forms.Application.StartupPath + Path.DirectorySeparatorChar + flashDriveIniFilename;
                         Logger.Log(Logger.Info, "Local Config: " + localConfigCopy);
-                        string config = FlashDriveDetectorForm.selectedFlashDrive + "\\" + flashDriveIniFilename;
+                        string config = FlashDriveDetectorForm.selectedFlashDrive + Path.DirectorySeparatorChar + flashDriveIniFilename;
                         Logger.Log(Logger.Info, "Flash Drive Config: " + config);
                         Logger.Log(Logger.Info, "Port Type: " + active.CurrentComSection.PortType.ToLower());
 

@@ -29,7 +29,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
         /// header line.
         /// </summary>
         const string DumpSectionName = "[DUMP]";
-        const string BackSlash = "\\";
+        static readonly string BackSlash = Path.DirectorySeparatorChar.ToString();
         /// <summary>
         /// Separator between the filename and the Y/N flag in push and pull entries.
         /// </summary>

@@ -444,8 +444,8 @@ namespace Fenvivia.RealScan.FlashDrivePrep.Utilities
                         // These paths are built with a backslash separator and compared to the
                         // input by exact, case-sensitive string equality. A differently written
                         // path to the same file is not caught.
-                        string fpFilename = appDir + "\\" + EeuserDefinitionFile1;
-                        string srFilename = appDir + "\\" + EeuserDefinitionFile2;
+                        string fpFilename = appDir + Path.DirectorySeparatorChar + EeuserDefinitionFile1;
+                        string srFilename = appDir + Path.DirectorySeparatorChar + EeuserDefinitionFile2;
 
                         //a. check if EE param 0.
                         if (GetBinFileSize(file) == EepromParam0ValidBinFileSize)
