@@ -18,7 +18,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep.Tests
         /// <summary>
         /// Starts the program as its start command does: Program.Main of the program's assembly.
         /// </summary>
-        public static void StartProgram()
+        internal static void StartProgram()
         {
             typeof(MainForm).Assembly.GetType("Fenvivia.RealScan.FlashDrivePrep.Program")
                 .GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
@@ -94,7 +94,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep.Tests
             }
         }
 
-        public static void Pump(int milliseconds)
+        internal static void Pump(int milliseconds)
         {
             DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
             while (DateTime.Now < end)

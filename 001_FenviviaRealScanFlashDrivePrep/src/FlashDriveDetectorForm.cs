@@ -51,8 +51,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
       private System.ComponentModel.IContainer components = null;
 
       /// <summary>
-      /// Order matters: U3FilesChecker only advances to the next name after the previous one
-      /// matched, so the root's files must come back in this same order.
+      /// The files at the root of a U3 system drive, in whatever order the root lists them.
       /// </summary>
       private string[] u3ResourceFiles = { "autorun.inf", "LaunchU3.exe", "LaunchPad.zip" };
 
@@ -220,7 +219,6 @@ namespace Fenvivia.RealScan.FlashDrivePrep
       protected int U3FilesChecker(string filePath)
       {
          int fileCount = 0;
-         int z = 0;
 
          string[] drk = Directory.GetFiles(filePath);
 
@@ -230,12 +228,9 @@ namespace Fenvivia.RealScan.FlashDrivePrep
          {
             foreach (string vdrk in drk)
             {
-               // z moves on only after a match, so with files listed as LaunchU3.exe, autorun.inf,
-               // LaunchPad.zip only one name would match and the count stays below 3.
-               if (string.Compare(vdrk, filePath + u3ResourceFiles[z]) == 0)
+               if (Array.IndexOf(u3ResourceFiles, vdrk.Substring(filePath.Length)) >= 0)
                {
                   fileCount++;
-                  z++;
                }
             }
 
@@ -440,10 +435,9 @@ namespace Fenvivia.RealScan.FlashDrivePrep
 
             Logger.WriteProcessDivider("Configuration file validation started");
             Logger.Log(Logger.Info, "Checking syntax errors...");
-            // The error list and section checks below run only when this returns true; otherwise
-            // the handler goes straight to closing the form, leaving the copied file and
-            // MainForm.active as they are.
-            if (iniValidator.ValidateFlashDriveConfigFile(toPath))
+            // The validator returns true when it found errors; the error list and the section
+            // checks below run after every validation.
+            iniValidator.ValidateFlashDriveConfigFile(toPath);
             {               
                // Enumerate syntax errors
                int numErrors = 0;
@@ -738,7 +732,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
                      Logger.Log(Logger.Info, "Setting to active configuration done.");
                   }
                }//end-if ini.errormessages
-            }//end-if - ValidateFlashDriveConfigFile(toPath)
+            }//end - ValidateFlashDriveConfigFile(toPath)
          }
          else
          {            
