@@ -56,6 +56,15 @@ namespace Fenvivia.RealScan.FlashDrivePrep.Tests
             button.PerformClick();
         }
 
+        /// <summary>
+        /// Chooses the item as a user does, so that SelectionChangeCommitted is raised too.
+        /// </summary>
+        public static void Choose(ComboBox box, string item)
+        {
+            box.SelectedItem = item;
+            typeof(ComboBox).GetMethod("OnSelectionChangeCommitted", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { EventArgs.Empty });
+        }
+
         private static IEnumerable<Control> All(Control control)
         {
             foreach (Control child in control.Controls)

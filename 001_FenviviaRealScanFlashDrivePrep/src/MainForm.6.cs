@@ -146,10 +146,10 @@ namespace Fenvivia.RealScan.FlashDrivePrep
             switch (selectedScanner)
             {
                 case Scanner7878:
-                    // CompareConfiguration returning false means the user's edits differ from the
+                    // CompareConfiguration returning true means the user's edits differ from the
                     // loaded configuration. The three scanner cases repeat the same logic and must
                     // be changed together.
-                    if (p.CompareConfiguration(active, userFlashDriveConfiguration) == false)
+                    if (p.CompareConfiguration(active, userFlashDriveConfiguration) == true)
                     {
                         // The change is cancelled on every unsaved-edits path, including OK,
                         // Cancel and the invalid-input branch.
@@ -226,7 +226,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
                     }
                     break;
                 case Scanner7884:
-                    if (p.CompareConfiguration(active, userFlashDriveConfiguration) == false)
+                    if (p.CompareConfiguration(active, userFlashDriveConfiguration) == true)
                     {
                         cancelTabChange = true;
                         if (IsFirmwareAndParameterBinComboBoxSelectedItemValid() && IsFirmwareAndParameterBinTextBoxStringValid())
@@ -291,7 +291,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
                     }
                     break;
                 case Scanner7874:
-                    if (p.CompareConfiguration(active, userFlashDriveConfiguration) == false)
+                    if (p.CompareConfiguration(active, userFlashDriveConfiguration) == true)
                     {
                         cancelTabChange = true;
                         if (IsFirmwareAndParameterBinComboBoxSelectedItemValid() && IsFirmwareAndParameterBinTextBoxStringValid())

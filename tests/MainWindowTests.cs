@@ -1,0 +1,146 @@
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+namespace Fenvivia.RealScan.FlashDrivePrep.Tests
+{
+    /// <summary>
+    /// Jobs 4 to 6 of JOBS.md: the Target Scanner, Clone / Memory Dump and File Viewer tabs,
+    /// through the running program, and the rules they rest on.
+    /// </summary>
+    public class MainWindowTests
+    {
+        /// <summary>
+        /// Writes a Param1 EEPROM image and PXA firmware images of the 7878 and 7884 classes on
+        /// the drive (the CRC16 of the image is logged, so a log is opened first).
+        /// </summary>
+        private static void WriteImages(string drive)
+        {
+            using (new TestFolder())
+                File.WriteAllBytes(drive + "param1.bin", PartsTests.EepromImage(1030));
+            File.WriteAllBytes(drive + "fw7878.bin", PartsTests.PxaImage("7878"));
+            File.WriteAllBytes(drive + "fw7884.bin", PartsTests.PxaImage("7884"));
+        }
+
+        internal static object Call(Form form, string method, params object[] arguments)
+        {
+            return typeof(MainForm).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).Invoke(form, arguments);
+        }
+
+        [Fact]
+        public void Job4_TargetScannerOffersTheClassImagesAndConfirmSavesTheScanner()
+        {
+            using (var folder = new ProgramFolder())
+            {
+                WriteImages(folder.Drive());
+                folder.Run(nameof(ChooseFirmwareAndConfirm));
+            }
+        }
+
+        private static void ChooseFirmwareAndConfirm()
+        {
+            Driver.When("FlashDriveDetectorForm", form => Driver.Click(form, "Submit"));
+            Driver.When("MainForm", form =>
+            {
+                Driver.Get<CheckBox>(form, "pushFirmwareCheckBox").Checked = true;
+                ComboBox firmware = Driver.Get<ComboBox>(form, "firmwareBinComboBox");
+                Assert.Equal(new[] { "fw7878.bin" }, firmware.Items.Cast<string>());
+                firmware.SelectedIndex = 0;
+                Driver.Choose(Driver.Get<ComboBox>(form, "pxaScannersComboBox"), "7884");
+            });
+            Driver.When("Would you like to save the changes you recently made?", form => Driver.Click(form, "OK"));
+            Driver.When("MainForm", form =>
+            {
+                Assert.Equal("7878", Driver.Get<ComboBox>(form, "pxaScannersComboBox").SelectedItem);
+                Driver.Click(form, "Confirm");
+            });
+            Driver.When("7878 Settings successfully saved!", form => Driver.Click(form, "OK"));
+            Driver.When("MainForm", form =>
+            {
+                Assert.Equal("fw7878.bin,Y", MainForm.active.FlashIdRealScan7878.PushFilenameAndFlag);
+                Driver.Choose(Driver.Get<ComboBox>(form, "pxaScannersComboBox"), "7884");
+                Assert.Equal("7884", Driver.Get<ComboBox>(form, "pxaScannersComboBox").SelectedItem);
+                Driver.Get<CheckBox>(form, "pushFirmwareCheckBox").Checked = true;
+                Assert.Equal(new[] { "fw7884.bin" }, Driver.Get<ComboBox>(form, "firmwareBinComboBox").Items.Cast<string>());
+            });
+            DriveDialogTests.ExitProgram();
+        }
+        [Fact]
+        public void Job5_MemoryDumpWithClearTalliesIsWrittenIntoFlashDriveIni()
+        {
+            using (var folder = new ProgramFolder())
+            {
+                string drive = folder.Drive();
+                folder.Run(nameof(DumpWithClearTallies));
+                string[] lines = File.ReadAllLines(drive + "FlashDrive.ini");
+                Assert.Equal("reset_tallies=Y", lines[System.Array.IndexOf(lines, "[DUMP]") + 1]);
+            }
+        }
+
+        private static void DumpWithClearTallies()
+        {
+            Driver.When("FlashDriveDetectorForm", form => Driver.Click(form, "Submit"));
+            Driver.When("MainForm", form =>
+            {
+                Driver.Get<TabControl>(form, "mainTabControl").SelectedIndex = 1;
+                Driver.Get<CheckBox>(form, "memoryDumpCheckBox").Checked = true;
+                Driver.Get<CheckBox>(form, "clearTalliesCheckBox").Checked = true;
+                Driver.Click(form, "Prep Flash Drive");
+            });
+            Driver.When("Flash Drive is now ready to be plugged in the scanner!", form => Driver.Click(form, "OK"));
+            DriveDialogTests.ExitProgram();
+        }
+
+        [Fact]
+        public void Job6_FileViewerListsViewsAndDeletesLogsAndDumps()
+        {
+            using (var folder = new ProgramFolder())
+            {
+                string drive = folder.Drive();
+                foreach (string name in new[] { "scan1.log", "scan2.log", "mem1.dmp", "mem2.dmp" })
+                    File.WriteAllText(drive + name, name);
+                folder.Run(nameof(ViewAndDelete));
+                Assert.Equal(new[] { "scan2.log" }, Directory.GetFiles(drive).Select(Path.GetFileName).OrderBy(name => name));
+                Assert.Equal("\"" + Path.Combine(folder.Path, "E:") + Path.DirectorySeparatorChar + Path.DirectorySeparatorChar + "scan1.log\"", File.ReadAllText(folder.File("viewed")).Trim());
+            }
+        }
+
+        private static void ViewAndDelete()
+        {
+            // A viewer that records what it was asked to show.
+            File.WriteAllText("wordpad.exe", "#!/bin/sh\necho \"$@\" > viewed\n");
+            Process.Start("chmod", "+x wordpad.exe").WaitForExit();
+            System.Environment.SetEnvironmentVariable("PATH", Directory.GetCurrentDirectory() + ":" + System.Environment.GetEnvironmentVariable("PATH"));
+
+            Driver.When("FlashDriveDetectorForm", form => Driver.Click(form, "Submit"));
+            Driver.When("MainForm", form =>
+            {
+                Driver.Get<TabControl>(form, "mainTabControl").SelectedIndex = 2;
+                ComboBox logs = Driver.Get<ComboBox>(form, "logFilesInFlashDriveComboBox");
+                Assert.Equal(new[] { "scan1.log", "scan2.log" }, logs.Items.Cast<string>().OrderBy(name => name));
+                Assert.Equal(new[] { "mem1.dmp", "mem2.dmp" }, Driver.Get<ComboBox>(form, "dumpFilesInFlashDriveComboBox").Items.Cast<string>().OrderBy(name => name));
+                logs.SelectedItem = "scan1.log";
+                Driver.Get<Button>(form, "viewScannerLogButton").PerformClick();
+                Driver.Get<Button>(form, "deleteScannerLogButton").PerformClick();
+            });
+            Driver.When("Are you sure you want to delete the current selected scanner log file", form => Driver.Click(form, "Yes"));
+            Driver.When("successfully deleted!", form => Driver.Click(form, "OK"));
+            Driver.When("MainForm", form =>
+            {
+                Assert.Equal(new[] { "scan2.log" }, Driver.Get<ComboBox>(form, "logFilesInFlashDriveComboBox").Items.Cast<string>());
+                Driver.Get<Button>(form, "deleteAllScannerDumpButton").PerformClick();
+            });
+            Driver.When("delete all the scanner dump files", form => Driver.Click(form, "Yes"));
+            Driver.When("All scanner dump files in flash drive deleted successfully!", form => Driver.Click(form, "OK"));
+            Driver.When("MainForm", form =>
+            {
+                Driver.Get<Button>(form, "RefreshDumpsButton").PerformClick();
+                Assert.Equal(0, Driver.Get<ComboBox>(form, "dumpFilesInFlashDriveComboBox").Items.Count);
+            });
+            DriveDialogTests.ExitProgram();
+        }
+    }
+}
