@@ -104,7 +104,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep.Tests
                     File.WriteAllText(drive + name, name);
                 folder.Run(nameof(ViewAndDelete));
                 Assert.Equal(new[] { "scan2.log" }, Directory.GetFiles(drive).Select(Path.GetFileName).OrderBy(name => name));
-                Assert.Equal("\"" + Path.Combine(folder.Path, "E:") + Path.DirectorySeparatorChar + Path.DirectorySeparatorChar + "scan1.log\"", File.ReadAllText(folder.File("viewed")).Trim());
+                Assert.Equal("E:" + Path.DirectorySeparatorChar + Path.DirectorySeparatorChar + "scan1.log", File.ReadAllText(folder.File("viewed")).Trim());
             }
         }
 
