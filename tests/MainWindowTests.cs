@@ -103,7 +103,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep.Tests
                 foreach (string name in new[] { "scan1.log", "scan2.log", "mem1.dmp", "mem2.dmp" })
                     File.WriteAllText(drive + name, name);
                 folder.Run(nameof(ViewAndDelete));
-                Assert.Equal(new[] { "scan2.log" }, Directory.GetFiles(drive).Select(Path.GetFileName).OrderBy(name => name));
+                Assert.Equal(new[] { "mem1.dmp", "mem2.dmp" }, Directory.GetFiles(drive).Select(Path.GetFileName).OrderBy(name => name));
                 Assert.Equal("E:" + Path.DirectorySeparatorChar + Path.DirectorySeparatorChar + "scan1.log", File.ReadAllText(folder.File("viewed")).Trim());
             }
         }
@@ -131,14 +131,146 @@ namespace Fenvivia.RealScan.FlashDrivePrep.Tests
             Driver.When("MainForm", form =>
             {
                 Assert.Equal(new[] { "scan2.log" }, Driver.Get<ComboBox>(form, "logFilesInFlashDriveComboBox").Items.Cast<string>());
-                Driver.Get<Button>(form, "deleteAllScannerDumpButton").PerformClick();
+                Driver.Get<Button>(form, "deleteAllScannerLogButton").PerformClick();
             });
-            Driver.When("delete all the scanner dump files", form => Driver.Click(form, "Yes"));
-            Driver.When("All scanner dump files in flash drive deleted successfully!", form => Driver.Click(form, "OK"));
+            Driver.When("delete all the scanner log files", form => Driver.Click(form, "Yes"));
+            Driver.When("All scanner log files in flash drive deleted successfully!", form => Driver.Click(form, "OK"));
             Driver.When("MainForm", form =>
             {
-                Driver.Get<Button>(form, "RefreshDumpsButton").PerformClick();
-                Assert.Equal(0, Driver.Get<ComboBox>(form, "dumpFilesInFlashDriveComboBox").Items.Count);
+                Driver.Get<Button>(form, "RefreshLogsButton").PerformClick();
+                Assert.Equal(0, Driver.Get<ComboBox>(form, "logFilesInFlashDriveComboBox").Items.Count);
+            });
+            DriveDialogTests.ExitProgram();
+        }
+        [Fact]
+        public void PullFileNamesBreakingARuleAreRefused()
+        {
+            using (var folder = new ProgramFolder())
+            {
+                File.WriteAllText(folder.Drive() + "taken.bin", "");
+                folder.Run(nameof(PullFileNameRules));
+            }
+        }
+
+        private static string ErrorOf(Form form, string provider, string textBox)
+        {
+            var errors = (ErrorProvider)typeof(MainForm).GetField(provider, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+            return errors.GetError(Driver.Get<TextBox>(form, textBox));
+        }
+
+        private static void PullFileNameRules()
+        {
+            Driver.When("FlashDriveDetectorForm", form => Driver.Click(form, "Submit"));
+            Driver.When("MainForm", form =>
+            {
+                TextBox firmware = Driver.Get<TextBox>(form, "extractFirmwareFilenameTextBox");
+                Driver.Get<CheckBox>(form, "pullFirmwareCheckBox").Checked = true;
+                Assert.Equal("Invalid bin filename. Filename must contain at least one character.", ErrorOf(form, "firmwareFilenameErrorProvider", "extractFirmwareFilenameTextBox"));
+                foreach (string[] rule in new[] {
+                    new[] { "fw.txt", "Invalid bin filename.\nFirmware filename must end with '.bin' extension" },
+                    new[] { "fw.bin.", "Filename must not start or ends with a dot." },
+                    new[] { "fw-1.bin", "Filename must only contain alphanumeric characters." },
+                    new[] { "Lpt1.bin", "Filename must not be a reserve name for Windows." },
+                    new[] { "fwout.bin", "" } })
+                {
+                    firmware.Text = rule[0];
+                    Assert.StartsWith(rule[1].Length == 0 ? "" : "Invalid bin filename.", ErrorOf(form, "firmwareFilenameErrorProvider", "extractFirmwareFilenameTextBox"));
+                    Assert.Contains(rule[1], ErrorOf(form, "firmwareFilenameErrorProvider", "extractFirmwareFilenameTextBox"));
+                }
+                Assert.True(Driver.Get<Button>(form, "prepFlashDriveButton").Enabled);
+
+                TextBox parameters = Driver.Get<TextBox>(form, "extractParameterFilenameTextBox");
+                Driver.Get<CheckBox>(form, "pullParametersCheckBox").Checked = true;
+                parameters.Text = "param.bin.";
+                Assert.Equal("Invalid bin filename. Filename must not start or ends with a dot.", ErrorOf(form, "parameterFilenameErrorProvider", "extractParameterFilenameTextBox"));
+                parameters.Text = "fwout.bin";
+            });
+            Driver.When("Extract Parameters filename is the same as extract Firmware filename.", form => Driver.Click(form, "OK"));
+            Driver.When("MainForm", form =>
+            {
+                Assert.Equal("", Driver.Get<TextBox>(form, "extractParameterFilenameTextBox").Text);
+                Driver.Get<TextBox>(form, "extractParameterFilenameTextBox").Text = "taken.bin";
+            });
+            Driver.When("taken.bin already exist in Flash Drive.", form => Driver.Click(form, "OK"));
+            Driver.When("MainForm", form =>
+            {
+                MainForm.active.FlashIdRealScan7884.PullFilenameAndFlag = "other.bin,Y";
+                Driver.Get<TextBox>(form, "extractFirmwareFilenameTextBox").Text = "other.bin";
+            });
+            Driver.When("It seems that in other scanner configuration, [other.bin] is already used.", form => Driver.Click(form, "OK"));
+            Driver.When("MainForm", form =>
+            {
+                Assert.Equal("", Driver.Get<TextBox>(form, "extractFirmwareFilenameTextBox").Text);
+                Assert.False(Driver.Get<Button>(form, "prepFlashDriveButton").Enabled);
+            });
+            DriveDialogTests.ExitProgram();
+        }
+
+        [Fact]
+        public void AddedImagesAreAcceptedOnlyForTheirScannerClass()
+        {
+            using (var folder = new ProgramFolder())
+            {
+                folder.Drive();
+                string images = Directory.CreateDirectory(folder.File("images")).FullName + Path.DirectorySeparatorChar;
+                using (new TestFolder())
+                {
+                    File.WriteAllBytes(images + "new7884.bin", PartsTests.PxaImage("7884"));
+                    File.WriteAllBytes(images + "param2.bin", PartsTests.EepromImage(1546));
+                    File.WriteAllBytes(images + "badcrc.bin", PartsTests.EepromImage(1546, true));
+                }
+                folder.Run(nameof(AddImages));
+            }
+        }
+
+        private static void AddImages()
+        {
+            string here = Path.GetFullPath("images") + Path.DirectorySeparatorChar;
+            Driver.When("FlashDriveDetectorForm", form => Driver.Click(form, "Submit"));
+            Driver.When("MainForm", form => Call(form, "AddFirmwareBinfileInComboBox", here + "new7884.bin"));
+            Driver.When("The file attempted to be added in the list is not a valid 7878 Flash file.", form => Driver.Click(form, "OK"));
+            Driver.When("MainForm", form =>
+            {
+                Assert.Empty(Driver.Get<ComboBox>(form, "firmwareBinComboBox").Items);
+                Call(form, "AddParameterBinfileInComboBox", here + "badcrc.bin");
+            });
+            Driver.When("is not a valid FENVIVIA EEPROM file.", form => Driver.Click(form, "OK"));
+            Driver.When("MainForm", form =>
+            {
+                Assert.Empty(Driver.Get<ComboBox>(form, "parameterBinComboBox").Items);
+                Driver.Choose(Driver.Get<ComboBox>(form, "pxaScannersComboBox"), "7884");
+                Call(form, "AddFirmwareBinfileInComboBox", here + "new7884.bin");
+                Call(form, "AddParameterBinfileInComboBox", here + "param2.bin");
+                Assert.Equal(new[] { "new7884.bin" }, Driver.Get<ComboBox>(form, "firmwareBinComboBox").Items.Cast<string>());
+                Assert.Equal(new[] { "param2.bin" }, Driver.Get<ComboBox>(form, "parameterBinComboBox").Items.Cast<string>());
+            });
+            DriveDialogTests.ExitProgram();
+        }
+
+        [Fact]
+        public void DumpSectionLinesFollowTheCheckBoxes()
+        {
+            using (var folder = new ProgramFolder())
+            {
+                folder.Drive();
+                folder.Run(nameof(DumpSectionLines));
+            }
+        }
+
+        private static void DumpSectionLines()
+        {
+            Driver.When("FlashDriveDetectorForm", form => Driver.Click(form, "Submit"));
+            Driver.When("MainForm", form =>
+            {
+                string ini = Path.GetFullPath("FlashDrive.ini");
+                Driver.Get<CheckBox>(form, "memoryDumpCheckBox").Checked = true;
+                Call(form, "ProcessDumpSection", ini);
+                Call(form, "ProcessDumpSection", ini);
+                Assert.Equal(new[] { "[DUMP]", "reset_tallies=N" }, File.ReadAllLines(ini).Skip(File.ReadAllLines(ini).Length - 2));
+                Assert.Single(File.ReadAllLines(ini), "[DUMP]");
+                Driver.Get<CheckBox>(form, "memoryDumpCheckBox").Checked = false;
+                Call(form, "ProcessDumpSection", ini);
+                Assert.DoesNotContain(File.ReadAllLines(ini), line => line.Contains("DUMP") || line.Contains("reset_tallies"));
             });
             DriveDialogTests.ExitProgram();
         }
