@@ -457,6 +457,10 @@ namespace Fenvivia.RealScan.FlashDrivePrep
                 // because it must stay alive to show the message box and call Restart.
                 foreach (ProcessThread p in pc)
                 {
+                    // Mono lists the threads of the process as empty entries.
+                    if (p == null)
+                        continue;
+
                     // OpenThread is called for every thread, the current one included, and only
                     // the handle of a non-current thread is passed to TerminateThread.
                     IntPtr pOpenThread = OpenThread(1, false, (uint)p.Id);
