@@ -65,6 +65,12 @@ namespace Fenvivia.RealScan.FlashDrivePrep.Tests
             typeof(ComboBox).GetMethod("OnSelectionChangeCommitted", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { EventArgs.Empty });
         }
 
+        public static void ClickLink(Form form, string name)
+        {
+            LinkLabel link = Get<LinkLabel>(form, name);
+            typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(link, new object[] { new LinkLabelLinkClickedEventArgs(link.Links[0]) });
+        }
+
         private static IEnumerable<Control> All(Control control)
         {
             foreach (Control child in control.Controls)

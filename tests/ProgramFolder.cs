@@ -15,6 +15,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep.Tests
     /// </summary>
     public class ProgramFolder : IDisposable
     {
+        public const string RestartedVariable = "FENVIVIA_TEST_RESTARTED";
         public readonly string Path;
 
         public ProgramFolder()
@@ -71,6 +72,14 @@ namespace Fenvivia.RealScan.FlashDrivePrep.Tests
         [STAThread]
         public static int Main(string[] args)
         {
+            // A scenario that pulls the drive out sets this before the program restarts itself:
+            // the restarted copy only leaves word that it started.
+            if (Environment.GetEnvironmentVariable(RestartedVariable) != null)
+            {
+                System.IO.File.WriteAllText("restarted", args[0]);
+                return 0;
+            }
+
             MethodInfo scenario = typeof(ProgramFolder).Assembly.GetTypes()
                 .Select(type => type.GetMethod(args[0], BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static))
                 .First(method => method != null);
