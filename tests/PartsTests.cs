@@ -51,6 +51,12 @@ namespace Fenvivia.RealScan.FlashDrivePrep.Tests
                 wrongId[268] = 0;
                 Assert.Equal(-1, nortaRo.IsPxaBin(folder.Write("d.bin", wrongId)));
                 Assert.Equal(-1, nortaRo.IsPxaBin(folder.Write("e.bin", PxaImage("7878", 2500000))));
+                Assert.True(nortaRo.IsPxa7878Bin(folder.File("a.bin")));
+                Assert.False(nortaRo.IsPxa7878Bin(folder.File("b.bin")));
+                Assert.True(nortaRo.IsPxa7884Bin(folder.File("b.bin")));
+                Assert.False(nortaRo.IsPxa7884Bin(folder.File("c.bin")));
+                Assert.True(nortaRo.IsPxa7874Bin(folder.File("c.bin")));
+                Assert.False(nortaRo.IsPxa7874Bin(folder.File("e.bin")));
 
                 foreach (int size in new[] { 514, 1030, 1546 })
                 {

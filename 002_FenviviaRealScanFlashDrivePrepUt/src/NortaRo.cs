@@ -228,14 +228,9 @@ namespace Fenvivia.RealScan.FlashDrivePrep.Utilities
                         fileObj.Seek(1036, SeekOrigin.Begin);
                         byte[] signature = new byte[4];
                         fileObj.Read(signature, 0, 4);
-                        // Unlike IsPxaBin, this does not use the hex helper. It appends the low
-                        // nibble of each byte as a decimal number, so bytes 0x37 0x38 0x37 0x38
-                        // give "7878".
-                        string firmwareSignature = ""; 
-                        firmwareSignature += (signature[0] & 0x0F); 
-                        firmwareSignature += (signature[1] & 0x0F); 
-                        firmwareSignature += (signature[2] & 0x0F); 
-                        firmwareSignature += (signature[3] & 0x0F); 
+                        // As in IsPxaBin, the signature is read as hex text, so bytes 0x37 0x38
+                        // 0x37 0x38 give "0x37383738".
+                        string firmwareSignature = GalteDor.ConvertByteArrayToHexString(signature);
                         
                         fileObj.Flush();
                         fileObj.Close();
@@ -301,11 +296,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep.Utilities
                         fileObj.Seek(1036, SeekOrigin.Begin);
                         byte[] signature = new byte[4];
                         fileObj.Read(signature, 0, 4);
-                        string firmwareSignature = ""; 
-                        firmwareSignature += (signature[0] & 0x0F); 
-                        firmwareSignature += (signature[1] & 0x0F); 
-                        firmwareSignature += (signature[2] & 0x0F); 
-                        firmwareSignature += (signature[3] & 0x0F); 
+                        string firmwareSignature = GalteDor.ConvertByteArrayToHexString(signature);
                         
                         
                         fileObj.Flush();
@@ -368,11 +359,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep.Utilities
                         fileObj.Seek(1036, SeekOrigin.Begin);
                         byte[] signature = new byte[4];
                         fileObj.Read(signature, 0, 4);
-                        string firmwareSignature = ""; 
-                        firmwareSignature += (signature[0] & 0x0F); 
-                        firmwareSignature += (signature[1] & 0x0F); 
-                        firmwareSignature += (signature[2] & 0x0F); 
-                        firmwareSignature += (signature[3] & 0x0F); 
+                        string firmwareSignature = GalteDor.ConvertByteArrayToHexString(signature);
                         
                         fileObj.Flush();
                         fileObj.Close();
