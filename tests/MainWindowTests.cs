@@ -216,6 +216,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep.Tests
                 using (new TestFolder())
                 {
                     File.WriteAllBytes(images + "new7884.bin", PartsTests.PxaImage("7884"));
+                    File.Copy(images + "new7884.bin", images + "next7884.bin");
                     File.WriteAllBytes(images + "param2.bin", PartsTests.EepromImage(1546));
                     File.WriteAllBytes(images + "badcrc.bin", PartsTests.EepromImage(1546, true));
                 }
@@ -240,8 +241,9 @@ namespace Fenvivia.RealScan.FlashDrivePrep.Tests
                 Assert.Empty(Driver.Get<ComboBox>(form, "parameterBinComboBox").Items);
                 Driver.Choose(Driver.Get<ComboBox>(form, "pxaScannersComboBox"), "7884");
                 Call(form, "AddFirmwareBinfileInComboBox", here + "new7884.bin");
+                Call(form, "AddFirmwareBinfileInComboBox", here + "next7884.bin");
                 Call(form, "AddParameterBinfileInComboBox", here + "param2.bin");
-                Assert.Equal(new[] { "new7884.bin" }, Driver.Get<ComboBox>(form, "firmwareBinComboBox").Items.Cast<string>());
+                Assert.Equal(new[] { "new7884.bin", "next7884.bin" }, Driver.Get<ComboBox>(form, "firmwareBinComboBox").Items.Cast<string>());
                 Assert.Equal(new[] { "param2.bin" }, Driver.Get<ComboBox>(form, "parameterBinComboBox").Items.Cast<string>());
             });
             DriveDialogTests.ExitProgram();

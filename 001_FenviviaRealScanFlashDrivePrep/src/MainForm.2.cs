@@ -437,7 +437,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
                     // flash image.
                     if (scannerImage == MainForm.ScannerImage.Pxa7878FlashFile || scannerImage == MainForm.ScannerImage.PxaLanguageOrWavFile)
                     {
-                        int indexOfAddedBinfile = firmwareBinComboBox.FindStringExact(binfileToBeAdded, 0);
+                        int indexOfAddedBinfile = firmwareBinComboBox.FindStringExact(binfileToBeAdded);
 
                         if (indexOfAddedBinfile >= 0)
                         {
@@ -486,7 +486,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
                 case Scanner7884:
                     if (scannerImage == MainForm.ScannerImage.Pxa7884FlashFile || scannerImage == MainForm.ScannerImage.PxaLanguageOrWavFile)
                     {
-                        int indexOfAddedBinfile = firmwareBinComboBox.FindStringExact(binfileToBeAdded, 0);
+                        int indexOfAddedBinfile = firmwareBinComboBox.FindStringExact(binfileToBeAdded);
 
                         if (indexOfAddedBinfile >= 0)
                         {
@@ -525,7 +525,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
                 case Scanner7874:
                     if (scannerImage == MainForm.ScannerImage.Pxa7874FlashFile || scannerImage == MainForm.ScannerImage.PxaLanguageOrWavFile)
                     {
-                        int indexOfAddedBinfile = firmwareBinComboBox.FindStringExact(binfileToBeAdded, 0);
+                        int indexOfAddedBinfile = firmwareBinComboBox.FindStringExact(binfileToBeAdded);
 
                         if (indexOfAddedBinfile >= 0)
                         {
@@ -579,7 +579,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
 
             if (isEepromBinary)
             {
-                int indexOfAddedBinfile = parameterBinComboBox.FindStringExact(binfileToBeAdded, 0);
+                int indexOfAddedBinfile = parameterBinComboBox.FindStringExact(binfileToBeAdded);
 
                 if (indexOfAddedBinfile >= 0)
                 {
