@@ -15,6 +15,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep.Tests
     {
         private static readonly Queue<KeyValuePair<string, Action<Form>>> steps = new Queue<KeyValuePair<string, Action<Form>>>();
         private static Timer timer;
+        private static Form matchedBefore;
 
         public static void When(string formTypeOrText, Action<Form> act)
         {
@@ -95,6 +96,14 @@ namespace Fenvivia.RealScan.FlashDrivePrep.Tests
                 string match = steps.Peek().Key;
                 if (form.Visible && form.Enabled && (form.GetType().Name == match || TextOf(form).Contains(match)))
                 {
+                    // A form is acted on once it has matched on two ticks in a row, so that the
+                    // work it starts on being shown (the main window's loading) has begun.
+                    if (form != matchedBefore)
+                    {
+                        matchedBefore = form;
+                        return;
+                    }
+                    matchedBefore = null;
                     Console.WriteLine("step: " + match);
                     Action<Form> act = steps.Dequeue().Value;
                     // Run after this tick, so that a modal dialog the action opens does not hold
