@@ -57,6 +57,9 @@ namespace Fenvivia.RealScan.FlashDrivePrep.Tests
                 var output = process.StandardOutput.ReadToEndAsync();
                 if (!process.WaitForExit(60000))
                 {
+                    // Mono prints the stack of every thread on SIGQUIT.
+                    Process.Start("kill", "-QUIT " + process.Id).WaitForExit();
+                    System.Threading.Thread.Sleep(2000);
                     process.Kill();
                     Assert.Fail(scenario + " did not end:\n" + output.Result + error.Result);
                 }

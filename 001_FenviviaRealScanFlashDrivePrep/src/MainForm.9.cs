@@ -56,6 +56,13 @@ namespace Fenvivia.RealScan.FlashDrivePrep
         /// </summary>
         protected void PrepFlashDrive(object sender, DoWorkEventArgs e)
         {
+            // The prep works the form's controls, so it runs on the UI thread: under Mono, X11
+            // calls from the worker thread can deadlock with the UI thread's painting.
+            if (InvokeRequired)
+            {
+                Invoke(new DoWorkEventHandler(PrepFlashDrive), sender, e);
+                return;
+            }
             Logger.WriteProcessDivider("Start of PrepFlashDrive()");
 
             e.Cancel = false;
@@ -620,7 +627,8 @@ namespace Fenvivia.RealScan.FlashDrivePrep
         private void DoUpdateGui(object sender, DoWorkEventArgs e)
         {
             Thread.Sleep(100);
-            UpdateGui(active);
+            // On the UI thread, for the reason given in PrepFlashDrive.
+            Invoke(new Action<FlashDriveIni>(UpdateGui), active);
 
             if (isDriveDetached)
             {
