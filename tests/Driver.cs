@@ -66,6 +66,17 @@ namespace Fenvivia.RealScan.FlashDrivePrep.Tests
             typeof(ComboBox).GetMethod("OnSelectionChangeCommitted", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { EventArgs.Empty });
         }
 
+        /// <summary>
+        /// Puts first on PATH a viewer of this name that records in "viewed" what it was asked
+        /// to show.
+        /// </summary>
+        public static void RecordViewer(string name)
+        {
+            System.IO.File.WriteAllText(name, "#!/bin/sh\necho \"$@\" > viewed\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + name).WaitForExit();
+            Environment.SetEnvironmentVariable("PATH", System.IO.Directory.GetCurrentDirectory() + ":" + Environment.GetEnvironmentVariable("PATH"));
+        }
+
         public static void ClickLink(Form form, string name)
         {
             LinkLabel link = Get<LinkLabel>(form, name);

@@ -110,10 +110,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep.Tests
 
         private static void ViewAndDelete()
         {
-            // A viewer that records what it was asked to show.
-            File.WriteAllText("wordpad.exe", "#!/bin/sh\necho \"$@\" > viewed\n");
-            Process.Start("chmod", "+x wordpad.exe").WaitForExit();
-            System.Environment.SetEnvironmentVariable("PATH", Directory.GetCurrentDirectory() + ":" + System.Environment.GetEnvironmentVariable("PATH"));
+            Driver.RecordViewer("wordpad.exe");
 
             Driver.When("FlashDriveDetectorForm", form => Driver.Click(form, "Submit"));
             Driver.When("MainForm", form =>

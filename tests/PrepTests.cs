@@ -195,10 +195,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep.Tests
 
         private static void HeaderLinks()
         {
-            // A viewer that records what it was asked to show.
-            File.WriteAllText("notepad.exe", "#!/bin/sh\necho \"$@\" > viewed\n");
-            Process.Start("chmod", "+x notepad.exe").WaitForExit();
-            Environment.SetEnvironmentVariable("PATH", Directory.GetCurrentDirectory() + ":" + Environment.GetEnvironmentVariable("PATH"));
+            Driver.RecordViewer("notepad.exe");
 
             Driver.When("FlashDriveDetectorForm", form => Driver.Click(form, "Submit"));
             Driver.When("MainForm", form =>
