@@ -120,6 +120,16 @@ static int find_key(Lines *lines, int start, int end, const char *key, char *val
     return -1;
 }
 
+/* Appends the header of section; gives its index, and *end the index after it. */
+static int add_section(Lines *lines, const char *section, int *end)
+{
+    char text[8192];
+    snprintf(text, sizeof text, "[%s]", section);
+    insert(lines, lines->count, text);
+    *end = lines->count;
+    return lines->count - 1;
+}
+
 /* Index after the last non-blank line of the section that starts at start. */
 static int append_point(Lines *lines, int start, int end)
 {
@@ -155,12 +165,7 @@ long WritePrivateProfileString(const char *section, const char *key, const char 
     if (!key) {
         if (start >= 0) erase(&lines, start, end - start);
     } else {
-        if (start < 0 && val) {
-            snprintf(text, sizeof text, "[%s]", section);
-            insert(&lines, lines.count, text);
-            start = lines.count - 1;
-            end = lines.count;
-        }
+        if (start < 0 && val) start = add_section(&lines, section, &end);
         at = start >= 0 ? find_key(&lines, start, end, key, NULL, 0) : -1;
         if (at >= 0) erase(&lines, at, 1);
         if (val) {
@@ -176,19 +181,13 @@ long WritePrivateProfileString(const char *section, const char *key, const char 
 /* entries is a list of "key=value" strings, each ended by a NUL, the list by a second NUL. */
 long WritePrivateProfileSection(const char *section, const char *entries, const char *file)
 {
-    char text[8192];
     const char *entry;
     int start, end, at;
     long ok;
     Lines lines;
     load(file, &lines);
     start = find_section(&lines, section, &end);
-    if (start < 0) {
-        snprintf(text, sizeof text, "[%s]", section);
-        insert(&lines, lines.count, text);
-        start = lines.count - 1;
-        end = lines.count;
-    }
+    if (start < 0) start = add_section(&lines, section, &end);
     at = append_point(&lines, start, end);
     erase(&lines, start + 1, at - start - 1);
     at = start + 1;
@@ -210,8 +209,7 @@ int GetVolumeInformation(const char *root, char *volumeName, int volumeNameSize,
     path[sizeof path - 1] = '\0';
     n = (ssize_t)strlen(path);
     while (n > 2 && (path[n - 1] == '/' || path[n - 1] == '\\')) path[--n] = '\0';
-    if (lstat(path, &info) != 0 || stat(path, &info) != 0) return 0;
-    target[0] = '\0';
+    if (stat(path, &info) != 0) return 0;
     n = readlink(path, target, sizeof target - 1);
     if (n > 0) {
         target[n] = '\0';
