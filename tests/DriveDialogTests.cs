@@ -182,6 +182,17 @@ namespace Fenvivia.RealScan.FlashDrivePrep.Tests
         }
 
         [Fact]
+        public void Job3d_MissingSectionsQuitEndsTheProgramWithoutTheDefault()
+        {
+            using (var folder = new ProgramFolder())
+            {
+                WriteIni(folder.Drive(), "-[CLONE]");
+                folder.Run(nameof(ReportThenQuit));
+                Assert.DoesNotContain("[CLONE]", File.ReadAllLines(folder.File("FlashDrive.ini")));
+            }
+        }
+
+        [Fact]
         public void Job3d_MissingSectionsAreReportedThenTheDefaultIsUsed()
         {
             using (var folder = new ProgramFolder())

@@ -199,7 +199,21 @@ namespace Fenvivia.RealScan.FlashDrivePrep.Tests
             {
                 Assert.Equal("", Driver.Get<TextBox>(form, "extractFirmwareFilenameTextBox").Text);
                 Assert.False(Driver.Get<Button>(form, "prepFlashDriveButton").Enabled);
+                // The same name as the other, unpulled, file is still checked against the drive.
+                Driver.Get<CheckBox>(form, "pullFirmwareCheckBox").Checked = false;
+                Driver.Get<TextBox>(form, "extractFirmwareFilenameTextBox").Text = "taken.bin";
+                Driver.Get<TextBox>(form, "extractParameterFilenameTextBox").Text = "taken.bin";
             });
+            Driver.When("taken.bin already exist in Flash Drive.", form => Driver.Click(form, "OK"));
+            Driver.When("MainForm", form =>
+            {
+                Assert.Equal("", Driver.Get<TextBox>(form, "extractParameterFilenameTextBox").Text);
+                Driver.Get<CheckBox>(form, "pullParametersCheckBox").Checked = false;
+                Driver.Get<TextBox>(form, "extractParameterFilenameTextBox").Text = "taken.bin";
+                Driver.Get<CheckBox>(form, "pullFirmwareCheckBox").Checked = true;
+            });
+            Driver.When("taken.bin already exist in Flash Drive.", form => Driver.Click(form, "OK"));
+            Driver.When("MainForm", form => Assert.False(Driver.Get<Button>(form, "prepFlashDriveButton").Enabled));
             DriveDialogTests.ExitProgram();
         }
 

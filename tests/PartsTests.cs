@@ -81,6 +81,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep.Tests
                 Assert.Equal("10100101", GalteDor.ConvertOneByteHexToBitString("0xA5"));
                 Assert.Equal(0x1021, GalteDor.ComputeCrc16(0, new byte[] { 1 }, 1));
                 Assert.Equal(0x1373, GalteDor.ComputeCrc16(0, new byte[] { 1, 2 }, 2));
+                Assert.Equal(0x0210, GalteDor.ComputeCrc16(0, new byte[] { 0x11 }, 1));
             }
         }
 
@@ -95,10 +96,26 @@ namespace Fenvivia.RealScan.FlashDrivePrep.Tests
                 Logger.TraceLevel = 0;
                 Logger.Log(Logger.Info, "kept line");
                 Logger.Log(Logger.Info, "detail line", 2);
+                FinalizeALogger();
+                Logger.Log(Logger.Info, "after a finalized logger");
                 string log = folder.ReadLog();
                 Assert.Contains("INFO    kept line", log);
+                Assert.Contains("after a finalized logger", log);
                 Assert.DoesNotContain("detail line", log);
             }
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private static void MakeALogger()
+        {
+            new Logger();
+        }
+
+        private static void FinalizeALogger()
+        {
+            MakeALogger();
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
         }
 
         [Fact]
@@ -112,12 +129,14 @@ namespace Fenvivia.RealScan.FlashDrivePrep.Tests
                 Assert.False(validator.ValidateFlashDriveConfigFile(ini));
                 Assert.Empty(validator.ErrorMessages);
 
-                File.WriteAllLines(ini, new[] { "[BOGUS]", "[FlashID01]", "badkey=Y", "flashoverride=X",
+                File.WriteAllLines(ini, new[] { "[BOGUS]", "[FlashID01]", "badkey=Y", "fw.bin", "flashoverride=X",
                     "pushfilename=fw.txt,Y", "pullfilename=fw.bin,Q", "[CURRENT COM]", "porttype=usb" });
                 Assert.True(validator.ValidateFlashDriveConfigFile(ini));
                 Assert.Equal(new[] {
                     "{ [BOGUS] } is not a valid SECTION name.",
                     "{ badkey=Y } is not a valid KEY name in [FlashID01]",
+                    "{ fw.bin } is not a valid KEY name in [FlashID01]",
+                    "Application cannot accept a blank fw.bin parameter in [FlashID01]",
                     "{ X } is not a valid FLASH or SECTION OVERRIDE parameter in [FlashID01]",
                     "{ fw.txt } is not a valid pushfilename parameter in [FlashID01]",
                     "{ Q } is not a valid pullfilename FLAG in [FlashID01]",

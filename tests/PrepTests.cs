@@ -159,6 +159,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep.Tests
             {
                 // The drive refuses every write, even root's.
                 string drive = folder.Drive();
+                File.WriteAllBytes(folder.File("fw7884.bin"), PartsTests.PxaImage("7884"));
                 Process.Start("chattr", "+i \"" + drive + "\"").WaitForExit();
                 try
                 {
@@ -176,6 +177,27 @@ namespace Fenvivia.RealScan.FlashDrivePrep.Tests
             Driver.When("FlashDriveDetectorForm", form => Driver.Click(form, "Submit"));
             Driver.When("MainForm", Prep);
             Driver.When("Change flash drive with enough space for prepping", form => Driver.Click(form, "OK"));
+            // Once the drive takes writes, a missing image is told as it is, then a prep is ready.
+            Driver.When("MainForm", form =>
+            {
+                Process.Start("chattr", "-i E:").WaitForExit();
+                Driver.Choose(Driver.Get<ComboBox>(form, "pxaScannersComboBox"), "7884");
+                Driver.Get<CheckBox>(form, "pushFirmwareCheckBox").Checked = true;
+                Driver.Get<ComboBox>(form, "firmwareBinComboBox").SelectedItem = "fw7884.bin";
+                File.Delete("fw7884.bin");
+                Prep(form);
+            });
+            Driver.When("Prep Flash Drive failed", form =>
+            {
+                Assert.Contains("fw7884.bin", Driver.TextOf(form));
+                Driver.Click(form, "OK");
+            });
+            Driver.When("MainForm", form =>
+            {
+                Driver.Get<CheckBox>(form, "pushFirmwareCheckBox").Checked = false;
+                Prep(form);
+            });
+            Driver.When("Flash Drive is now ready to be plugged in the scanner!", form => Driver.Click(form, "OK"));
             DriveDialogTests.ExitProgram();
         }
 

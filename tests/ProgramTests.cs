@@ -108,10 +108,10 @@ namespace Fenvivia.RealScan.FlashDrivePrep.Tests
         public void FileNameRulesTellWhatIsNotAcceptable()
         {
             var text = new FenviviaRealScanTextInputValidator();
-            Assert.False(text.TxtAlphaNumericStringIsValid("Firmware01.bin"));
-            Assert.True(text.TxtAlphaNumericStringIsValid("firm ware.bin"));
-            Assert.True(text.TxtAlphaNumericStringIsValid("firm.ware.bin"));
-            Assert.True(text.TxtAlphaNumericStringIsValid("fw_1.bin"));
+            Assert.True(text.TxtAlphaNumericStringIsValid("Firmware01.bin"));
+            Assert.False(text.TxtAlphaNumericStringIsValid("firm ware.bin"));
+            Assert.False(text.TxtAlphaNumericStringIsValid("firm.ware.bin"));
+            Assert.False(text.TxtAlphaNumericStringIsValid("fw_1.bin"));
 
             var reserved = new ReservedWord();
             Assert.True(reserved.CheckFileName("com1.bin"));

@@ -35,6 +35,16 @@ namespace Fenvivia.RealScan.FlashDrivePrep.Tests
                 Assert.Equal("fw.bin,Y", reparsed.FlashIdRealScan7884.PushFilenameAndFlag);
                 Assert.False(reparsed.FlashIdRealScan7884.FlashOverride);
                 Assert.Equal(",N", reparsed.FlashIdRealScan7878.PushFilenameAndFlag);
+
+                // A later write of the tallies replaces the earlier one.
+                parsed.DumpSection = new DumpSection();
+                parsed.DumpSection.Name = "[DUMP]";
+                parsed.DumpSection.ResetTallies = true;
+                profiler.ModifyIni(ini, parsed);
+                parsed.DumpSection.ResetTallies = false;
+                profiler.ModifyIni(ini, parsed);
+                Assert.False(profiler.ParseFlashDriveConfiguration(ini).DumpSection.ResetTallies);
+                Assert.Single(File.ReadAllLines(ini), line => line.StartsWith("reset_tallies"));
             }
         }
 

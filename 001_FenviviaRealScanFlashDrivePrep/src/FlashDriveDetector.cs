@@ -14,7 +14,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
     /// only records the drives present. QueryRemove is raised for a hooked drive just before its
     /// DeviceRemoved.
     /// </summary>
-    public class FlashDriveDetector
+    public class FlashDriveDetector : IDisposable
     {
         public event DriveDetectorEventHandler DeviceArrived;
         public event DriveDetectorEventHandler DeviceRemoved;
@@ -57,14 +57,27 @@ namespace Fenvivia.RealScan.FlashDrivePrep
             hookedDrive = null;
         }
 
+        /// <summary>
+        /// Stops watching the drives.
+        /// </summary>
+        public void Dispose()
+        {
+            timer.Dispose();
+        }
+
         private void OnTimerTick(object sender, EventArgs e)
         {
             List<string> drives = new List<string>();
             ManagementObjectSearcher searcher = new ManagementObjectSearcher("SELECT * From Win32_LogicalDisk WHERE DriveType=2");
-            foreach (ManagementObject drive in searcher.Get())
+            using (ManagementObjectCollection found = searcher.Get())
             {
-                drives.Add(drive["Name"].ToString().ToUpper() + Path.DirectorySeparatorChar);
+                foreach (ManagementObject drive in found)
+                {
+                    drives.Add(drive["Name"].ToString().ToUpper() + Path.DirectorySeparatorChar);
+                    drive.Dispose();
+                }
             }
+            searcher.Dispose();
 
             if (drivesPresent != null)
             {

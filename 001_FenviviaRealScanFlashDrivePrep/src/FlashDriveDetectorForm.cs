@@ -91,6 +91,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
          // because the Load handler reads the list when the form opens.
          drivesDetectedAtStartUp.AddRange(GalteDor.SearchWin32LogicalDrives(System.Windows.Forms.Application.StartupPath));
          f.ShowDialog(); // modal
+         f.Dispose();
          // selectedOption is static and is set by the Submit and Cancel handlers before they close
          // the form.
          return selectedOption;
@@ -717,19 +718,23 @@ namespace Fenvivia.RealScan.FlashDrivePrep
                      // Wait for user input
                      Logger.Log(Logger.Info, "Missing Sections: Waiting for user response either to create new configuration file "
                                              + " or quit");
-                     Logger.Log(Logger.Info, "Creating new flash drive configuration ...");
-                     // The local file is replaced with the default after the report closes.
-                     iniProfiler.CreateDefaultFlashDriveConfiguration(toPath);
-                     Logger.Log(Logger.Info, "New flash drive configuration successfully created.");
+                     // The local file is replaced with the default only when the user chose Create New;
+                     // after Quit, Program.Main ends the program.
+                     if (!(ValidationReportForm.userHasQuit))
+                     {
+                        Logger.Log(Logger.Info, "Creating new flash drive configuration ...");
+                        iniProfiler.CreateDefaultFlashDriveConfiguration(toPath);
+                        Logger.Log(Logger.Info, "New flash drive configuration successfully created.");
 
-                     // Parse ini file                              
-                     Logger.Log(Logger.Info, "Parsing flash drive configuration ...");
-                     MainForm.userFlashDriveConfiguration = iniProfiler.ParseFlashDriveConfiguration(toPath);
-                     Logger.Log(Logger.Info, "Done parsing.");
+                        // Parse ini file                              
+                        Logger.Log(Logger.Info, "Parsing flash drive configuration ...");
+                        MainForm.userFlashDriveConfiguration = iniProfiler.ParseFlashDriveConfiguration(toPath);
+                        Logger.Log(Logger.Info, "Done parsing.");
 
-                     Logger.Log(Logger.Info, "Setting active FlashDrive.ini configuration file ...");
-                     MainForm.active = iniProfiler.ParseFlashDriveConfiguration(toPath);
-                     Logger.Log(Logger.Info, "Setting to active configuration done.");
+                        Logger.Log(Logger.Info, "Setting active FlashDrive.ini configuration file ...");
+                        MainForm.active = iniProfiler.ParseFlashDriveConfiguration(toPath);
+                        Logger.Log(Logger.Info, "Setting to active configuration done.");
+                     }
                   }
                }//end-if ini.errormessages
             }//end - ValidateFlashDriveConfigFile(toPath)
@@ -808,6 +813,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
             {
                components.Dispose();
             }
+            driveDetector.Dispose();
          }
          
          base.Dispose( disposing );

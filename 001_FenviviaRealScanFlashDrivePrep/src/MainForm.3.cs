@@ -238,45 +238,45 @@ namespace Fenvivia.RealScan.FlashDrivePrep
             {
                 if (active.CloneSection == null)
                 {
-                    missingSections.Add("[CURRENT COM]>fw_clone and eeuser_clone");
+                    missingKeyNames.Add("[CURRENT COM]>fw_clone and eeuser_clone");
                 }
                 // porttype is checked only when [CURRENT COM] exists, because reading PortType on
                 // a null section would throw.
                 if (active.CurrentComSection != null && active.CurrentComSection.PortType == null)
                 {
-                    missingSections.Add("[CURRENT COM]>porttype");
+                    missingKeyNames.Add("[CURRENT COM]>porttype");
                 }
                 if (active.FlashIdRealScan7878 != null)
                 {
                     if (((FenviviaRealScanFlashIdSection)active.FlashIdRealScan7878).PushFilenameAndFlag == null)
                     {
-                        missingSections.Add("[FLASHID01]>pushfilename");
+                        missingKeyNames.Add("[FLASHID01]>pushfilename");
                     }
                     if (((FenviviaRealScanFlashIdSection)active.FlashIdRealScan7878).PullFilenameAndFlag == null)
                     {
-                        missingSections.Add("[FLASHID01]>pullfilename");
+                        missingKeyNames.Add("[FLASHID01]>pullfilename");
                     }
                 }
                 if (active.FlashIdRealScan7884 != null)
                 {
                     if (((FenviviaRealScanFlashIdSection)active.FlashIdRealScan7884).PushFilenameAndFlag == null)
                     {
-                        missingSections.Add("[FLASHID02]>pushfilename");
+                        missingKeyNames.Add("[FLASHID02]>pushfilename");
                     }
                     if (((FenviviaRealScanFlashIdSection)active.FlashIdRealScan7884).PullFilenameAndFlag == null)
                     {
-                        missingSections.Add("[FLASHID02]>pullfilename");
+                        missingKeyNames.Add("[FLASHID02]>pullfilename");
                     }
                 }
                 if (active.FlashIdRealScan7874 != null)
                 {
                     if (((FenviviaRealScanFlashIdSection)active.FlashIdRealScan7874).PushFilenameAndFlag == null)
                     {
-                        missingSections.Add("[FLASHID03]>pushfilename");
+                        missingKeyNames.Add("[FLASHID03]>pushfilename");
                     }
                     if (((FenviviaRealScanFlashIdSection)active.FlashIdRealScan7874).PullFilenameAndFlag == null)
                     {
-                        missingSections.Add("[FLASHID03]>pullfilename");
+                        missingKeyNames.Add("[FLASHID03]>pullfilename");
                     }
                 }
                 // Only the EEPROM sections also require eeuserdefinitionfile; the flash ID
@@ -285,45 +285,45 @@ namespace Fenvivia.RealScan.FlashDrivePrep
                 {
                     if (((FenviviaRealScanEepromIdSection)active.EepromIdRealScan7878).PushFilenameAndFlag == null)
                     {
-                        missingSections.Add("[EEPROMID01]>pushfilename");
+                        missingKeyNames.Add("[EEPROMID01]>pushfilename");
                     }
                     if (((FenviviaRealScanEepromIdSection)active.EepromIdRealScan7878).PullFilenameAndFlag == null)
                     {
-                        missingSections.Add("[EEPROMID01]>pullfilename");
+                        missingKeyNames.Add("[EEPROMID01]>pullfilename");
                     }
                     if (((FenviviaRealScanEepromIdSection)active.EepromIdRealScan7878).EeuserDefinitionFile == null)
                     {
-                        missingSections.Add("[EEPROMID01]>eeuserdefinitionfile");
+                        missingKeyNames.Add("[EEPROMID01]>eeuserdefinitionfile");
                     }
                 }
                 if (active.EepromIdRealScan7884 != null)
                 {
                     if (((FenviviaRealScanEepromIdSection)active.EepromIdRealScan7884).PushFilenameAndFlag == null)
                     {
-                        missingSections.Add("[EEPROMID02]>pushfilename");
+                        missingKeyNames.Add("[EEPROMID02]>pushfilename");
                     }
                     if (((FenviviaRealScanEepromIdSection)active.EepromIdRealScan7884).PullFilenameAndFlag == null)
                     {
-                        missingSections.Add("[EEPROMID02]>pullfilename");
+                        missingKeyNames.Add("[EEPROMID02]>pullfilename");
                     }
                     if (((FenviviaRealScanEepromIdSection)active.EepromIdRealScan7884).EeuserDefinitionFile == null)
                     {
-                        missingSections.Add("[EEPROMID02]>eeuserdefinitionfile");
+                        missingKeyNames.Add("[EEPROMID02]>eeuserdefinitionfile");
                     }
                 }
                 if (active.EepromIdRealScan7874 != null)
                 {
                     if (((FenviviaRealScanEepromIdSection)active.EepromIdRealScan7874).PushFilenameAndFlag == null)
                     {
-                        missingSections.Add("[EEPROMID03]>pushfilename");
+                        missingKeyNames.Add("[EEPROMID03]>pushfilename");
                     }
                     if (((FenviviaRealScanEepromIdSection)active.EepromIdRealScan7874).PullFilenameAndFlag == null)
                     {
-                        missingSections.Add("[EEPROMID03]>pullfilename");
+                        missingKeyNames.Add("[EEPROMID03]>pullfilename");
                     }
                     if (((FenviviaRealScanEepromIdSection)active.EepromIdRealScan7874).EeuserDefinitionFile == null)
                     {
-                        missingSections.Add("[EEPROMID03]>eeuserdefinitionfile");
+                        missingKeyNames.Add("[EEPROMID03]>eeuserdefinitionfile");
                     }
                 }
             }
@@ -573,7 +573,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
                         else
                         {
                             //firmware's filename must contain alphanumeric characters 
-                            if (this.filenameValidator.TxtAlphaNumericStringIsValid(extractFirmwareFilenameTextBox.Text))
+                            if (!this.filenameValidator.TxtAlphaNumericStringIsValid(extractFirmwareFilenameTextBox.Text))
                             {
                                 FenviviaRealScanLogger.Log(FenviviaRealScanLogger.Warn, "Invalid bin filename. Filename must only contain alphanumeric characters.", 1);
                                 pullFirmwareInvalid = true;
@@ -608,35 +608,23 @@ namespace Fenvivia.RealScan.FlashDrivePrep
                                 {
                                     //cross validation of firmware's filename with parameter's filename - overwrite conflict must not
                                     //happen both for pulling firmware and parameter files - even if both files have .bin file extensions
-                                    if (extractFirmwareFilenameTextBox.Text.Equals(extractParameterFilenameTextBox.Text))
+                                    //when parameters are not pulled, the same filename is no clash and the checks below still run
+                                    if (extractFirmwareFilenameTextBox.Text.Equals(extractParameterFilenameTextBox.Text) && this.pullParametersCheckBox.Checked)
                                     {
-                                        if (this.pullParametersCheckBox.Checked)
-                                        {
-                                            string message = "Extract Firmware filename is the same as extract Parameter filename. "
-                                                            + "\nTo prevent overwriting of files, please specify a different Firmware filename.";
-                                            FenviviaRealScanLogger.Log(FenviviaRealScanLogger.Warn, message);
-                                            MessageBox.Show(this, message, "Firmware filename error", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                                            extractFirmwareFilenameTextBox.Text = "";
-                                            pullFirmwareInvalid = true;
-                                            FenviviaRealScanLogger.Log(FenviviaRealScanLogger.Info, "pullFirmwareInvalid = TRUE", 1);
+                                        string message = "Extract Firmware filename is the same as extract Parameter filename. "
+                                                        + "\nTo prevent overwriting of files, please specify a different Firmware filename.";
+                                        FenviviaRealScanLogger.Log(FenviviaRealScanLogger.Warn, message);
+                                        MessageBox.Show(this, message, "Firmware filename error", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                                        extractFirmwareFilenameTextBox.Text = "";
+                                        pullFirmwareInvalid = true;
+                                        FenviviaRealScanLogger.Log(FenviviaRealScanLogger.Info, "pullFirmwareInvalid = TRUE", 1);
 
-                                            FenviviaRealScanLogger.Log(FenviviaRealScanLogger.Info, "Disabling buttons prepFlashDriveButton and confirmChangesButton ...", 1);
-                                            this.prepFlashDriveButton.Enabled = false;
-                                            this.confirmChangesButton.Enabled = false;
-                                            FenviviaRealScanLogger.Log(FenviviaRealScanLogger.Info, "Buttons disabled.", 1);
+                                        FenviviaRealScanLogger.Log(FenviviaRealScanLogger.Info, "Disabling buttons prepFlashDriveButton and confirmChangesButton ...", 1);
+                                        this.prepFlashDriveButton.Enabled = false;
+                                        this.confirmChangesButton.Enabled = false;
+                                        FenviviaRealScanLogger.Log(FenviviaRealScanLogger.Info, "Buttons disabled.", 1);
 
-                                            return;
-                                        }
-                                        else
-                                        {
-                                            //if user chose not to pull parameters, allow pulling same filename
-                                            pullFirmwareInvalid = false;
-                                            FenviviaRealScanLogger.Log(FenviviaRealScanLogger.Info, "pullFirmwareInvalid = FALSE", 1);
-                                            this.firmwareFilenameErrorProvider.SetError(extractFirmwareFilenameTextBox, "");
-                                            this.prepFlashDriveButton.Enabled = true;
-                                            FenviviaRealScanLogger.Log(FenviviaRealScanLogger.Info, "Buttons disabled.", 1);
-                                            return;
-                                        }
+                                        return;
                                     }
                                     else
                                     {

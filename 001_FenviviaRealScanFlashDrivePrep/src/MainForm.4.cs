@@ -176,7 +176,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
                      return;
                   }
 
-                  if (filenameValidator.TxtAlphaNumericStringIsValid(extractParameterFilenameTextBox.Text))
+                  if (!filenameValidator.TxtAlphaNumericStringIsValid(extractParameterFilenameTextBox.Text))
                   {
                      Logger.Log(Logger.Warn, "Invalid bin filename. Filename must only contain alphanumeric characters.", 1);
                      pullParametersInvalid = true;
@@ -222,23 +222,19 @@ namespace Fenvivia.RealScan.FlashDrivePrep
                         Logger.Log(Logger.Info, "pullParameterseInvalid = TRUE", 1);
                         Logger.Log(Logger.Info, "Disabling buttons prepFlashDriveButton and confirmChangesButton ...", 1);
                         prepFlashDriveButton.Enabled = false;
+                        confirmChangesButton.Enabled = false;
                         Logger.Log(Logger.Info, "Buttons disabled.", 1);
                   
                         return;
                      }
                      else
                      {
-                        // When firmware pulling is unchecked, the same name is accepted and the
-                        // flag is cleared. The method still returns here, so the flash-drive and
-                        // other-model checks below do not run for this name.
+                        // When firmware pulling is unchecked, the same name is no clash: the
+                        // flag is cleared and the flash-drive and other-model checks below still
+                        // run for this name.
                         pullParametersInvalid = false;
                         Logger.Log(Logger.Info, "pullParametersInvalid = FALSE", 1);
-                        firmwareFilenameErrorProvider.SetError(extractParameterFilenameTextBox, "");
-                        prepFlashDriveButton.Enabled = false;
-                        confirmChangesButton.Enabled = false;
-                        Logger.Log(Logger.Info, "Buttons disabled.", 1);
-               
-                        return;
+                        parameterFilenameErrorProvider.SetError(extractParameterFilenameTextBox, "");
                      }
 
                   }

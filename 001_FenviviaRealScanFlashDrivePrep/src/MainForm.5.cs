@@ -75,11 +75,12 @@ namespace Fenvivia.RealScan.FlashDrivePrep
 				// its completion handler can reach it while it is open.
 				progressFeedback = new ProgressFeedbackForm();
 				prepFlashDriveBackgroundWorker.RunWorkerAsync();
-				// ShowDialog blocks this handler until the feedback form closes, so the field is
-				// cleared and the cursor is restored only after the prep work has finished.
+				// ShowDialog blocks this handler until the feedback form closes, so the form is
+				// disposed and the cursor is restored only after the prep work has finished.
 				progressFeedback.ShowDialog(this);
 				// Hiding the progress form ends ShowDialog, but Mono then leaves this owner disabled.
 				Enabled = true;
+				progressFeedback.Dispose();
 				progressFeedback = null;
 			}
 			catch (Exception Ex)

@@ -547,10 +547,11 @@ namespace Fenvivia.RealScan.FlashDrivePrep
                 progressFeedback = new ProgressFeedbackForm();
                 workerThread.RunWorkerAsync();
                 // ShowDialog blocks here until the progress form is closed. Only after that is the
-                // reference cleared.
+                // form disposed.
                 progressFeedback.ShowDialog(this);
                 // Hiding the progress form ends ShowDialog, but Mono then leaves this owner disabled.
                 Enabled = true;
+                progressFeedback.Dispose();
                 progressFeedback = null;
             }
             catch (Exception ex)

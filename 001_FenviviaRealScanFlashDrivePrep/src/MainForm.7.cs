@@ -327,7 +327,11 @@ namespace Fenvivia.RealScan.FlashDrivePrep
 				{
 					PreviewFirmwareState(Scanner7878, Preview.Default);	
 				}
+			}
 
+			// The EEPROM entry is checked on its own, as a flash entry may come without it.
+			if(active.EepromIdRealScan7878 != null)
+			{
 				Logger.Log(Logger.Info, "Checking 7878 parameters for selected binary image (*.bin) file ...");
 				// Same rule as for firmware: with no parameter file selected, an empty name plus
 				// the push flag is stored.
@@ -375,7 +379,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
 				}
 			}
 
-			// This runs outside the null check, so the scanner image preview is refreshed even
+			// This runs outside the null checks, so the scanner image preview is refreshed even
 			// when no 7878 entry exists.
 			PreviewScannerImage(Scanner7878, pushSelected, pullSelected);
 

@@ -37,9 +37,9 @@ namespace Fenvivia.RealScan.FlashDrivePrep
             Logger.Log(Logger.Info, "Saving scanner 7884 settings in memory ...");
 
             Logger.Log(Logger.Info, "Validating 7884 flash id ...");
-            // When the 7884 flash id is null, no override, push or pull value is stored and no
-            // firmware or parameter icon changes. The scanner image, the configuration copy and
-            // the prompt below still run.
+            // When the 7884 flash id (or EEPROM id) is null, none of its values is stored and its
+            // firmware (or parameter) icon does not change. The scanner image, the configuration
+            // copy and the prompt below still run.
             if (active.FlashIdRealScan7884 != null)
             {
                 Logger.Log(Logger.Info, "Setting flash overrides ...");
@@ -113,7 +113,11 @@ namespace Fenvivia.RealScan.FlashDrivePrep
                         PreviewFirmwareState(Scanner7884, Preview.Default);
                     }
                 }
+            }
 
+            // The EEPROM entry is checked on its own, as a flash entry may come without it.
+            if (active.EepromIdRealScan7884 != null)
+            {
                 // Process parameter collection combo box
                 Logger.Log(Logger.Info, "Checking 7884 parameters for selected binary image (*.bin) file ...");
 
@@ -170,7 +174,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
                 }
             }
 
-            // This runs outside the null check, so the scanner image reflects the checkboxes even
+            // This runs outside the null checks, so the scanner image reflects the checkboxes even
             // if nothing was stored.
             PreviewScannerImage(Scanner7884, firmwareChecked, parameterChecked);
 
@@ -217,9 +221,9 @@ namespace Fenvivia.RealScan.FlashDrivePrep
             Logger.Log(Logger.Info, "Saving scanner 7874 settings in memory ...");
 
             Logger.Log(Logger.Info, "Validating 7874 flash id ...");
-            // When the 7874 flash id is null, no override, push or pull value is stored and no
-            // firmware or parameter icon changes. The scanner image, the configuration copy and
-            // the prompt below still run.
+            // When the 7874 flash id (or EEPROM id) is null, none of its values is stored and its
+            // firmware (or parameter) icon does not change. The scanner image, the configuration
+            // copy and the prompt below still run.
             if (active.FlashIdRealScan7874 != null)
             {
                 Logger.Log(Logger.Info, "Setting flash overrides ...");
@@ -292,7 +296,11 @@ namespace Fenvivia.RealScan.FlashDrivePrep
                         PreviewFirmwareState(Scanner7874, Preview.Default);
                     }
                 }
+            }
 
+            // The EEPROM entry is checked on its own, as a flash entry may come without it.
+            if (active.EepromIdRealScan7874 != null)
+            {
                 // Process parameter collection combo box
                 Logger.Log(Logger.Info, "Checking 7874 parameters for selected binary image (*.bin) file ...");
 
@@ -349,7 +357,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
                 }
             }
 
-            // This runs outside the null check, so the scanner image reflects the checkboxes even
+            // This runs outside the null checks, so the scanner image reflects the checkboxes even
             // if nothing was stored.
             PreviewScannerImage(Scanner7874, firmwareChecked, parameterChecked);
 

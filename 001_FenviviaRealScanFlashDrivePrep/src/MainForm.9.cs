@@ -52,7 +52,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
         /// <summary>
         /// DoWork handler for the prep worker. Setting e.Cancel to true makes
         /// PrepFlashDriveCompleted see Cancelled and skip the ready message. An exception caught
-        /// below is reported only as a full drive.
+        /// below is reported as a full drive only when the drive refused a write.
         /// </summary>
         protected void PrepFlashDrive(object sender, DoWorkEventArgs e)
         {
@@ -66,6 +66,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
             Logger.WriteProcessDivider("Start of PrepFlashDrive()");
 
             e.Cancel = false;
+            isFlashDriveFull = false;
             // Set true only after the user confirms the cloning prompt, or when cloningFlag is set
             // but neither cloning kind is. When false, the cloning path cancels without writing
             // anything.
@@ -332,7 +333,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
                     // Each push entry has the form "filename,flag". Index 0 is the file name
                     // relative to the drive root, and index 1 is a Y/N flag compared
                     // case-insensitively. An entry with no comma has no index 1, so the flag check
-                    // below throws, and that ends up in the catch as a full-drive report.
+                    // below throws, and the catch shows that error.
                     string[] push7878 = active.FlashIdRealScan7878.PushFilenameAndFlag.Split(",".ToCharArray());
 
                     Logger.Log(Logger.Info, active.FlashIdRealScan7884.PushFilenameAndFlag);
@@ -370,8 +371,8 @@ namespace Fenvivia.RealScan.FlashDrivePrep
                     }
 
                     // No files or configuration are written unless both the combo box selections
-                    // and the text box entries are valid. If they are not, the worker completes
-                    // with no message about the skip.
+                    // and the text box entries are valid. If they are not, the check has shown
+                    // its warning and the run is cancelled, so no "ready" message follows.
                     if (IsFirmwareAndParameterBinComboBoxSelectedItemValid() && IsFirmwareAndParameterBinTextBoxStringValid())
                     {
                         Logger.Log(Logger.Info, "Firmware and Parameter Bin push config: VALID.\nFirmware and Parameter Bin pull config: VALID." + selectedScanner, 1);
@@ -520,6 +521,10 @@ namespace Fenvivia.RealScan.FlashDrivePrep
                             File.Copy(localConfigCopy, config, true);
                         }
                     }
+                    else
+                    {
+                        e.Cancel = true;
+                    }
                 }
 
                 // Checked only after all copies have finished. A detach during copying most likely
@@ -534,11 +539,18 @@ namespace Fenvivia.RealScan.FlashDrivePrep
             }
             catch (Exception exception)
             {
-                // Every exception sets isFlashDriveFull, and the message is logged but not shown.
-                // The completed handler then shows the drive-full warning.
+                // A write the drive refuses (an IOException other than a missing source file, or
+                // denied access) sets isFlashDriveFull, and the completed handler shows the
+                // drive-full warning. Any other error is shown as it is and the run is cancelled.
                 this.Cursor = Cursors.Default;
                 Logger.Log(Logger.Error, exception.Message);
-                isFlashDriveFull = true;
+                isFlashDriveFull = (exception is IOException && !(exception is FileNotFoundException)) || exception is UnauthorizedAccessException;
+                if (!isFlashDriveFull)
+                {
+                    MessageBox.Show(this, exception.Message, "Prep Flash Drive failed", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    prepFlashDriveButton.Enabled = true;
+                    e.Cancel = true;
+                }
             }
             finally
             {
@@ -548,19 +560,19 @@ namespace Fenvivia.RealScan.FlashDrivePrep
         }
 
         /// <summary>
-        /// RunWorkerCompleted handler for the prep worker. It hides and drops the progress form
-        /// first so that the message boxes below are not hidden behind it.
+        /// RunWorkerCompleted handler for the prep worker. It hides the progress form first so that
+        /// the message boxes below are not hidden behind it; the caller of its ShowDialog disposes
+        /// it.
         /// </summary>
         protected void PrepFlashDriveCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             if (progressFeedback != null)
             {
                 progressFeedback.Hide();
-                progressFeedback = null;
             }
 
             // Error is set only for exceptions that escape DoWork. Since PrepFlashDrive catches
-            // everything, failures arrive here as isFlashDriveFull.
+            // everything, failures arrive here as isFlashDriveFull or as a cancelled run.
             if (e.Error != null)
             {
                 Logger.Log("ERROR ", e.Error.Message);
@@ -573,8 +585,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
             }
             else
             {
-                // isFlashDriveFull is not cleared here. It stays true for later runs unless it is
-                // reset elsewhere.
+                // isFlashDriveFull is set afresh by each run of PrepFlashDrive.
                 if (isFlashDriveFull == true)
                 {
                     Logger.Log(Logger.Warn, "Change flash drive with enough space for prepping.");
@@ -644,7 +655,6 @@ namespace Fenvivia.RealScan.FlashDrivePrep
             if (progressFeedback != null)
             {
                 progressFeedback.Hide();
-                progressFeedback = null;
             }
 
             if (e.Error != null)

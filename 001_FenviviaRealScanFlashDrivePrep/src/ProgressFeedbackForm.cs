@@ -6,6 +6,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
     {
         private string processMessage;
         private string processTitle;
+        private bool closeRequested;
 
         public ProgressFeedbackForm()
         {
@@ -14,11 +15,12 @@ namespace Fenvivia.RealScan.FlashDrivePrep
 
         public void CloseForm()
         {
+            closeRequested = true;
             this.Close();
         }
 
         /// <summary>
-        /// Hides the window rather than closing it, because the form cancels every close request.
+        /// Hides the window without closing it.
         /// </summary>
         public void HideForm()
         {
@@ -43,12 +45,12 @@ namespace Fenvivia.RealScan.FlashDrivePrep
         }
 
         /// <summary>
-        /// Cancels every close, whether from CloseForm or the user, so the window stays alive and
-        /// is only ever hidden.
+        /// Cancels a close by the user, so the window stays up while the work runs; CloseForm and
+        /// an application or Windows exit close it.
         /// </summary>
         private void ProgressFeedbackForm_FormClosing(object sender, FormClosingEventArgs e)
         {
-            e.Cancel = true;
+            e.Cancel = !closeRequested && e.CloseReason == CloseReason.UserClosing;
         }
     }
 }

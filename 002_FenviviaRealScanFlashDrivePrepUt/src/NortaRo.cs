@@ -101,10 +101,9 @@ namespace Fenvivia.RealScan.FlashDrivePrep.Utilities
                 FileStream fileObj = null;
                 try 
                 {
-                    // The file is opened with read-write access although it is only read. A
-                    // read-only file or a denied path therefore raises
-                    // UnauthorizedAccessException, which is logged and rethrown.
-                    fileObj = new FileStream(file, FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite);
+                    // The file is only read, so a read-only file can be checked too; a denied path
+                    // raises UnauthorizedAccessException, which is logged and rethrown.
+                    fileObj = new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
                     // The size comes from FileInfo, not from the open stream. It is -1 if the file
                     // vanished after the existence check, and -1 fails the range test.
                     long fileSize = GetBinFileSize(file);
@@ -219,7 +218,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep.Utilities
                 FileStream fileObj = null;
                 try 
                 {
-                    fileObj = new FileStream(file, FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite);
+                    fileObj = new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
                     long fileSize = GetBinFileSize(file);
 
                     if (fileSize > PxaFirmwareImageSizeAcceptableLowerLimit
@@ -287,7 +286,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep.Utilities
                 FileStream fileObj = null;
                 try 
                 {
-                    fileObj = new FileStream(file, FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite);
+                    fileObj = new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
                     long fileSize = GetBinFileSize(file);
 
                     if (fileSize > PxaFirmwareImageSizeAcceptableLowerLimit
@@ -350,7 +349,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep.Utilities
                 FileStream fileObj = null;
                 try 
                 {
-                    fileObj = new FileStream(file, FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite);
+                    fileObj = new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
                     long fileSize = GetBinFileSize(file);
 
                     if (fileSize > PxaFirmwareImageSizeAcceptableLowerLimit
@@ -419,7 +418,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep.Utilities
                 FileStream fileObj = null;
                 try 
                 {
-                    fileObj = new FileStream(file, FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite);
+                    fileObj = new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
                     long fileSize = GetBinFileSize(file);
                     Logger.Log(Logger.Info, "File size of " + file + " : " + fileSize + " bytes");
 

@@ -69,17 +69,14 @@ namespace Fenvivia.RealScan.Utilities
 
         #region Destructor
         /// <summary>
-        /// The writer is static and shared, so finalizing any one Logger instance closes the log
-        /// for all callers.
+        /// The writer is static and shared, so finalizing one Logger instance only flushes it and
+        /// leaves the log open for all callers.
         /// </summary>
         ~Logger()
         {
             if (logStreamWriter != null)
             {
                 logStreamWriter.Flush();
-
-                logStreamWriter.Close();
-                logStreamWriter = null;
             }            
         }
         #endregion
@@ -113,11 +110,10 @@ namespace Fenvivia.RealScan.Utilities
                         info[4] = "Build No\t: " + (attr as AssemblyBuildNoAttribute).BuildNo;
                 }
 
-                // A null slot makes s.Length throw, so a single absent attribute ends the loop in
-                // the catch below and the remaining slots are not logged.
+                // A slot whose attribute is absent is null and is logged as "Empty".
                 foreach (string s in info)
                 {
-                    if (s.Length == 0)
+                    if (string.IsNullOrEmpty(s))
                         Log(Logger.Info, "Empty");
                     else
                         Log(Logger.Info, s);
@@ -194,13 +190,12 @@ namespace Fenvivia.RealScan.Utilities
             try
             {
                 AppSettingsReader appSetting = new AppSettingsReader();
-                // A non-numeric value makes Convert.ToInt32 throw FormatException, which this
-                // catch does not handle; out-of-range numbers are clamped by the TraceLevel
-                // setter.
+                // A missing or non-numeric value falls back to trace level 0 in the catch below;
+                // out-of-range numbers are clamped by the TraceLevel setter.
                 TraceLevel = Convert.ToInt32(appSetting.GetValue("TraceLevel", typeof(System.String)).ToString());
 
             }
-            catch(System.InvalidOperationException e)
+            catch(System.Exception e)
             {
                 Log(Logger.Error, e.Message + " or config file does not exist.");                
                 TraceLevel = 0;

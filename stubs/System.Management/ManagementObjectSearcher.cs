@@ -8,7 +8,7 @@ using System.Text.RegularExpressions;
 
 namespace System.Management
 {
-    public class ManagementObjectSearcher
+    public class ManagementObjectSearcher : IDisposable
     {
         private const int RemovableDrive = 2;
         private readonly string query;
@@ -34,9 +34,12 @@ namespace System.Management
             drives.Sort((a, b) => string.Compare((string)a["Name"], (string)b["Name"], StringComparison.OrdinalIgnoreCase));
             return new ManagementObjectCollection(drives);
         }
+
+        // Nothing is held open here; the three Dispose methods only stand for WMI's release.
+        public void Dispose() { }
     }
 
-    public class ManagementObjectCollection : IEnumerable
+    public class ManagementObjectCollection : IEnumerable, IDisposable
     {
         private readonly List<ManagementObject> items;
 
@@ -49,9 +52,11 @@ namespace System.Management
         {
             return items.GetEnumerator();
         }
+
+        public void Dispose() { }
     }
 
-    public class ManagementObject
+    public class ManagementObject : IDisposable
     {
         private readonly Dictionary<string, object> properties = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
 
@@ -65,5 +70,7 @@ namespace System.Management
         {
             get { return properties[propertyName]; }
         }
+
+        public void Dispose() { }
     }
 }

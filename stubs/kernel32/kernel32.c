@@ -5,8 +5,8 @@
  * Private profile (INI) files: sections and keys match without regard to case, values are
  * trimmed, a missing key gives the default. A write creates the file, the section or the key,
  * or replaces the value; a null key removes the section, a null value removes the key.
- * GetVolumeInformation gives the volume label of a drive folder: the name of the folder a
- * symlink points to, empty for a plain folder. No thread is ever ended.
+ * GetVolumeInformation gives the volume label of a drive folder, named with its trailing
+ * separator: the name of the folder a symlink points to, empty for a plain folder. No thread is ever ended.
  */
 #include <ctype.h>
 #include <stdio.h>
@@ -208,6 +208,8 @@ int GetVolumeInformation(const char *root, char *volumeName, int volumeNameSize,
     strncpy(path, root, sizeof path - 1);
     path[sizeof path - 1] = '\0';
     n = (ssize_t)strlen(path);
+    /* As on Windows, the root must end with a separator ("E:\\", not "E:"). */
+    if (n == 0 || (path[n - 1] != '/' && path[n - 1] != '\\')) return 0;
     while (n > 2 && (path[n - 1] == '/' || path[n - 1] == '\\')) path[--n] = '\0';
     if (stat(path, &info) != 0) return 0;
     n = readlink(path, target, sizeof target - 1);
@@ -219,7 +221,7 @@ int GetVolumeInformation(const char *root, char *volumeName, int volumeNameSize,
     }
     name = strrchr(target, '/');
     name = name ? name + 1 : target;
-    /* Only the label and its NUL are written: the caller's buffer may be smaller than it says. */
+    /* Only the label and its NUL are written, within the size the caller gives. */
     if (volumeName && volumeNameSize > 0)
         snprintf(volumeName, volumeNameSize, "%s", name);
     if (fileSystemName && fileSystemNameSize > 0) fileSystemName[0] = '\0';

@@ -10,8 +10,8 @@ namespace Fenvivia.RealScan.FlashDrivePrep.Utilities
         public FenviviaRealScanTextInputValidator() { }
 
         /// <summary>
-        /// Returns true when the text is NOT acceptable: it holds a character other than a letter,
-        /// a digit or the dot before the extension.
+        /// Returns true when the text holds only letters, digits and the dot before the
+        /// extension.
         /// </summary>
         public bool TxtAlphaNumericStringIsValid(string text)
         {
@@ -20,10 +20,10 @@ namespace Fenvivia.RealScan.FlashDrivePrep.Utilities
             for (int i = 0; i < text.Length; i++)
             {
                 if (!char.IsLetterOrDigit(text[i]) && i != extensionDot)
-                    return true;
+                    return false;
             }
 
-            return false;
+            return true;
         }
     }
 }

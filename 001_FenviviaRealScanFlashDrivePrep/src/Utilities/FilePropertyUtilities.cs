@@ -22,8 +22,8 @@ namespace Fenvivia.RealScan.FlashDrivePrep.Utilities
         }
 
         /// <summary>
-        /// SetAttributes replaces every attribute, so this and its siblings clear any others set on
-        /// the file.
+        /// SetAttributes replaces every attribute, so this and the Hidden and Normal ones clear any
+        /// others set on the file.
         /// </summary>
         public static void ModifyFileAttrToReadOnly(string path)
         {
@@ -32,7 +32,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep.Utilities
 
         public static void ModifyFileAttrToEncrypted(string path)
         {
-            File.SetAttributes(path, FileAttributes.Encrypted);
+            File.Encrypt(path);
         }
 
         public static void ModifyFileAttrToHidden(string path)
@@ -46,12 +46,12 @@ namespace Fenvivia.RealScan.FlashDrivePrep.Utilities
         }
 
         /// <summary>
-        /// Assumes a three-character extension. "report.xml" with "bak" gives "report.bak". Paths
-        /// shorter than three characters throw.
+        /// The extension, whatever its length, is replaced by the new one, or the new one is added
+        /// when there is none. "report.xml" with "bak" gives "report.bak".
         /// </summary>
         public static string ModifyFileExtension(string filePath, string newExtension)
         {
-            string fileWithNewExtension = filePath.Substring(0, filePath.Length - 3) + newExtension;
+            string fileWithNewExtension = Path.ChangeExtension(filePath, newExtension);
             return fileWithNewExtension;
         }
     }

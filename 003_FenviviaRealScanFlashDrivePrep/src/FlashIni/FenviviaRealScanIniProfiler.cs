@@ -307,7 +307,8 @@ namespace Fenvivia.RealScan.FlashDrivePrep.FlashIni
             }
             finally
             {
-                ini.Close();
+                // ini is still null when the first file of this process could not be opened.
+                ini?.Close();
             }
         }
 
@@ -392,7 +393,8 @@ namespace Fenvivia.RealScan.FlashDrivePrep.FlashIni
             }
             finally
             {
-                ini.Close();
+                // ini is still null when the first file of this process could not be opened.
+                ini?.Close();
             }
         }
 
@@ -491,7 +493,8 @@ namespace Fenvivia.RealScan.FlashDrivePrep.FlashIni
             }
             finally
             {
-                ini.Close();
+                // ini is still null when the first file of this process could not be opened.
+                ini?.Close();
             }
         }
 
@@ -532,7 +535,8 @@ namespace Fenvivia.RealScan.FlashDrivePrep.FlashIni
             }
             finally
             {
-                ini.Close();
+                // ini is still null when the first file of this process could not be opened.
+                ini?.Close();
             }
         }
 
@@ -595,7 +599,8 @@ namespace Fenvivia.RealScan.FlashDrivePrep.FlashIni
             }
             finally
             {
-                ini.Close();
+                // ini is still null when the first file of this process could not be opened.
+                ini?.Close();
             }
         }
 
@@ -659,7 +664,8 @@ namespace Fenvivia.RealScan.FlashDrivePrep.FlashIni
             }
             finally
             {
-                ini.Close();
+                // ini is still null when the first file of this process could not be opened.
+                ini?.Close();
             }
         }
 
@@ -1342,7 +1348,8 @@ namespace Fenvivia.RealScan.FlashDrivePrep.FlashIni
             }
             finally
             {
-                ini.Close();
+                // ini is still null when the first file of this process could not be opened.
+                ini?.Close();
             }
         }
 
@@ -1417,6 +1424,9 @@ namespace Fenvivia.RealScan.FlashDrivePrep.FlashIni
                 if (flashDriveIni.DumpSection != null)
                 {
                     TextFileUtilities tfu = new TextFileUtilities();
+                    // A tally line of the other value, left by an earlier write, is removed first;
+                    // AddLine itself drops the old copies of the header and of its tally line.
+                    tfu.RemoveLine(iniFilename, "reset_tallies=" + ConvertBoolToYesAndNo(!flashDriveIni.DumpSection.ResetTallies));
                     // Name is used as the raw header line, so it must include the brackets.
                     tfu.AddLine(iniFilename, flashDriveIni.DumpSection.Name);
                     tfu.AddLine(iniFilename, "reset_tallies=" + ConvertBoolToYesAndNo(flashDriveIni.DumpSection.ResetTallies));
@@ -1658,12 +1668,14 @@ namespace Fenvivia.RealScan.FlashDrivePrep.FlashIni
         #region DLL Method Wrappers
 
         /// <summary>
-        /// The return value of the native call is ignored, so a failed write does not raise an
-        /// error here.
+        /// A failed write raises an IOException, so the caller does not take it as done.
         /// </summary>
         public void IniWriteValue(string section, string key, string val, string filename)
         {
-            WritePrivateProfileString(section, key, val, filename);
+            if (WritePrivateProfileString(section, key, val, filename) == 0)
+            {
+                throw new IOException("Cannot write " + key + " of [" + section + "] to " + filename);
+            }
         }
 
         /// <summary>
@@ -1672,7 +1684,10 @@ namespace Fenvivia.RealScan.FlashDrivePrep.FlashIni
         /// </summary>
         public void IniWriteValueSectionOnly(string section, string key, string filename)
         {
-            WritePrivateProfileSection(section, key, filename);
+            if (WritePrivateProfileSection(section, key, filename) == 0)
+            {
+                throw new IOException("Cannot write [" + section + "] to " + filename);
+            }
         }
 
         /// <summary>

@@ -242,8 +242,8 @@ namespace Fenvivia.RealScan.FlashDrivePrep.Utilities
 
         protected void CheckKeysAndParameters(string stringToBeValidated, ref string currentSection)
         {
-            // Without an "=", the split yields a single element and the access to index 1 throws
-            // IndexOutOfRangeException. Only text up to the second "=" is checked.
+            // Without an "=", the split yields a single element: the whole line is taken as the
+            // key and the parameter as blank. Only text up to the second "=" is checked.
             string[] stringArray = stringToBeValidated.Split(EqualSign.ToCharArray(), StringSplitOptions.None);
 
             string message = string.Empty;
@@ -251,7 +251,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep.Utilities
             if (stringArray.Length > 0)
             {
                 string stringKey = stringArray[0].Trim();
-                string stringParameter = stringArray[1].Trim();
+                string stringParameter = stringArray.Length > 1 ? stringArray[1].Trim() : string.Empty;
 
                 string undefinedString = string.Empty;
 
@@ -358,9 +358,9 @@ namespace Fenvivia.RealScan.FlashDrivePrep.Utilities
         }
 
         /// <summary>
-        /// Accepts "name,flag" with exactly two parts. With three or more parts, nothing is
-        /// reported. When the flag is Y, the name must end in ".bin". When the flag is N, an empty
-        /// name is allowed.
+        /// Accepts "name,flag" with exactly two parts; three or more parts are reported as an
+        /// invalid parameter. When the flag is Y, the name must end in ".bin". When the flag is N,
+        /// an empty name is allowed.
         /// </summary>
         protected void ValidatePushOrPullFilenameParameter(string param, string currentSection, string paramStringKey)
         {
@@ -435,6 +435,10 @@ namespace Fenvivia.RealScan.FlashDrivePrep.Utilities
                         }
                     }
                 }
+            }
+            else
+            {
+                errorMessages.Add("{ " + param + " } is not a valid " + paramStringKey + " parameter in " + currentSection);
             }
         }
 

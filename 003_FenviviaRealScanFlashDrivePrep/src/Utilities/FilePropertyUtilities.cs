@@ -31,7 +31,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep.Utilities
 
         public static void ModifyFileAttrToEncrypted(string path)
         {
-            File.SetAttributes(path, FileAttributes.Encrypted);
+            File.Encrypt(path);
         }
 
         public static void ModifyFileAttrToHidden(string path)
@@ -45,15 +45,12 @@ namespace Fenvivia.RealScan.FlashDrivePrep.Utilities
         }
 
         /// <summary>
-        /// The last three characters are cut off, whatever they are, and the new extension is put
-        /// in their place. With "config.ini" and "bak" the result is "config.bak". The dot position
-        /// is computed, but the result does not use it.
+        /// The extension, whatever its length, is replaced by the new one, or the new one is added
+        /// when there is none. With "config.ini" and "bak" the result is "config.bak".
         /// </summary>
         public static string ModifyFileExtension(string filePath, string newExtension)
         {
-            int dotPos = filePath.LastIndexOf(".");
-
-            string modifiedFilenameWithTemporaryExtension = filePath.Substring(0, filePath.Length - 3) + newExtension;
+            string modifiedFilenameWithTemporaryExtension = Path.ChangeExtension(filePath, newExtension);
 
             return modifiedFilenameWithTemporaryExtension;
         }

@@ -47,9 +47,8 @@ namespace Fenvivia.RealScan.FlashDrivePrep.Utilities
 		public void RemoveLine(string filePath, string lineToBeDeleted)
 		{
 			string currentLine = string.Empty;
-            // The last three characters of the path are replaced, so this expects a three-letter
-            // extension. For a file already ending in "bak", the copy's path is the same as the
-            // source.
+            // The extension is swapped for "bak". For a file already ending in "bak", the copy's
+            // path is the same as the source.
             string modifiedFileName = FilePropertyUtilities.ModifyFileExtension(filePath, TemporaryFileExtension);
 
             StreamReader sr = new StreamReader(File.Open(filePath, FileMode.Open));
