@@ -68,7 +68,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
         private void OnTimerTick(object sender, EventArgs e)
         {
             List<string> drives = new List<string>();
-            ManagementObjectSearcher searcher = new ManagementObjectSearcher("SELECT * From Win32_LogicalDisk WHERE DriveType=2");
+            using (ManagementObjectSearcher searcher = new ManagementObjectSearcher("SELECT * From Win32_LogicalDisk WHERE DriveType=2"))
             using (ManagementObjectCollection found = searcher.Get())
             {
                 foreach (ManagementObject drive in found)
@@ -77,7 +77,6 @@ namespace Fenvivia.RealScan.FlashDrivePrep
                     drive.Dispose();
                 }
             }
-            searcher.Dispose();
 
             if (drivesPresent != null)
             {

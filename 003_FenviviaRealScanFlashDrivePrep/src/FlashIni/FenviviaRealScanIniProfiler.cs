@@ -130,7 +130,8 @@ namespace Fenvivia.RealScan.FlashDrivePrep.FlashIni
         /// <summary>
         /// This single static writer is shared by every builder and by ConvertToCleanIni. Each of
         /// those methods opens it and closes it before returning, so only one file is written
-        /// through it at a time.
+        /// through it at a time. It is still null when the first file of this process could not
+        /// be opened, so their finally blocks close it with ?.
         /// </summary>
         protected static StreamWriter ini;
         #endregion
@@ -307,7 +308,6 @@ namespace Fenvivia.RealScan.FlashDrivePrep.FlashIni
             }
             finally
             {
-                // ini is still null when the first file of this process could not be opened.
                 ini?.Close();
             }
         }
@@ -393,7 +393,6 @@ namespace Fenvivia.RealScan.FlashDrivePrep.FlashIni
             }
             finally
             {
-                // ini is still null when the first file of this process could not be opened.
                 ini?.Close();
             }
         }
@@ -493,7 +492,6 @@ namespace Fenvivia.RealScan.FlashDrivePrep.FlashIni
             }
             finally
             {
-                // ini is still null when the first file of this process could not be opened.
                 ini?.Close();
             }
         }
@@ -535,7 +533,6 @@ namespace Fenvivia.RealScan.FlashDrivePrep.FlashIni
             }
             finally
             {
-                // ini is still null when the first file of this process could not be opened.
                 ini?.Close();
             }
         }
@@ -599,7 +596,6 @@ namespace Fenvivia.RealScan.FlashDrivePrep.FlashIni
             }
             finally
             {
-                // ini is still null when the first file of this process could not be opened.
                 ini?.Close();
             }
         }
@@ -664,7 +660,6 @@ namespace Fenvivia.RealScan.FlashDrivePrep.FlashIni
             }
             finally
             {
-                // ini is still null when the first file of this process could not be opened.
                 ini?.Close();
             }
         }
@@ -1348,7 +1343,6 @@ namespace Fenvivia.RealScan.FlashDrivePrep.FlashIni
             }
             finally
             {
-                // ini is still null when the first file of this process could not be opened.
                 ini?.Close();
             }
         }
