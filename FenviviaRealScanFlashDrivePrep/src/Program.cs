@@ -1,6 +1,7 @@
 using System;
 using System.Security.Permissions;
 using System.Windows.Forms;
+using Fenvivia.RealScan.FlashDrivePrep.Utilities;
 
 namespace Fenvivia.RealScan.FlashDrivePrep
 {
