@@ -221,15 +221,15 @@ namespace Fenvivia.RealScan.FlashDrivePrep
       {
          int fileCount = 0;
 
-         string[] drk = Directory.GetFiles(filePath);
+         string[] rootFiles = Directory.GetFiles(filePath);
 
          // A U3 system drive is recognised only when its root holds exactly these three files; any
          // fourth file makes the check fail.
-         if (drk.Length == 3)
+         if (rootFiles.Length == 3)
          {
-            foreach (string vdrk in drk)
+            foreach (string rootFile in rootFiles)
             {
-               if (Array.IndexOf(u3ResourceFiles, vdrk.Substring(filePath.Length)) >= 0)
+               if (Array.IndexOf(u3ResourceFiles, rootFile.Substring(filePath.Length)) >= 0)
                {
                   fileCount++;
                }

@@ -212,7 +212,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
             this.aboutLinkLabel.TabIndex = 2;
             this.aboutLinkLabel.TabStop = true;
             this.aboutLinkLabel.Text = "&About";
-            this.aboutLinkLabel.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.linkLabel3_LinkClicked);
+            this.aboutLinkLabel.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.aboutLinkLabel_LinkClicked);
             // 
             // helpLinkLabel
             // 

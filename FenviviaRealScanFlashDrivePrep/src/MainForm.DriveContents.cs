@@ -6,10 +6,8 @@ using System.Threading;
 using System.Windows.Forms;
 using System.Resources;
 using FenviviaRealScanFlashDriveIni = Fenvivia.RealScan.FlashDrivePrep.FlashIni.FlashDriveIni;
-using FenviviaRealScanFlashIdSection = Fenvivia.RealScan.FlashDrivePrep.FlashIni.FlashIdSection;
-using FenviviaRealScanEepromIdSection = Fenvivia.RealScan.FlashDrivePrep.FlashIni.EepromIdSection;
 using FenviviaRealScanLogger = Fenvivia.RealScan.Utilities.Logger;
-using GalteDor = Fenvivia.RealScan.FlashDrivePrep.Utilities.TextFileUtilities;
+using TextFileUtilities = Fenvivia.RealScan.FlashDrivePrep.Utilities.TextFileUtilities;
 using NortaRo = Fenvivia.RealScan.FlashDrivePrep.Utilities.NortaRo;
 using FenviviaRealScanTextInputValidator = Fenvivia.RealScan.FlashDrivePrep.Utilities.FenviviaRealScanTextInputValidator;
 using FenviviaRealScanIniValidator = Fenvivia.RealScan.FlashDrivePrep.Utilities.FenviviaRealScanIniValidator;
@@ -26,7 +24,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
         /// </summary>
         protected List<string> CheckValidBinaryImages(string[] binFilesFound)
         {
-            List<string> linearScannerImageFound = new List<string>();
+            List<string> validBinaryImagesFound = new List<string>();
 
             if (binFilesFound != null && binFilesFound.Length > 0)
             {
@@ -43,7 +41,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
                     if (pxaFlashFileResult >= 0)
                     {
                         FenviviaRealScanLogger.Log(FenviviaRealScanLogger.Info, "Adding [" + binaryFilename + "] to general PXA Flash File list.");
-                        linearScannerImageFound.Add(binaryFilename);
+                        validBinaryImagesFound.Add(binaryFilename);
                     }
                     else
                     {
@@ -56,13 +54,13 @@ namespace Fenvivia.RealScan.FlashDrivePrep
                         if (eepromUserFileResult == true) 
                         {
                             FenviviaRealScanLogger.Log(FenviviaRealScanLogger.Info, "Adding [" + binaryFilename + "] to general EEUSER File list.");
-                            linearScannerImageFound.Add(binaryFilename);
+                            validBinaryImagesFound.Add(binaryFilename);
                         }
                     }
                 }
                 // A non-null return only means files were present; the caller must still check
                 // Count, because no file may have passed.
-                return linearScannerImageFound;
+                return validBinaryImagesFound;
             }
             // The null return is kept apart from an empty list so that "no .bin files at all" can
             // be told from "none valid".
@@ -248,33 +246,33 @@ namespace Fenvivia.RealScan.FlashDrivePrep
                 }
                 if (active.FlashIdRealScan7878 != null)
                 {
-                    if (((FenviviaRealScanFlashIdSection)active.FlashIdRealScan7878).PushFilenameAndFlag == null)
+                    if (active.FlashIdRealScan7878.PushFilenameAndFlag == null)
                     {
                         missingKeyNames.Add("[FLASHID01]>pushfilename");
                     }
-                    if (((FenviviaRealScanFlashIdSection)active.FlashIdRealScan7878).PullFilenameAndFlag == null)
+                    if (active.FlashIdRealScan7878.PullFilenameAndFlag == null)
                     {
                         missingKeyNames.Add("[FLASHID01]>pullfilename");
                     }
                 }
                 if (active.FlashIdRealScan7884 != null)
                 {
-                    if (((FenviviaRealScanFlashIdSection)active.FlashIdRealScan7884).PushFilenameAndFlag == null)
+                    if (active.FlashIdRealScan7884.PushFilenameAndFlag == null)
                     {
                         missingKeyNames.Add("[FLASHID02]>pushfilename");
                     }
-                    if (((FenviviaRealScanFlashIdSection)active.FlashIdRealScan7884).PullFilenameAndFlag == null)
+                    if (active.FlashIdRealScan7884.PullFilenameAndFlag == null)
                     {
                         missingKeyNames.Add("[FLASHID02]>pullfilename");
                     }
                 }
                 if (active.FlashIdRealScan7874 != null)
                 {
-                    if (((FenviviaRealScanFlashIdSection)active.FlashIdRealScan7874).PushFilenameAndFlag == null)
+                    if (active.FlashIdRealScan7874.PushFilenameAndFlag == null)
                     {
                         missingKeyNames.Add("[FLASHID03]>pushfilename");
                     }
-                    if (((FenviviaRealScanFlashIdSection)active.FlashIdRealScan7874).PullFilenameAndFlag == null)
+                    if (active.FlashIdRealScan7874.PullFilenameAndFlag == null)
                     {
                         missingKeyNames.Add("[FLASHID03]>pullfilename");
                     }
@@ -283,45 +281,45 @@ namespace Fenvivia.RealScan.FlashDrivePrep
                 // sections need just the push and pull filenames.
                 if (active.EepromIdRealScan7878 != null)
                 {
-                    if (((FenviviaRealScanEepromIdSection)active.EepromIdRealScan7878).PushFilenameAndFlag == null)
+                    if (active.EepromIdRealScan7878.PushFilenameAndFlag == null)
                     {
                         missingKeyNames.Add("[EEPROMID01]>pushfilename");
                     }
-                    if (((FenviviaRealScanEepromIdSection)active.EepromIdRealScan7878).PullFilenameAndFlag == null)
+                    if (active.EepromIdRealScan7878.PullFilenameAndFlag == null)
                     {
                         missingKeyNames.Add("[EEPROMID01]>pullfilename");
                     }
-                    if (((FenviviaRealScanEepromIdSection)active.EepromIdRealScan7878).EeuserDefinitionFile == null)
+                    if (active.EepromIdRealScan7878.EeuserDefinitionFile == null)
                     {
                         missingKeyNames.Add("[EEPROMID01]>eeuserdefinitionfile");
                     }
                 }
                 if (active.EepromIdRealScan7884 != null)
                 {
-                    if (((FenviviaRealScanEepromIdSection)active.EepromIdRealScan7884).PushFilenameAndFlag == null)
+                    if (active.EepromIdRealScan7884.PushFilenameAndFlag == null)
                     {
                         missingKeyNames.Add("[EEPROMID02]>pushfilename");
                     }
-                    if (((FenviviaRealScanEepromIdSection)active.EepromIdRealScan7884).PullFilenameAndFlag == null)
+                    if (active.EepromIdRealScan7884.PullFilenameAndFlag == null)
                     {
                         missingKeyNames.Add("[EEPROMID02]>pullfilename");
                     }
-                    if (((FenviviaRealScanEepromIdSection)active.EepromIdRealScan7884).EeuserDefinitionFile == null)
+                    if (active.EepromIdRealScan7884.EeuserDefinitionFile == null)
                     {
                         missingKeyNames.Add("[EEPROMID02]>eeuserdefinitionfile");
                     }
                 }
                 if (active.EepromIdRealScan7874 != null)
                 {
-                    if (((FenviviaRealScanEepromIdSection)active.EepromIdRealScan7874).PushFilenameAndFlag == null)
+                    if (active.EepromIdRealScan7874.PushFilenameAndFlag == null)
                     {
                         missingKeyNames.Add("[EEPROMID03]>pushfilename");
                     }
-                    if (((FenviviaRealScanEepromIdSection)active.EepromIdRealScan7874).PullFilenameAndFlag == null)
+                    if (active.EepromIdRealScan7874.PullFilenameAndFlag == null)
                     {
                         missingKeyNames.Add("[EEPROMID03]>pullfilename");
                     }
-                    if (((FenviviaRealScanEepromIdSection)active.EepromIdRealScan7874).EeuserDefinitionFile == null)
+                    if (active.EepromIdRealScan7874.EeuserDefinitionFile == null)
                     {
                         missingKeyNames.Add("[EEPROMID03]>eeuserdefinitionfile");
                     }
@@ -366,7 +364,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
         /// </summary>
         protected void ProcessDumpSection(string localCopy)
         {
-            GalteDor _maninet = new GalteDor();
+            TextFileUtilities textFileUtilities = new TextFileUtilities();
 
             FenviviaRealScanLogger.Log(FenviviaRealScanLogger.Info, "Processing dump sections ...");
             CleanDumpSection(localCopy);
@@ -375,19 +373,19 @@ namespace Fenvivia.RealScan.FlashDrivePrep
             {
                 // The tally line is written only after the dump section name line, so that it
                 // follows that header in the file.
-                _maninet.AddLine(localCopy, MainForm.DumpSectionName);
+                textFileUtilities.AddLine(localCopy, MainForm.DumpSectionName);
                 FenviviaRealScanLogger.Log(FenviviaRealScanLogger.Info, "Resetting tallies ...");
                 
                 // Exactly one of ResetTalliesYes or ResetTalliesNo is written, matching the
                 // checkbox, so the file never holds both.
                 if (clearTalliesCheckBox.Checked)
                 {
-                    _maninet.AddLine(localCopy, MainForm.ResetTalliesYes);
+                    textFileUtilities.AddLine(localCopy, MainForm.ResetTalliesYes);
                     FenviviaRealScanLogger.Log(FenviviaRealScanLogger.Info, "Tallies reset to 'Yes'");
                 }
                 else
                 {
-                    _maninet.AddLine(localCopy, MainForm.ResetTalliesNo);
+                    textFileUtilities.AddLine(localCopy, MainForm.ResetTalliesNo);
                     FenviviaRealScanLogger.Log(FenviviaRealScanLogger.Info, "Tallies reset to 'No'");
                 }
             }
@@ -404,7 +402,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
         /// </summary>
         protected void CleanDumpSection(string inifile)
         {
-            GalteDor myTextFileUtils = new GalteDor();
+            TextFileUtilities myTextFileUtils = new TextFileUtilities();
 
             FenviviaRealScanLogger.Log(FenviviaRealScanLogger.Info, "Dumping sections of [" + inifile +"] file ..." );
             //if dump section already exist, remove it

@@ -111,7 +111,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
 				Logger.Log(Logger.Info, "Copying Clone Template to UserFlashDriveConfiguration...", 1);
 				// The clone template replaces the user configuration first, so the clone flags set
 				// below are applied to the template's copy and are not overwritten by it.
-				p.CleanAndCopyConfiguration(cloneTemplate, ref userFlashDriveConfiguration);
+				profiler.CleanAndCopyConfiguration(cloneTemplate, ref userFlashDriveConfiguration);
 				if (firmwareCloning == true)
 				{
 					Logger.Log(Logger.Info, "Firmware cloning confirmed.", 0);
@@ -218,7 +218,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
 				
 				// After the settings are saved, the selected scanner is set to this model, so the
 				// flash override handler writes to this model's section.
-				Save7878(p, true);
+				Save7878(profiler, true);
 				save7878OkFlag = false;
 				confirmChangesButton.Enabled = false;
                 selectedScanner = Scanner7878;
@@ -229,7 +229,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
 			{
 				Logger.Log(Logger.Info, "Save 7884 Settings.", 0);
 				
-				Save7884(p, true);
+				Save7884(profiler, true);
 				save7884OkFlag = false;
 				confirmChangesButton.Enabled = false;
                 selectedScanner = Scanner7884;
@@ -240,7 +240,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
 			{
 				Logger.Log(Logger.Info, "Save 7874 Settings.", 0);
 
-				Save7874(p, true);
+				Save7874(profiler, true);
 				save7874OkFlag = false;
 				confirmChangesButton.Enabled = false;
                 selectedScanner = Scanner7874;
@@ -848,8 +848,8 @@ namespace Fenvivia.RealScan.FlashDrivePrep
                 userFlashDriveConfiguration.CloneSection.FirmwareClone = false;
                 // The configuration is copied into active and back again, so both hold the same
                 // cleaned state before the tabs are refreshed.
-                p.CleanAndCopyConfiguration(userFlashDriveConfiguration, ref active);
-                p.CleanAndCopyConfiguration(active, ref userFlashDriveConfiguration);
+                profiler.CleanAndCopyConfiguration(userFlashDriveConfiguration, ref active);
+                profiler.CleanAndCopyConfiguration(active, ref userFlashDriveConfiguration);
                 RefreshTargetScannerTab(userFlashDriveConfiguration);
                 RefreshCloneAndMemoryDumpTab(userFlashDriveConfiguration);
 
@@ -940,8 +940,8 @@ namespace Fenvivia.RealScan.FlashDrivePrep
                 userFlashDriveConfiguration.CloneSection.EepromClone = false;
                 // The configuration is copied through active and back, the same as on firmware
                 // uncheck, so both stay the same.
-                p.CleanAndCopyConfiguration(userFlashDriveConfiguration, ref active);
-                p.CleanAndCopyConfiguration(active, ref userFlashDriveConfiguration);
+                profiler.CleanAndCopyConfiguration(userFlashDriveConfiguration, ref active);
+                profiler.CleanAndCopyConfiguration(active, ref userFlashDriveConfiguration);
                 RefreshTargetScannerTab(userFlashDriveConfiguration);
                 RefreshCloneAndMemoryDumpTab(userFlashDriveConfiguration);
 

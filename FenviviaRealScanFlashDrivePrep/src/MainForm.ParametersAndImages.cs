@@ -10,7 +10,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
 {
     public partial class MainForm : Form
     {
-        #region Airway And Firmware Methods (all partial)
+        #region Parameter And Firmware Methods (all partial)
 
         protected void Populate7878ParameterComboBox(FlashIni.FlashDriveIni active)
         {

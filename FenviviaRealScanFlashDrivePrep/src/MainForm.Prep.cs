@@ -205,7 +205,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
                         Logger.Log(Logger.Info, "Copying Clone Template to UserFlashDriveConfiguration...");
                         // The user configuration is replaced by the clone template. Only the clone
                         // flags set just below are layered on top of it.
-                        p.CleanAndCopyConfiguration(cloneTemplate, ref userFlashDriveConfiguration);
+                        profiler.CleanAndCopyConfiguration(cloneTemplate, ref userFlashDriveConfiguration);
 
                         if (firmwareCloning)
                         {
@@ -268,7 +268,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
                         // The configuration round-trips: user to active, then PortType is
                         // normalized, then active back to user. This keeps both objects identical
                         // to what goes onto the drive.
-                        p.CleanAndCopyConfiguration(userFlashDriveConfiguration, ref active);
+                        profiler.CleanAndCopyConfiguration(userFlashDriveConfiguration, ref active);
 
                         string localConfigCopy = System.Windows.Forms.Application.StartupPath + Path.DirectorySeparatorChar + flashDriveIniFilename;
                         string config = FlashDriveDetectorForm.selectedFlashDrive + Path.DirectorySeparatorChar + flashDriveIniFilename;
@@ -277,7 +277,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
                         active.CurrentComSection.PortType = active.CurrentComSection.PortType.ToLower();
 
                         Logger.Log(Logger.Info, "Copying Active Configuration to UserFlashDriveConfiguration.", 1);
-                        p.CleanAndCopyConfiguration(active, ref userFlashDriveConfiguration);
+                        profiler.CleanAndCopyConfiguration(active, ref userFlashDriveConfiguration);
 
                         // An existing file on the drive is only checked for existence. The local
                         // copy in the startup folder is what gets modified and then copied over
@@ -286,7 +286,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
                         if (System.IO.File.Exists(config))
                         {
                             Logger.Log(Logger.Info, "Modifying INI...");
-                            p.ModifyIni(localConfigCopy, active);
+                            profiler.ModifyIni(localConfigCopy, active);
                             ProcessDumpSection(localConfigCopy);
 
                             Logger.Log(Logger.Info, "Copying local Config copy to Flash Drive...", 1);
@@ -295,7 +295,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
                         else
                         {
                             Logger.Log(Logger.Info, "Convert Active Config Object to clean INI.", 1);
-                            p.ConvertToCleanIni(localConfigCopy, active);
+                            profiler.ConvertToCleanIni(localConfigCopy, active);
                             ProcessDumpSection(localConfigCopy);
 
                             Logger.Log(Logger.Info, "Copying local Config copy to Flash Drive...", 1);
@@ -327,7 +327,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
                     prepFlashDriveButton.Enabled = false;
 
                     Logger.Log(Logger.Info, "Copying UserFlashDriveConfiguration to Active Configuration.", 1);
-                    p.CleanAndCopyConfiguration(userFlashDriveConfiguration, ref active);
+                    profiler.CleanAndCopyConfiguration(userFlashDriveConfiguration, ref active);
 
                     Logger.Log(Logger.Info, active.FlashIdRealScan7878.PushFilenameAndFlag);
                     // Each push entry has the form "filename,flag". Index 0 is the file name
@@ -358,15 +358,15 @@ namespace Fenvivia.RealScan.FlashDrivePrep
                     {
                         case Scanner7878:
                             Logger.Log(Logger.Info, "Save 7878 Settings.");
-                            Save7878(p, false);
+                            Save7878(profiler, false);
                             break;
                         case Scanner7884:
                             Logger.Log(Logger.Info, "Save 7884 Settings.");
-                            Save7884(p, false);
+                            Save7884(profiler, false);
                             break;
                         case Scanner7874:
                             Logger.Log(Logger.Info, "Save 7874 Settings.");
-                            Save7874(p, false);
+                            Save7874(profiler, false);
                             break;
                     }
 
@@ -436,12 +436,12 @@ namespace Fenvivia.RealScan.FlashDrivePrep
                             filePath = FlashDriveDetectorForm.selectedFlashDrive + epush7878[0];
                             // All three scanners share one EEPROM binary list, with
                             // validEepromBinariesFullPath parallel to validEepromBinaries.
-                            index = FindStringInList(validEepromBinaries, epush7878[0].ToString());
+                            index = FindStringInList(validEepromBinaries, epush7878[0]);
 
                             if (!File.Exists(filePath))
                             {
                                 Logger.Log(Logger.Info, "Prepping " + epush7878[0] + " to Flash Drive.");
-                                File.Copy(validEepromBinariesFullPath[index].ToString(), filePath, true);
+                                File.Copy(validEepromBinariesFullPath[index], filePath, true);
                             }
                         }
 
@@ -449,12 +449,12 @@ namespace Fenvivia.RealScan.FlashDrivePrep
                         if (string.Compare(epush7884[1].ToUpper(), "Y") == 0)
                         {
                             filePath = FlashDriveDetectorForm.selectedFlashDrive + epush7884[0];
-                            index = FindStringInList(validEepromBinaries, epush7884[0].ToString());
+                            index = FindStringInList(validEepromBinaries, epush7884[0]);
 
                             if (!File.Exists(filePath))
                             {
                                 Logger.Log(Logger.Info, "Prepping " + epush7884[0] + " to Flash Drive.");
-                                File.Copy(validEepromBinariesFullPath[index].ToString(), filePath, true);
+                                File.Copy(validEepromBinariesFullPath[index], filePath, true);
                             }
                         }
 
@@ -462,12 +462,12 @@ namespace Fenvivia.RealScan.FlashDrivePrep
                         if (string.Compare(epush7874[1].ToUpper(), "Y") == 0)
                         {
                             filePath = FlashDriveDetectorForm.selectedFlashDrive + epush7874[0];
-                            index = FindStringInList(validEepromBinaries, epush7874[0].ToString());
+                            index = FindStringInList(validEepromBinaries, epush7874[0]);
 
                             if (!File.Exists(filePath))
                             {
                                 Logger.Log(Logger.Info, "Prepping " + epush7874[0] + " to Flash Drive.");
-                                File.Copy(validEepromBinariesFullPath[index].ToString(), filePath, true);
+                                File.Copy(validEepromBinariesFullPath[index], filePath, true);
                             }
                         }
 
@@ -493,7 +493,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
                         }
 
                         Logger.Log(Logger.Info, "Copying Active Configuration to UserFlashDriveConfiguration.", 1);
-                        p.CleanAndCopyConfiguration(active, ref userFlashDriveConfiguration);
+                        profiler.CleanAndCopyConfiguration(active, ref userFlashDriveConfiguration);
 
                         // Same write sequence as in the cloning path. ProcessDumpSection runs on
                         // the local file after it is written and before it is copied, so dump
@@ -501,7 +501,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
                         if (File.Exists(config))
                         {
                             Logger.Log(Logger.Info, "Modifying current Configuration...");
-                            p.ModifyIni(localConfigCopy, active);
+                            profiler.ModifyIni(localConfigCopy, active);
 
                             Logger.Log(Logger.Info, "Process DUMP Section (if necessary).");
                             ProcessDumpSection(localConfigCopy);
@@ -512,7 +512,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
                         else
                         {
                             Logger.Log(Logger.Info, "Creating New Configuration...");
-                            p.ConvertToCleanIni(localConfigCopy, active);
+                            profiler.ConvertToCleanIni(localConfigCopy, active);
 
                             Logger.Log(Logger.Info, "Process DUMP Section (if necessary).");
                             ProcessDumpSection(localConfigCopy);

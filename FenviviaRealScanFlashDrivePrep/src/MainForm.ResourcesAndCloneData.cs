@@ -25,8 +25,8 @@ namespace Fenvivia.RealScan.FlashDrivePrep
                 //get current assembly
                 Logger.Log(Logger.Info, "Loading configured scanner resource image ...",1);
 
-                a = Assembly.GetExecutingAssembly();
-                string[] lstResourcesInTheAssembly = a.GetManifestResourceNames();
+                assembly = Assembly.GetExecutingAssembly();
+                string[] lstResourcesInTheAssembly = assembly.GetManifestResourceNames();
 
                 // Every embedded resource name is logged so a wrong resourceName can be checked
                 // against the real list.
@@ -41,8 +41,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
                 // An unknown resource name gives a null stream, and the failure ends in the catch
                 // below. The stream is left open because an Image made by FromStream needs its
                 // stream for as long as the image is used.
-                Stream stream = a.GetManifestResourceStream(resourceName);
-                StreamReader reader = new StreamReader(stream);
+                Stream stream = assembly.GetManifestResourceStream(resourceName);
                 Image img = Image.FromStream(stream);
                 picBox.Image = img;
 
@@ -169,7 +168,6 @@ namespace Fenvivia.RealScan.FlashDrivePrep
                 Assembly assembly = Assembly.GetExecutingAssembly();
                 // The stream stays open for the life of the image, which both picture boxes share.
                 Stream stream = assembly.GetManifestResourceStream(resourceName);
-                StreamReader reader = new StreamReader(stream);
 
                 Logger.Log(Logger.Info, "Getting images from the current assembly ...",1);
                 Image img = Image.FromStream(stream);

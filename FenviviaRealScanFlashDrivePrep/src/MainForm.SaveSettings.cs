@@ -243,25 +243,25 @@ namespace Fenvivia.RealScan.FlashDrivePrep
 		/// <summary>
 		/// Saves a 7878 scanner.
 		/// </summary>
-		/// <param name="p">Profiler</param> 
+		/// <param name="profiler">Profiler</param> 
 		/// <param name="prompt">Boolean indicating if to prompt</param> 
-		protected void Save7878(Fenvivia.RealScan.FlashDrivePrep.FlashIni.FenviviaRealScanIniProfiler p, bool prompt)
+		protected void Save7878(Fenvivia.RealScan.FlashDrivePrep.FlashIni.FenviviaRealScanIniProfiler profiler, bool prompt)
 		{
 			// These two flags are passed to PreviewScannerImage, which runs even when the 7878
 			// flash entry is null.
-			bool pushSelected = false;
-			bool pullSelected = false;
+			bool firmwareChecked = false;
+			bool parameterChecked = false;
 
 			// Check if a firmware input is given
 			if(pushFirmwareCheckBox.Checked || pullFirmwareCheckBox.Checked)
 			{
-				pushSelected = true;
+				firmwareChecked = true;
 			}
 
 			// Check if a parameter input is given
 			if(pushParametersCheckBox.Checked || pullParametersCheckBox.Checked)
 			{
-				pullSelected = true;
+				parameterChecked = true;
 			}
 
 			Logger.Log(Logger.Info, "Saving scanner 7878 settings in memory ...");
@@ -287,13 +287,13 @@ namespace Fenvivia.RealScan.FlashDrivePrep
 					Logger.Log(Logger.Info, "No item selected.");
 					Logger.Log(Logger.Info, "Setting push filename and flag ...");
 					active.FlashIdRealScan7878.PushFilenameAndFlag = string.Empty + "," + ConvertBoolToYesOrNo(pushFirmwareCheckBox.Checked);
-					Logger.Log(Logger.Info, "Push Filename: " + string.Empty + " Flag: " + ConvertBoolToYesOrNo(pushFirmwareCheckBox.Checked).ToString());
+					Logger.Log(Logger.Info, "Push Filename: " + string.Empty + " Flag: " + ConvertBoolToYesOrNo(pushFirmwareCheckBox.Checked));
 				}
 				else
 				{
-					Logger.Log(Logger.Info, "Selected item: " + (string)firmwareBinComboBox.SelectedItem.ToString());
-					active.FlashIdRealScan7878.PushFilenameAndFlag = (string)firmwareBinComboBox.SelectedItem.ToString() + "," + ConvertBoolToYesOrNo(pushFirmwareCheckBox.Checked);
-					Logger.Log(Logger.Info, "Pushed 7878 firmware filename and flag=" + firmwareBinComboBox.SelectedItem.ToString() + "," + ConvertBoolToYesOrNo(pushFirmwareCheckBox.Checked).ToString());
+					Logger.Log(Logger.Info, "Selected item: " + firmwareBinComboBox.SelectedItem.ToString());
+					active.FlashIdRealScan7878.PushFilenameAndFlag = firmwareBinComboBox.SelectedItem.ToString() + "," + ConvertBoolToYesOrNo(pushFirmwareCheckBox.Checked);
+					Logger.Log(Logger.Info, "Pushed 7878 firmware filename and flag=" + firmwareBinComboBox.SelectedItem.ToString() + "," + ConvertBoolToYesOrNo(pushFirmwareCheckBox.Checked));
 
 					// This preview is provisional, because the pull step below always sets the
 					// firmware preview again.
@@ -310,7 +310,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
 				Logger.Log(Logger.Info, "Pulling 7878 firmware ...");
 				Logger.Log(Logger.Info, "Extracting firmware filename from textbox ...");
 				active.FlashIdRealScan7878.PullFilenameAndFlag = extractFirmwareFilenameTextBox.Text + "," + ConvertBoolToYesOrNo(pullFirmwareCheckBox.Checked);
-				Logger.Log(Logger.Info, "Pulled 7878 firmware filename and flag = " + extractFirmwareFilenameTextBox.Text + ", " + ConvertBoolToYesOrNo(pullFirmwareCheckBox.Checked).ToString());
+				Logger.Log(Logger.Info, "Pulled 7878 firmware filename and flag = " + extractFirmwareFilenameTextBox.Text + ", " + ConvertBoolToYesOrNo(pullFirmwareCheckBox.Checked));
 
 				// Order of precedence for the shown state: pull gives Extract, otherwise push
 				// gives Update, otherwise Default. This call replaces whatever the push step
@@ -340,13 +340,13 @@ namespace Fenvivia.RealScan.FlashDrivePrep
 					Logger.Log(Logger.Info, "No item selected.");			
 					Logger.Log(Logger.Info, "Setting push filename and flag ...");
 					active.EepromIdRealScan7878.PushFilenameAndFlag = string.Empty + "," + ConvertBoolToYesOrNo(pushParametersCheckBox.Checked);
-					Logger.Log(Logger.Info, "Push Filename: " + string.Empty + " Flag: " + ConvertBoolToYesOrNo(pushParametersCheckBox.Checked).ToString());
+					Logger.Log(Logger.Info, "Push Filename: " + string.Empty + " Flag: " + ConvertBoolToYesOrNo(pushParametersCheckBox.Checked));
 				}
 				else
 				{
-					Logger.Log(Logger.Info, "Selected item: " + (string)parameterBinComboBox.SelectedItem.ToString());
-					active.EepromIdRealScan7878.PushFilenameAndFlag = (string)parameterBinComboBox.SelectedItem.ToString() + "," + ConvertBoolToYesOrNo(pushParametersCheckBox.Checked);
-					Logger.Log(Logger.Info, "Pushed 7878 parameters filename and flag = " + parameterBinComboBox.SelectedItem.ToString() + ", " + ConvertBoolToYesOrNo(pushParametersCheckBox.Checked).ToString());
+					Logger.Log(Logger.Info, "Selected item: " + parameterBinComboBox.SelectedItem.ToString());
+					active.EepromIdRealScan7878.PushFilenameAndFlag = parameterBinComboBox.SelectedItem.ToString() + "," + ConvertBoolToYesOrNo(pushParametersCheckBox.Checked);
+					Logger.Log(Logger.Info, "Pushed 7878 parameters filename and flag = " + parameterBinComboBox.SelectedItem.ToString() + ", " + ConvertBoolToYesOrNo(pushParametersCheckBox.Checked));
 
 					if(pushParametersCheckBox.Checked)
 					{
@@ -361,7 +361,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
 				Logger.Log(Logger.Info, "Pulling 7878 parameters ...");
 				Logger.Log(Logger.Info, "Extracting parameters filename from textbox ...");
 				active.EepromIdRealScan7878.PullFilenameAndFlag = extractParameterFilenameTextBox.Text + "," + ConvertBoolToYesOrNo(pullParametersCheckBox.Checked);
-				Logger.Log(Logger.Info, "Pulled 7878 parameters filename and flag = " + extractParameterFilenameTextBox.Text + ", " + ConvertBoolToYesOrNo(pullParametersCheckBox.Checked).ToString());
+				Logger.Log(Logger.Info, "Pulled 7878 parameters filename and flag = " + extractParameterFilenameTextBox.Text + ", " + ConvertBoolToYesOrNo(pullParametersCheckBox.Checked));
 
 				// Parameter preview uses the same precedence as firmware, with pull winning over
 				// push, and it overrides the push-step preview.
@@ -381,13 +381,13 @@ namespace Fenvivia.RealScan.FlashDrivePrep
 
 			// This runs outside the null checks, so the scanner image preview is refreshed even
 			// when no 7878 entry exists.
-			PreviewScannerImage(Scanner7878, pushSelected, pullSelected);
+			PreviewScannerImage(Scanner7878, firmwareChecked, parameterChecked);
 
 			// Create a clean user config from configuration
 			Logger.Log(Logger.Info, "Creating a clean user flash drive configuration ...");
 			// This must come after all edits to active. The ref argument lets the profiler replace
 			// userFlashDriveConfiguration with a clean copy built from active.
-			p.CleanAndCopyConfiguration(active, ref userFlashDriveConfiguration);
+			profiler.CleanAndCopyConfiguration(active, ref userFlashDriveConfiguration);
 			Logger.Log(Logger.Info, "New clean flash drive configuration successfully created.");
 
 			// Show success message

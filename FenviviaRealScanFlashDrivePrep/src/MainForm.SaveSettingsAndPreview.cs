@@ -13,9 +13,9 @@ namespace Fenvivia.RealScan.FlashDrivePrep
         /// <summary>
         /// Save the current scanner settings to the internal working configuration
         /// </summary>
-        /// <param name="p">FenviviaRealScanIniProfiler class</param>
+        /// <param name="profiler">FenviviaRealScanIniProfiler class</param>
         /// <param name="prompt">True to see prompt</param>
-        protected void Save7884(FenviviaRealScanIniProfiler p, bool prompt)
+        protected void Save7884(FenviviaRealScanIniProfiler profiler, bool prompt)
         {
             // Both flags are computed from push and pull together before anything is stored. They
             // drive the scanner highlight at the end, which runs even when the 7884 flash id is
@@ -182,7 +182,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
 
             // Create an exact clean copy of the current flash drive settings made in the form that will allow
             // a user who is operating the application to preserve the settings and work with multiple scanner settings.
-            p.CleanAndCopyConfiguration(active, ref userFlashDriveConfiguration);
+            profiler.CleanAndCopyConfiguration(active, ref userFlashDriveConfiguration);
             Logger.Log(Logger.Info, "New clean flash drive configuration successfully created.");
 
             Logger.Log(Logger.Info, "7884 Settings successfully saved!");
@@ -198,9 +198,9 @@ namespace Fenvivia.RealScan.FlashDrivePrep
         /// <summary>
         /// Save the current scanner settings to the internal working configuration
         /// </summary>
-        /// <param name="p">FenviviaRealScanIniProfiler class</param>
+        /// <param name="profiler">FenviviaRealScanIniProfiler class</param>
         /// <param name="prompt">True to see prompt</param>
-        protected void Save7874(FenviviaRealScanIniProfiler p, bool prompt)
+        protected void Save7874(FenviviaRealScanIniProfiler profiler, bool prompt)
         {
             // Both flags are computed from push and pull together before anything is stored. They
             // drive the scanner highlight at the end, which runs even when the 7874 flash id is
@@ -365,7 +365,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
 
             // Create an exact clean copy of the current flash drive settings made in the form that will allow
             // a user who is operating the application to preserve the settings and work with multiple scanner settings.
-            p.CleanAndCopyConfiguration(active, ref userFlashDriveConfiguration);
+            profiler.CleanAndCopyConfiguration(active, ref userFlashDriveConfiguration);
             Logger.Log(Logger.Info, "New clean flash drive configuration successfully created.");
 
             Logger.Log(Logger.Info, "7874 Settings successfully saved!");

@@ -36,7 +36,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
             SavePullParametersToUserFlashDriveConfiguration();
         }
 
-        private void linkLabel3_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        private void aboutLinkLabel_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
             using (AboutBox f = new AboutBox())
             {
@@ -149,7 +149,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
                     // CompareConfiguration returning true means the user's edits differ from the
                     // loaded configuration. The three scanner cases repeat the same logic and must
                     // be changed together.
-                    if (p.CompareConfiguration(active, userFlashDriveConfiguration) == true)
+                    if (profiler.CompareConfiguration(active, userFlashDriveConfiguration) == true)
                     {
                         // The change is cancelled on every unsaved-edits path, including OK,
                         // Cancel and the invalid-input branch.
@@ -197,7 +197,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
                             {
                                 // Cancel throws the edits away: the loaded configuration is copied
                                 // back over the user's, so the next comparison sees no changes.
-                                p.CleanAndCopyConfiguration(active, ref userFlashDriveConfiguration);
+                                profiler.CleanAndCopyConfiguration(active, ref userFlashDriveConfiguration);
                                 selectedScanner = prevSelectedScanner;
                                 PositionNavigator(selectedScanner);
                                 RefreshTargetScannerTab(userFlashDriveConfiguration);
@@ -226,7 +226,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
                     }
                     break;
                 case Scanner7884:
-                    if (p.CompareConfiguration(active, userFlashDriveConfiguration) == true)
+                    if (profiler.CompareConfiguration(active, userFlashDriveConfiguration) == true)
                     {
                         cancelTabChange = true;
                         if (IsFirmwareAndParameterBinComboBoxSelectedItemValid() && IsFirmwareAndParameterBinTextBoxStringValid())
@@ -264,7 +264,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
                             }
                             else
                             {
-                                p.CleanAndCopyConfiguration(active, ref userFlashDriveConfiguration);
+                                profiler.CleanAndCopyConfiguration(active, ref userFlashDriveConfiguration);
                                 selectedScanner = prevSelectedScanner;
                                 PositionNavigator(selectedScanner);
                                 RefreshTargetScannerTab(userFlashDriveConfiguration);
@@ -291,7 +291,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
                     }
                     break;
                 case Scanner7874:
-                    if (p.CompareConfiguration(active, userFlashDriveConfiguration) == true)
+                    if (profiler.CompareConfiguration(active, userFlashDriveConfiguration) == true)
                     {
                         cancelTabChange = true;
                         if (IsFirmwareAndParameterBinComboBoxSelectedItemValid() && IsFirmwareAndParameterBinTextBoxStringValid())
@@ -329,7 +329,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
                             }
                             else
                             {
-                                p.CleanAndCopyConfiguration(active, ref userFlashDriveConfiguration);
+                                profiler.CleanAndCopyConfiguration(active, ref userFlashDriveConfiguration);
                                 selectedScanner = prevSelectedScanner;
                                 PositionNavigator(selectedScanner);
                                 RefreshTargetScannerTab(userFlashDriveConfiguration);
@@ -439,7 +439,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
                 // confirmed.
                 if (hasConfirmedEepromCloning == false || hasConfirmedFirmwareCloning == false)
                 {
-                    Logger.Log("INFO", msg);
+                    Logger.Log(Logger.Info, msg);
                     DialogResult dr = MessageBox.Show(this, msg, caption,
                         MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
 
@@ -559,7 +559,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
             finally
             {
                 LoadScannerConfiguredResourceImage("Fenvivia.RealScan.FlashDrivePrep.Resources." + selectedScanner + "_200x157.jpg");
-                p.CleanAndCopyConfiguration(active, ref userFlashDriveConfiguration);
+                profiler.CleanAndCopyConfiguration(active, ref userFlashDriveConfiguration);
                 this.Cursor = Cursors.Default;
             }
         }

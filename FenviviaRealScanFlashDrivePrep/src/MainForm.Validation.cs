@@ -26,17 +26,17 @@ namespace Fenvivia.RealScan.FlashDrivePrep
          protected bool CheckTheSameFileNameFromOtherClasses(string file)
          {
             // All six sections are read before the switch, whatever model is selected. Each must
-            // be non-null and of the cast type, or this line and the five after it throw.
-            string[] pull7878Firmware = (((FlashIdSection)active.FlashIdRealScan7878).PullFilenameAndFlag).Split(',');
+            // be non-null, or this line and the five after it throw.
+            string[] pull7878Firmware = active.FlashIdRealScan7878.PullFilenameAndFlag.Split(',');
             // Each pull value is "name,flag". For example "PARAM.bin,y" splits into name
             // "PARAM.bin" and flag "y", and the flag counts as Y after ToUpper. A value with no
             // comma has no element [1], and reading it throws IndexOutOfRangeException.
-            string[] pull7884Firmware = (((FlashIdSection)active.FlashIdRealScan7884).PullFilenameAndFlag).Split(',');
-            string[] pull7874Firmware = (((FlashIdSection)active.FlashIdRealScan7874).PullFilenameAndFlag).Split(',');
+            string[] pull7884Firmware = active.FlashIdRealScan7884.PullFilenameAndFlag.Split(',');
+            string[] pull7874Firmware = active.FlashIdRealScan7874.PullFilenameAndFlag.Split(',');
                
-            string[] pull7878Parameter = (((EepromIdSection)active.EepromIdRealScan7878).PullFilenameAndFlag).Split(',');
-            string[] pull7884Parameter = (((EepromIdSection)active.EepromIdRealScan7884).PullFilenameAndFlag).Split(',');
-            string[] pull7874Parameter = (((EepromIdSection)active.EepromIdRealScan7874).PullFilenameAndFlag).Split(',');
+            string[] pull7878Parameter = active.EepromIdRealScan7878.PullFilenameAndFlag.Split(',');
+            string[] pull7884Parameter = active.EepromIdRealScan7884.PullFilenameAndFlag.Split(',');
+            string[] pull7874Parameter = active.EepromIdRealScan7874.PullFilenameAndFlag.Split(',');
    
             Logger.Log(Logger.Info, "File: " + file);
             Logger.Log(Logger.Info, "7878 Pull Firmware: " + pull7878Firmware[0]);
@@ -545,7 +545,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
                {
                   // Each value is trimmed by the validator and then split on the comma. It must
                   // hold a comma, or element [1] throws IndexOutOfRangeException.
-                  filenameFlag = iniValidator.TrimFilenameAndFlag(((FlashIdSection)active.FlashIdRealScan7878).PushFilenameAndFlag);
+                  filenameFlag = iniValidator.TrimFilenameAndFlag(active.FlashIdRealScan7878.PushFilenameAndFlag);
                   Trace.WriteLine("FlashID00 Section> pushFilenameAndFlag = " + filenameFlag);
                   filenameAndFlagInList = filenameFlag.Split(",".ToCharArray());
                   // Sections are checked in a fixed order: for each firmware section push then
@@ -562,7 +562,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
                // tested in its own block.
                if (active.FlashIdRealScan7878 != null)
                {
-                  filenameFlagSourceInList = iniValidator.TrimFilenameAndFlag(((FlashIdSection)active.FlashIdRealScan7878).PullFilenameAndFlag);
+                  filenameFlagSourceInList = iniValidator.TrimFilenameAndFlag(active.FlashIdRealScan7878.PullFilenameAndFlag);
                   Trace.WriteLine("FlashID00 Section> pullFilenameAndFlag = " + filenameFlagSourceInList);
                   filenameAndFlagInList = filenameFlagSourceInList.Split(",".ToCharArray());
                   if (ConvertYesOrNoToBool(filenameAndFlagInList[1]) == true)
@@ -575,7 +575,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
 
                if (active.FlashIdRealScan7884 != null)
                {
-                  filenameFlag = iniValidator.TrimFilenameAndFlag(((FlashIdSection)active.FlashIdRealScan7884).PushFilenameAndFlag);
+                  filenameFlag = iniValidator.TrimFilenameAndFlag(active.FlashIdRealScan7884.PushFilenameAndFlag);
                   Trace.WriteLine("FlashID01 Section> pushFilenameAndFlag = " + filenameFlag);
                   filenameAndFlagInList = filenameFlag.Split(",".ToCharArray());
                   if (ConvertYesOrNoToBool(filenameAndFlagInList[1]) == true)
@@ -587,7 +587,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
 
                if (active.FlashIdRealScan7884 != null)
                {
-                  filenameFlagSourceInList = iniValidator.TrimFilenameAndFlag(((FlashIdSection)active.FlashIdRealScan7884).PullFilenameAndFlag);
+                  filenameFlagSourceInList = iniValidator.TrimFilenameAndFlag(active.FlashIdRealScan7884.PullFilenameAndFlag);
                   Trace.WriteLine("FlashID01 Section> pullFilenameAndFlag = " + filenameFlagSourceInList);
                   filenameAndFlagInList = filenameFlagSourceInList.Split(",".ToCharArray());
                   if (ConvertYesOrNoToBool(filenameAndFlagInList[1]) == true)
@@ -599,7 +599,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
 
                if (active.FlashIdRealScan7874 != null)
                {
-                  filenameFlag = iniValidator.TrimFilenameAndFlag(((FlashIdSection)active.FlashIdRealScan7874).PushFilenameAndFlag);
+                  filenameFlag = iniValidator.TrimFilenameAndFlag(active.FlashIdRealScan7874.PushFilenameAndFlag);
                   Trace.WriteLine("FlashID02 Section> pushFilenameAndFlag = " + filenameFlag);
                   filenameAndFlagInList = filenameFlag.Split(",".ToCharArray());
                   if (ConvertYesOrNoToBool(filenameAndFlagInList[1]) == true)
@@ -611,7 +611,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
 
                if (active.FlashIdRealScan7874 != null)
                {
-                  filenameFlagSourceInList = iniValidator.TrimFilenameAndFlag(((FlashIdSection)active.FlashIdRealScan7874).PullFilenameAndFlag);
+                  filenameFlagSourceInList = iniValidator.TrimFilenameAndFlag(active.FlashIdRealScan7874.PullFilenameAndFlag);
                   Trace.WriteLine("FlashID02 Section> pullFilenameAndFlag = " + filenameFlagSourceInList);
                   filenameAndFlagInList = filenameFlagSourceInList.Split(",".ToCharArray());
                   if (ConvertYesOrNoToBool(filenameAndFlagInList[1]) == true)
@@ -622,7 +622,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
                }
                if ( active.EepromIdRealScan7878 != null)
                {
-                  filenameFlag = iniValidator.TrimFilenameAndFlag(((EepromIdSection)active.EepromIdRealScan7878).PushFilenameAndFlag);
+                  filenameFlag = iniValidator.TrimFilenameAndFlag(active.EepromIdRealScan7878.PushFilenameAndFlag);
                   Trace.WriteLine("EEPROMID00 Section> pushFilenameAndFlag = " + filenameFlag);
                   filenameAndFlagInList = filenameFlag.Split(",".ToCharArray());
                   if (ConvertYesOrNoToBool(filenameAndFlagInList[1]) == true)
@@ -634,7 +634,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
 
                if (active.EepromIdRealScan7878 != null)
                {
-                  filenameFlagSourceInList = iniValidator.TrimFilenameAndFlag(((EepromIdSection)active.EepromIdRealScan7878).PullFilenameAndFlag);
+                  filenameFlagSourceInList = iniValidator.TrimFilenameAndFlag(active.EepromIdRealScan7878.PullFilenameAndFlag);
                   Trace.WriteLine("EEPROMID00 Section> pullFilenameAndFlag = " + filenameFlagSourceInList);
                   filenameAndFlagInList = filenameFlagSourceInList.Split(",".ToCharArray());
                   if (ConvertYesOrNoToBool(filenameAndFlagInList[1]) == true)
@@ -646,7 +646,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
 
                if (active.EepromIdRealScan7884 != null)
                {
-                  filenameFlag = iniValidator.TrimFilenameAndFlag(((EepromIdSection)active.EepromIdRealScan7884).PushFilenameAndFlag);
+                  filenameFlag = iniValidator.TrimFilenameAndFlag(active.EepromIdRealScan7884.PushFilenameAndFlag);
                   Trace.WriteLine("EEPROMID01 Section> pushFilenameAndFlag = " + filenameFlag);
                   filenameAndFlagInList = filenameFlag.Split(",".ToCharArray());
                   if (ConvertYesOrNoToBool(filenameAndFlagInList[1]) == true)
@@ -658,7 +658,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
 
                if (active.EepromIdRealScan7884 != null)
                {
-                  filenameFlagSourceInList = iniValidator.TrimFilenameAndFlag(((EepromIdSection)active.EepromIdRealScan7884).PullFilenameAndFlag);
+                  filenameFlagSourceInList = iniValidator.TrimFilenameAndFlag(active.EepromIdRealScan7884.PullFilenameAndFlag);
                   Trace.WriteLine("EEPROMID01 Section> pullFilenameAndFlag = " + filenameFlagSourceInList);
                   filenameAndFlagInList = filenameFlagSourceInList.Split(",".ToCharArray());
                   if (ConvertYesOrNoToBool(filenameAndFlagInList[1]) == true)
@@ -670,7 +670,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
 
                if (active.EepromIdRealScan7874 != null)
                {
-                  filenameFlag = iniValidator.TrimFilenameAndFlag(((EepromIdSection)active.EepromIdRealScan7874).PushFilenameAndFlag);
+                  filenameFlag = iniValidator.TrimFilenameAndFlag(active.EepromIdRealScan7874.PushFilenameAndFlag);
                   Trace.WriteLine("EEPROMID02 Section> pushFilenameAndFlag = " + filenameFlag);
                   filenameAndFlagInList = filenameFlag.Split(",".ToCharArray());
                   if (ConvertYesOrNoToBool(filenameAndFlagInList[1]) == true)
@@ -682,7 +682,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
 
                if (active.EepromIdRealScan7874 != null)
                {
-                  filenameFlagSourceInList = iniValidator.TrimFilenameAndFlag(((EepromIdSection)active.EepromIdRealScan7874).PullFilenameAndFlag);
+                  filenameFlagSourceInList = iniValidator.TrimFilenameAndFlag(active.EepromIdRealScan7874.PullFilenameAndFlag);
                   Trace.WriteLine("EEPROMID02 Section> pullFilenameAndFlag = " + filenameFlagSourceInList);
                   filenameAndFlagInList = filenameFlagSourceInList.Split(",".ToCharArray());
                   if (ConvertYesOrNoToBool(filenameAndFlagInList[1]) == true)

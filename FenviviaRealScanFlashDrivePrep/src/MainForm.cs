@@ -29,7 +29,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
         /// header line.
         /// </summary>
         const string DumpSectionName = "[DUMP]";
-        static readonly string BackSlash = Path.DirectorySeparatorChar.ToString();
+        static readonly string DirectorySeparator = Path.DirectorySeparatorChar.ToString();
         /// <summary>
         /// Separator between the filename and the Y/N flag in push and pull entries.
         /// </summary>
@@ -48,7 +48,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
         private static extern bool TerminateThread(IntPtr hThread, UInt32 dwExitCode);
 
 
-        System.Reflection.Assembly a = null;
+        System.Reflection.Assembly assembly = null;
 
         FlashDriveDetector driveDetector;
         /// <summary>
@@ -110,7 +110,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
 
        
 
-        FenviviaRealScanIniProfiler p;
+        FenviviaRealScanIniProfiler profiler;
         NortaRo binfileValidator;
         FenviviaRealScanIniValidator iniValidator;
         FenviviaRealScanTextInputValidator filenameValidator;
@@ -265,7 +265,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
             // selected, index 0.
             selectedScanner = pxaScannersComboBox.SelectedItem.ToString();
 
-            p = new FenviviaRealScanIniProfiler();
+            profiler = new FenviviaRealScanIniProfiler();
             binfileValidator = new NortaRo();
             iniValidator = new FenviviaRealScanIniValidator();
             filenameValidator = new FenviviaRealScanTextInputValidator();
@@ -518,7 +518,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
                     // The existence check is against the application's startup folder, not the
                     // flash drive. A name listed in the config but absent locally disables the
                     // combo box.
-                    if (File.Exists(Application.StartupPath + BackSlash + splitPushFileNameAndFlag[0]))
+                    if (File.Exists(Application.StartupPath + DirectorySeparator + splitPushFileNameAndFlag[0]))
                     {
                         this.pushFirmwareCheckBox.Checked = true;
                         this.firmwareBinComboBox.Enabled = true;
@@ -581,11 +581,11 @@ namespace Fenvivia.RealScan.FlashDrivePrep
                     String pushFileNameAndFlag = this.iniValidator.TrimFilenameAndFlag(active.FlashIdRealScan7884.PushFilenameAndFlag);
 
                     string[] splitPushFileNameAndFlag = pushFileNameAndFlag.Split(CommaSign.ToCharArray());
-                    this.firmwareBinComboBox.SelectedIndex = this.firmwareBinComboBox.FindStringExact(splitPushFileNameAndFlag[0].ToString());
+                    this.firmwareBinComboBox.SelectedIndex = this.firmwareBinComboBox.FindStringExact(splitPushFileNameAndFlag[0]);
 
                     // Resolved against the startup folder. A missing file disables the combo box
                     // regardless of the flag below.
-                    if (File.Exists(Application.StartupPath + BackSlash + splitPushFileNameAndFlag[0]))
+                    if (File.Exists(Application.StartupPath + DirectorySeparator + splitPushFileNameAndFlag[0]))
                     {
                         this.pushFirmwareCheckBox.Checked = true;
                         this.firmwareBinComboBox.Enabled = true;
@@ -642,11 +642,11 @@ namespace Fenvivia.RealScan.FlashDrivePrep
                     String pushFileNameAndFlag = this.iniValidator.TrimFilenameAndFlag(active.FlashIdRealScan7874.PushFilenameAndFlag);
 
                     string[] splitPushFileNameAndFlag = pushFileNameAndFlag.Split(CommaSign.ToCharArray());
-                    this.firmwareBinComboBox.SelectedIndex = this.firmwareBinComboBox.FindStringExact(splitPushFileNameAndFlag[0].ToString());
+                    this.firmwareBinComboBox.SelectedIndex = this.firmwareBinComboBox.FindStringExact(splitPushFileNameAndFlag[0]);
 
                     // Resolved against the startup folder. A missing file disables the combo box
                     // regardless of the flag below.
-                    if (File.Exists(Application.StartupPath + BackSlash + splitPushFileNameAndFlag[0]))
+                    if (File.Exists(Application.StartupPath + DirectorySeparator + splitPushFileNameAndFlag[0]))
                     {
                         this.pushFirmwareCheckBox.Checked = true;
                         this.firmwareBinComboBox.Enabled = true;
