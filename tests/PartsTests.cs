@@ -39,29 +39,29 @@ namespace Fenvivia.RealScan.FlashDrivePrep.Tests
         }
 
         [Fact]
-        public void Job11_NortaRoKnowsPxaClassesAndEepromCrc()
+        public void Job11_BinValidatorKnowsPxaClassesAndEepromCrc()
         {
             using (var folder = new TestFolder())
             {
-                var nortaRo = new NortaRo();
-                Assert.Equal(0, nortaRo.IsPxaBin(folder.Write("a.bin", PxaImage("7878"))));
-                Assert.Equal(1, nortaRo.IsPxaBin(folder.Write("b.bin", PxaImage("7884"))));
-                Assert.Equal(2, nortaRo.IsPxaBin(folder.Write("c.bin", PxaImage("7874"))));
+                var binValidator = new FenviviaRealScanBinValidator();
+                Assert.Equal(0, binValidator.IsPxaBin(folder.Write("a.bin", PxaImage("7878"))));
+                Assert.Equal(1, binValidator.IsPxaBin(folder.Write("b.bin", PxaImage("7884"))));
+                Assert.Equal(2, binValidator.IsPxaBin(folder.Write("c.bin", PxaImage("7874"))));
                 byte[] wrongId = PxaImage("7878");
                 wrongId[268] = 0;
-                Assert.Equal(-1, nortaRo.IsPxaBin(folder.Write("d.bin", wrongId)));
-                Assert.Equal(-1, nortaRo.IsPxaBin(folder.Write("e.bin", PxaImage("7878", 2500000))));
-                Assert.True(nortaRo.IsPxa7878Bin(folder.File("a.bin")));
-                Assert.False(nortaRo.IsPxa7878Bin(folder.File("b.bin")));
-                Assert.True(nortaRo.IsPxa7884Bin(folder.File("b.bin")));
-                Assert.False(nortaRo.IsPxa7884Bin(folder.File("c.bin")));
-                Assert.True(nortaRo.IsPxa7874Bin(folder.File("c.bin")));
-                Assert.False(nortaRo.IsPxa7874Bin(folder.File("e.bin")));
+                Assert.Equal(-1, binValidator.IsPxaBin(folder.Write("d.bin", wrongId)));
+                Assert.Equal(-1, binValidator.IsPxaBin(folder.Write("e.bin", PxaImage("7878", 2500000))));
+                Assert.True(binValidator.IsPxa7878Bin(folder.File("a.bin")));
+                Assert.False(binValidator.IsPxa7878Bin(folder.File("b.bin")));
+                Assert.True(binValidator.IsPxa7884Bin(folder.File("b.bin")));
+                Assert.False(binValidator.IsPxa7884Bin(folder.File("c.bin")));
+                Assert.True(binValidator.IsPxa7874Bin(folder.File("c.bin")));
+                Assert.False(binValidator.IsPxa7874Bin(folder.File("e.bin")));
 
                 foreach (int size in new[] { 514, 1030, 1546 })
                 {
-                    Assert.True(nortaRo.IsEepromBin(folder.Write("p" + size + ".bin", EepromImage(size)), folder.Path));
-                    Assert.False(nortaRo.IsEepromBin(folder.Write("q" + size + ".bin", EepromImage(size, true)), folder.Path));
+                    Assert.True(binValidator.IsEepromBin(folder.Write("p" + size + ".bin", EepromImage(size)), folder.Path));
+                    Assert.False(binValidator.IsEepromBin(folder.Write("q" + size + ".bin", EepromImage(size, true)), folder.Path));
                 }
             }
         }

@@ -8,7 +8,7 @@ using System.Resources;
 using FenviviaRealScanFlashDriveIni = Fenvivia.RealScan.FlashDrivePrep.FlashIni.FlashDriveIni;
 using FenviviaRealScanLogger = Fenvivia.RealScan.Utilities.Logger;
 using TextFileUtilities = Fenvivia.RealScan.FlashDrivePrep.Utilities.TextFileUtilities;
-using NortaRo = Fenvivia.RealScan.FlashDrivePrep.Utilities.NortaRo;
+using FenviviaRealScanBinValidator = Fenvivia.RealScan.FlashDrivePrep.Utilities.FenviviaRealScanBinValidator;
 using FenviviaRealScanTextInputValidator = Fenvivia.RealScan.FlashDrivePrep.Utilities.FenviviaRealScanTextInputValidator;
 using FenviviaRealScanIniValidator = Fenvivia.RealScan.FlashDrivePrep.Utilities.FenviviaRealScanIniValidator;
 using ReservedWord = Fenvivia.RealScan.FlashDrivePrep.Utilities.ReservedWord;

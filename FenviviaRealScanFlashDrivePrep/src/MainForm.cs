@@ -111,7 +111,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
        
 
         FenviviaRealScanIniProfiler profiler;
-        NortaRo binfileValidator;
+        FenviviaRealScanBinValidator binfileValidator;
         FenviviaRealScanIniValidator iniValidator;
         FenviviaRealScanTextInputValidator filenameValidator;
         Fenvivia.RealScan.FlashDrivePrep.Utilities.ReservedWord reservedWord;
@@ -266,7 +266,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
             selectedScanner = pxaScannersComboBox.SelectedItem.ToString();
 
             profiler = new FenviviaRealScanIniProfiler();
-            binfileValidator = new NortaRo();
+            binfileValidator = new FenviviaRealScanBinValidator();
             iniValidator = new FenviviaRealScanIniValidator();
             filenameValidator = new FenviviaRealScanTextInputValidator();
             reservedWord = new ReservedWord();

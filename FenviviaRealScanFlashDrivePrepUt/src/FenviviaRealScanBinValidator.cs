@@ -8,7 +8,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep.Utilities
     /// Validates the integrity of binary files, eeprom files and pxa firmwares 
     /// for RealScan devices.
     /// </summary>
-    public class NortaRo
+    public class FenviviaRealScanBinValidator
     {
         #region Fields
 
@@ -75,9 +75,9 @@ namespace Fenvivia.RealScan.FlashDrivePrep.Utilities
 
         #region Constructors and Destructor
         /// <summary>
-        /// Initializes a new instance of the NortaRo class.
+        /// Initializes a new instance of the FenviviaRealScanBinValidator class.
         /// </summary>
-        public NortaRo()
+        public FenviviaRealScanBinValidator()
         {
         }
         #endregion
