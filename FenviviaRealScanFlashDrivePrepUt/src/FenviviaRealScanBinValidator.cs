@@ -430,15 +430,15 @@ namespace Fenvivia.RealScan.FlashDrivePrep.Utilities
                         // These paths are built with a backslash separator and compared to the
                         // input by exact, case-sensitive string equality. A differently written
                         // path to the same file is not caught.
-                        string fpFilename = appDir + Path.DirectorySeparatorChar + EeuserDefinitionFile1;
-                        string srFilename = appDir + Path.DirectorySeparatorChar + EeuserDefinitionFile2;
+                        string eeuserDefinitionFile1Path = appDir + Path.DirectorySeparatorChar + EeuserDefinitionFile1;
+                        string eeuserDefinitionFile2Path = appDir + Path.DirectorySeparatorChar + EeuserDefinitionFile2;
 
                         //a. check if EE param 0.
                         if (GetBinFileSize(file) == EepromParam0ValidBinFileSize)
                         {
                             Logger.Log(Logger.Info, "-EEUSER Param0 Validation.");
-                            if ((file != fpFilename) &&
-                                (file != srFilename))
+                            if ((file != eeuserDefinitionFile1Path) &&
+                                (file != eeuserDefinitionFile2Path))
                             {
                                 // Bytes 0..511 are checksummed, and bytes 512..513 hold the stored
                                 // CRC16.
@@ -456,7 +456,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep.Utilities
 
                                 // The CRC16 is seeded with 0 and covers all 512 data bytes,
                                 // excluding the trailer.
-                                ushort computedcrc16 = GalteDor.ComputeCrc16((ushort)0, eeprom, 512);
+                                ushort computedcrc16 = GalteDor.ComputeCrc16(0, eeprom, 512);
                                 Logger.Log(Logger.Info, "File's Computed CRC16: " + computedcrc16);
                                 
                                 ushort crc16 = (ushort)GalteDor.Pack(crcInByte); 
@@ -508,8 +508,8 @@ namespace Fenvivia.RealScan.FlashDrivePrep.Utilities
                         else if (GetBinFileSize(file) == EepromParam1ValidBinFileSize)
                         {
                             Logger.Log(Logger.Info, "-EEUSER Param1 Validation.");
-                            if ((file != fpFilename) &&
-                                (file != srFilename))
+                            if ((file != eeuserDefinitionFile1Path) &&
+                                (file != eeuserDefinitionFile2Path))
                             {
                                 byte[] signature = new byte[2];
                                 // Bytes 512..513 must equal the Param1 signature when converted to
@@ -547,7 +547,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep.Utilities
                                         crcInByte[1] = (byte)fileObj.ReadByte();
                                         crcInByte[0] = (byte)fileObj.ReadByte();
 
-                                        ushort computedcrc16 = GalteDor.ComputeCrc16((ushort)0, eeprom, 1028);
+                                        ushort computedcrc16 = GalteDor.ComputeCrc16(0, eeprom, 1028);
                                         Logger.Log(Logger.Info, "File's Computed CRC16: " + computedcrc16);
 
                                         ushort crc16 = (ushort)GalteDor.Pack(crcInByte); 
@@ -589,8 +589,8 @@ namespace Fenvivia.RealScan.FlashDrivePrep.Utilities
                         else if (GetBinFileSize(file) == EepromParam2ValidBinFileSize)
                         {
                             Logger.Log(Logger.Info, "-EEUSER Param2 Validation.");
-                            if ((file != fpFilename) &&
-                                (file != srFilename))
+                            if ((file != eeuserDefinitionFile1Path) &&
+                                (file != eeuserDefinitionFile2Path))
                             {
                                 byte[] signature = new byte[2];
                                 // Bytes 1028..1029 must equal the Param2 signature, and the length
@@ -625,10 +625,10 @@ namespace Fenvivia.RealScan.FlashDrivePrep.Utilities
                                         crcInByte[1] = (byte)fileObj.ReadByte();
                                         crcInByte[0] = (byte)fileObj.ReadByte();
 
-                                        ushort computedcrc16 = GalteDor.ComputeCrc16((ushort)0, eeprom, 1544);
+                                        ushort computedcrc16 = GalteDor.ComputeCrc16(0, eeprom, 1544);
                                         Logger.Log(Logger.Info, "File's Computed CRC16: " + computedcrc16);
 
-                                        ushort crc16 = (ushort) GalteDor.Pack(crcInByte); ;
+                                        ushort crc16 = (ushort)GalteDor.Pack(crcInByte);
                                         Logger.Log(Logger.Info, "File's CRC16: " + crc16);
 
 										if (computedcrc16 == crc16)
@@ -713,8 +713,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep.Utilities
             if (File.Exists(file))
             {
                 FileInfo fileObj = new FileInfo(file);
-                long fileSize = fileObj.Length;
-                return fileSize;
+                return fileObj.Length;
             }
             Logger.Log(Logger.Warn, "Bin file does not exist. Error getting file size.");
             return (-1);
