@@ -118,7 +118,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep.FlashIni
         #endregion
 
         #region Member Variables
-        FenviviaRealScanIniValidator iv;
+        FenviviaRealScanIniValidator iniValidator;
         /// <summary>
         /// Separator between a filename and its Y/N flag in every push and pull value, for example
         /// "app.bin,Y".
@@ -237,7 +237,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep.FlashIni
             this.ResetTalliesFlag = "N";
 
             // Reference to the FenviviaRealScanIniValidator class object;
-            this.iv = new FenviviaRealScanIniValidator();
+            this.iniValidator = new FenviviaRealScanIniValidator();
         }
         #endregion
 
@@ -845,14 +845,14 @@ namespace Fenvivia.RealScan.FlashDrivePrep.FlashIni
         /// </summary>
         public void CleanAndCopyConfiguration(FlashDriveIni orig, ref FlashDriveIni mod)
         {
-            FenviviaRealScanIniValidator nriv = new FenviviaRealScanIniValidator();
+            FenviviaRealScanIniValidator validator = new FenviviaRealScanIniValidator();
             if (orig.FlashIdRealScan7878 != null)
             {
                 // The results of these trim calls are not assigned, so the values copied below are
                 // orig's values as they stand.
-                nriv.TrimFilenameAndFlag(orig.FlashIdRealScan7878.Name);
-                nriv.TrimFilenameAndFlag(orig.FlashIdRealScan7878.PushFilenameAndFlag);
-                nriv.TrimFilenameAndFlag(orig.FlashIdRealScan7878.PullFilenameAndFlag);
+                validator.TrimFilenameAndFlag(orig.FlashIdRealScan7878.Name);
+                validator.TrimFilenameAndFlag(orig.FlashIdRealScan7878.PushFilenameAndFlag);
+                validator.TrimFilenameAndFlag(orig.FlashIdRealScan7878.PullFilenameAndFlag);
 
                 mod.FlashIdRealScan7878.Name = orig.FlashIdRealScan7878.Name;
                 mod.FlashIdRealScan7878.PushFilenameAndFlag = orig.FlashIdRealScan7878.PushFilenameAndFlag;
@@ -867,9 +867,9 @@ namespace Fenvivia.RealScan.FlashDrivePrep.FlashIni
 
             if (orig.FlashIdRealScan7884 != null)
             {
-                nriv.TrimFilenameAndFlag(orig.FlashIdRealScan7884.Name);
-                nriv.TrimFilenameAndFlag(orig.FlashIdRealScan7884.PushFilenameAndFlag);
-                nriv.TrimFilenameAndFlag(orig.FlashIdRealScan7884.PullFilenameAndFlag);
+                validator.TrimFilenameAndFlag(orig.FlashIdRealScan7884.Name);
+                validator.TrimFilenameAndFlag(orig.FlashIdRealScan7884.PushFilenameAndFlag);
+                validator.TrimFilenameAndFlag(orig.FlashIdRealScan7884.PullFilenameAndFlag);
 
                 mod.FlashIdRealScan7884.Name = orig.FlashIdRealScan7884.Name;
                 mod.FlashIdRealScan7884.PushFilenameAndFlag = orig.FlashIdRealScan7884.PushFilenameAndFlag;
@@ -884,9 +884,9 @@ namespace Fenvivia.RealScan.FlashDrivePrep.FlashIni
 
             if (orig.FlashIdRealScan7874 != null)
             {
-                nriv.TrimFilenameAndFlag(orig.FlashIdRealScan7874.Name);
-                nriv.TrimFilenameAndFlag(orig.FlashIdRealScan7874.PushFilenameAndFlag);
-                nriv.TrimFilenameAndFlag(orig.FlashIdRealScan7874.PullFilenameAndFlag);
+                validator.TrimFilenameAndFlag(orig.FlashIdRealScan7874.Name);
+                validator.TrimFilenameAndFlag(orig.FlashIdRealScan7874.PushFilenameAndFlag);
+                validator.TrimFilenameAndFlag(orig.FlashIdRealScan7874.PullFilenameAndFlag);
 
                 mod.FlashIdRealScan7874.Name = orig.FlashIdRealScan7874.Name;
                 mod.FlashIdRealScan7874.PushFilenameAndFlag = orig.FlashIdRealScan7874.PushFilenameAndFlag;
@@ -901,10 +901,10 @@ namespace Fenvivia.RealScan.FlashDrivePrep.FlashIni
 
             if (orig.EepromIdRealScan7878 != null)
             {
-                nriv.TrimFilenameAndFlag(orig.EepromIdRealScan7878.Name);
-                nriv.TrimFilenameAndFlag(orig.EepromIdRealScan7878.PushFilenameAndFlag);
-                nriv.TrimFilenameAndFlag(orig.EepromIdRealScan7878.PullFilenameAndFlag);
-                nriv.TrimFilenameAndFlag(orig.EepromIdRealScan7878.EeuserDefinitionFile);
+                validator.TrimFilenameAndFlag(orig.EepromIdRealScan7878.Name);
+                validator.TrimFilenameAndFlag(orig.EepromIdRealScan7878.PushFilenameAndFlag);
+                validator.TrimFilenameAndFlag(orig.EepromIdRealScan7878.PullFilenameAndFlag);
+                validator.TrimFilenameAndFlag(orig.EepromIdRealScan7878.EeuserDefinitionFile);
 
                 mod.EepromIdRealScan7878.Name = orig.EepromIdRealScan7878.Name;
                 mod.EepromIdRealScan7878.PushFilenameAndFlag = orig.EepromIdRealScan7878.PushFilenameAndFlag;
@@ -918,10 +918,10 @@ namespace Fenvivia.RealScan.FlashDrivePrep.FlashIni
 
             if (orig.EepromIdRealScan7884 != null)
             {
-                nriv.TrimFilenameAndFlag(orig.EepromIdRealScan7884.Name);
-                nriv.TrimFilenameAndFlag(orig.EepromIdRealScan7884.PushFilenameAndFlag);
-                nriv.TrimFilenameAndFlag(orig.EepromIdRealScan7884.PullFilenameAndFlag);
-                nriv.TrimFilenameAndFlag(orig.EepromIdRealScan7884.EeuserDefinitionFile);
+                validator.TrimFilenameAndFlag(orig.EepromIdRealScan7884.Name);
+                validator.TrimFilenameAndFlag(orig.EepromIdRealScan7884.PushFilenameAndFlag);
+                validator.TrimFilenameAndFlag(orig.EepromIdRealScan7884.PullFilenameAndFlag);
+                validator.TrimFilenameAndFlag(orig.EepromIdRealScan7884.EeuserDefinitionFile);
 
                 mod.EepromIdRealScan7884.Name = orig.EepromIdRealScan7884.Name;
                 mod.EepromIdRealScan7884.PushFilenameAndFlag = orig.EepromIdRealScan7884.PushFilenameAndFlag;
@@ -935,10 +935,10 @@ namespace Fenvivia.RealScan.FlashDrivePrep.FlashIni
 
             if (orig.EepromIdRealScan7874 != null)
             {
-                nriv.TrimFilenameAndFlag(orig.EepromIdRealScan7874.Name);
-                nriv.TrimFilenameAndFlag(orig.EepromIdRealScan7874.PushFilenameAndFlag);
-                nriv.TrimFilenameAndFlag(orig.EepromIdRealScan7874.PullFilenameAndFlag);
-                nriv.TrimFilenameAndFlag(orig.EepromIdRealScan7874.EeuserDefinitionFile);
+                validator.TrimFilenameAndFlag(orig.EepromIdRealScan7874.Name);
+                validator.TrimFilenameAndFlag(orig.EepromIdRealScan7874.PushFilenameAndFlag);
+                validator.TrimFilenameAndFlag(orig.EepromIdRealScan7874.PullFilenameAndFlag);
+                validator.TrimFilenameAndFlag(orig.EepromIdRealScan7874.EeuserDefinitionFile);
 
                 mod.EepromIdRealScan7874.Name = orig.EepromIdRealScan7874.Name;
                 mod.EepromIdRealScan7874.PushFilenameAndFlag = orig.EepromIdRealScan7874.PushFilenameAndFlag;
@@ -952,10 +952,10 @@ namespace Fenvivia.RealScan.FlashDrivePrep.FlashIni
 
             if (orig.CurrentComSection != null)
             {
-                nriv.TrimFilenameAndFlag(orig.CurrentComSection.Name);
+                validator.TrimFilenameAndFlag(orig.CurrentComSection.Name);
                 // PortType must not be null here, because ToLower is called on it. The value
                 // copied into mod is the lowercased one.
-                nriv.TrimFilenameAndFlag(orig.CurrentComSection.PortType.ToLower());
+                validator.TrimFilenameAndFlag(orig.CurrentComSection.PortType.ToLower());
 
                 mod.CurrentComSection.Name = orig.CurrentComSection.Name;
                 mod.CurrentComSection.PortType = orig.CurrentComSection.PortType.ToLower();
@@ -967,7 +967,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep.FlashIni
 
             if (orig.CloneSection != null)
             {
-                nriv.TrimFilenameAndFlag(orig.CloneSection.Name);
+                validator.TrimFilenameAndFlag(orig.CloneSection.Name);
 
                 mod.CloneSection.Name = orig.CloneSection.Name;
                 mod.CloneSection.FirmwareClone = orig.CloneSection.FirmwareClone;
@@ -980,7 +980,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep.FlashIni
 
             if (orig.DumpSection != null)
             {
-                nriv.TrimFilenameAndFlag(orig.DumpSection.Name);
+                validator.TrimFilenameAndFlag(orig.DumpSection.Name);
 
                 mod.DumpSection.Name = orig.DumpSection.Name;
                 mod.DumpSection.ResetTallies = orig.DumpSection.ResetTallies;
@@ -1002,12 +1002,12 @@ namespace Fenvivia.RealScan.FlashDrivePrep.FlashIni
             {
                 // Trimming writes back into both arguments, so the caller's models are changed by
                 // this comparison.
-                prev.FlashIdRealScan7878.Name = iv.TrimFilenameAndFlag(prev.FlashIdRealScan7878.Name);
-                recent.FlashIdRealScan7878.Name = iv.TrimFilenameAndFlag(recent.FlashIdRealScan7878.Name);
-                prev.FlashIdRealScan7878.PushFilenameAndFlag = iv.TrimFilenameAndFlag(prev.FlashIdRealScan7878.PushFilenameAndFlag);
-                recent.FlashIdRealScan7878.PushFilenameAndFlag = iv.TrimFilenameAndFlag(recent.FlashIdRealScan7878.PushFilenameAndFlag);
-                prev.FlashIdRealScan7878.PullFilenameAndFlag = iv.TrimFilenameAndFlag(prev.FlashIdRealScan7878.PullFilenameAndFlag);
-                recent.FlashIdRealScan7878.PullFilenameAndFlag = iv.TrimFilenameAndFlag(recent.FlashIdRealScan7878.PullFilenameAndFlag);
+                prev.FlashIdRealScan7878.Name = iniValidator.TrimFilenameAndFlag(prev.FlashIdRealScan7878.Name);
+                recent.FlashIdRealScan7878.Name = iniValidator.TrimFilenameAndFlag(recent.FlashIdRealScan7878.Name);
+                prev.FlashIdRealScan7878.PushFilenameAndFlag = iniValidator.TrimFilenameAndFlag(prev.FlashIdRealScan7878.PushFilenameAndFlag);
+                recent.FlashIdRealScan7878.PushFilenameAndFlag = iniValidator.TrimFilenameAndFlag(recent.FlashIdRealScan7878.PushFilenameAndFlag);
+                prev.FlashIdRealScan7878.PullFilenameAndFlag = iniValidator.TrimFilenameAndFlag(prev.FlashIdRealScan7878.PullFilenameAndFlag);
+                recent.FlashIdRealScan7878.PullFilenameAndFlag = iniValidator.TrimFilenameAndFlag(recent.FlashIdRealScan7878.PullFilenameAndFlag);
 
                 // string.Compare here is culture-sensitive and case-sensitive, so "A.BIN,Y" and
                 // "a.bin,Y" count as different.
@@ -1035,12 +1035,12 @@ namespace Fenvivia.RealScan.FlashDrivePrep.FlashIni
 
             if (prev.FlashIdRealScan7884 != null && recent.FlashIdRealScan7884 != null)
             {
-                prev.FlashIdRealScan7884.Name = iv.TrimFilenameAndFlag(prev.FlashIdRealScan7884.Name);
-                recent.FlashIdRealScan7884.Name = iv.TrimFilenameAndFlag(recent.FlashIdRealScan7884.Name);
-                prev.FlashIdRealScan7884.PushFilenameAndFlag = iv.TrimFilenameAndFlag(prev.FlashIdRealScan7884.PushFilenameAndFlag);
-                recent.FlashIdRealScan7884.PushFilenameAndFlag = iv.TrimFilenameAndFlag(recent.FlashIdRealScan7884.PushFilenameAndFlag);
-                prev.FlashIdRealScan7884.PullFilenameAndFlag = iv.TrimFilenameAndFlag(prev.FlashIdRealScan7884.PullFilenameAndFlag);
-                recent.FlashIdRealScan7884.PullFilenameAndFlag = iv.TrimFilenameAndFlag(recent.FlashIdRealScan7884.PullFilenameAndFlag);
+                prev.FlashIdRealScan7884.Name = iniValidator.TrimFilenameAndFlag(prev.FlashIdRealScan7884.Name);
+                recent.FlashIdRealScan7884.Name = iniValidator.TrimFilenameAndFlag(recent.FlashIdRealScan7884.Name);
+                prev.FlashIdRealScan7884.PushFilenameAndFlag = iniValidator.TrimFilenameAndFlag(prev.FlashIdRealScan7884.PushFilenameAndFlag);
+                recent.FlashIdRealScan7884.PushFilenameAndFlag = iniValidator.TrimFilenameAndFlag(recent.FlashIdRealScan7884.PushFilenameAndFlag);
+                prev.FlashIdRealScan7884.PullFilenameAndFlag = iniValidator.TrimFilenameAndFlag(prev.FlashIdRealScan7884.PullFilenameAndFlag);
+                recent.FlashIdRealScan7884.PullFilenameAndFlag = iniValidator.TrimFilenameAndFlag(recent.FlashIdRealScan7884.PullFilenameAndFlag);
 
                 if (string.Compare(prev.FlashIdRealScan7884.Name, recent.FlashIdRealScan7884.Name) != 0)
                 {
@@ -1066,12 +1066,12 @@ namespace Fenvivia.RealScan.FlashDrivePrep.FlashIni
 
             if (prev.FlashIdRealScan7874 != null && recent.FlashIdRealScan7874 != null)
             {
-                prev.FlashIdRealScan7874.Name = iv.TrimFilenameAndFlag(prev.FlashIdRealScan7874.Name);
-                recent.FlashIdRealScan7874.Name = iv.TrimFilenameAndFlag(recent.FlashIdRealScan7874.Name);
-                prev.FlashIdRealScan7874.PushFilenameAndFlag = iv.TrimFilenameAndFlag(prev.FlashIdRealScan7874.PushFilenameAndFlag);
-                recent.FlashIdRealScan7874.PushFilenameAndFlag = iv.TrimFilenameAndFlag(recent.FlashIdRealScan7874.PushFilenameAndFlag);
-                prev.FlashIdRealScan7874.PullFilenameAndFlag = iv.TrimFilenameAndFlag(prev.FlashIdRealScan7874.PullFilenameAndFlag);
-                recent.FlashIdRealScan7874.PullFilenameAndFlag = iv.TrimFilenameAndFlag(recent.FlashIdRealScan7874.PullFilenameAndFlag);
+                prev.FlashIdRealScan7874.Name = iniValidator.TrimFilenameAndFlag(prev.FlashIdRealScan7874.Name);
+                recent.FlashIdRealScan7874.Name = iniValidator.TrimFilenameAndFlag(recent.FlashIdRealScan7874.Name);
+                prev.FlashIdRealScan7874.PushFilenameAndFlag = iniValidator.TrimFilenameAndFlag(prev.FlashIdRealScan7874.PushFilenameAndFlag);
+                recent.FlashIdRealScan7874.PushFilenameAndFlag = iniValidator.TrimFilenameAndFlag(recent.FlashIdRealScan7874.PushFilenameAndFlag);
+                prev.FlashIdRealScan7874.PullFilenameAndFlag = iniValidator.TrimFilenameAndFlag(prev.FlashIdRealScan7874.PullFilenameAndFlag);
+                recent.FlashIdRealScan7874.PullFilenameAndFlag = iniValidator.TrimFilenameAndFlag(recent.FlashIdRealScan7874.PullFilenameAndFlag);
 
                 if (string.Compare(prev.FlashIdRealScan7874.Name, recent.FlashIdRealScan7874.Name) != 0)
                 {
@@ -1097,14 +1097,14 @@ namespace Fenvivia.RealScan.FlashDrivePrep.FlashIni
 
             if (prev.EepromIdRealScan7878 != null && recent.EepromIdRealScan7878 != null)
             {
-                prev.EepromIdRealScan7878.Name = iv.TrimFilenameAndFlag(prev.EepromIdRealScan7878.Name);
-                recent.EepromIdRealScan7878.Name = iv.TrimFilenameAndFlag(recent.EepromIdRealScan7878.Name);
-                prev.EepromIdRealScan7878.PushFilenameAndFlag = iv.TrimFilenameAndFlag(prev.EepromIdRealScan7878.PushFilenameAndFlag);
-                recent.EepromIdRealScan7878.PushFilenameAndFlag = iv.TrimFilenameAndFlag(recent.EepromIdRealScan7878.PushFilenameAndFlag);
-                prev.EepromIdRealScan7878.PullFilenameAndFlag = iv.TrimFilenameAndFlag(prev.EepromIdRealScan7878.PullFilenameAndFlag);
-                recent.EepromIdRealScan7878.PullFilenameAndFlag = iv.TrimFilenameAndFlag(recent.EepromIdRealScan7878.PullFilenameAndFlag);
-                prev.EepromIdRealScan7878.EeuserDefinitionFile = iv.TrimFilenameAndFlag(prev.EepromIdRealScan7878.EeuserDefinitionFile);
-                recent.EepromIdRealScan7878.EeuserDefinitionFile = iv.TrimFilenameAndFlag(recent.EepromIdRealScan7878.EeuserDefinitionFile);
+                prev.EepromIdRealScan7878.Name = iniValidator.TrimFilenameAndFlag(prev.EepromIdRealScan7878.Name);
+                recent.EepromIdRealScan7878.Name = iniValidator.TrimFilenameAndFlag(recent.EepromIdRealScan7878.Name);
+                prev.EepromIdRealScan7878.PushFilenameAndFlag = iniValidator.TrimFilenameAndFlag(prev.EepromIdRealScan7878.PushFilenameAndFlag);
+                recent.EepromIdRealScan7878.PushFilenameAndFlag = iniValidator.TrimFilenameAndFlag(recent.EepromIdRealScan7878.PushFilenameAndFlag);
+                prev.EepromIdRealScan7878.PullFilenameAndFlag = iniValidator.TrimFilenameAndFlag(prev.EepromIdRealScan7878.PullFilenameAndFlag);
+                recent.EepromIdRealScan7878.PullFilenameAndFlag = iniValidator.TrimFilenameAndFlag(recent.EepromIdRealScan7878.PullFilenameAndFlag);
+                prev.EepromIdRealScan7878.EeuserDefinitionFile = iniValidator.TrimFilenameAndFlag(prev.EepromIdRealScan7878.EeuserDefinitionFile);
+                recent.EepromIdRealScan7878.EeuserDefinitionFile = iniValidator.TrimFilenameAndFlag(recent.EepromIdRealScan7878.EeuserDefinitionFile);
 
                 if (string.Compare(prev.EepromIdRealScan7878.Name, recent.EepromIdRealScan7878.Name) != 0)
                 {
@@ -1126,14 +1126,14 @@ namespace Fenvivia.RealScan.FlashDrivePrep.FlashIni
 
             if (prev.EepromIdRealScan7884 != null && recent.EepromIdRealScan7884 != null)
             {
-                prev.EepromIdRealScan7884.Name = iv.TrimFilenameAndFlag(prev.EepromIdRealScan7884.Name);
-                recent.EepromIdRealScan7884.Name = iv.TrimFilenameAndFlag(recent.EepromIdRealScan7884.Name);
-                prev.EepromIdRealScan7884.PushFilenameAndFlag = iv.TrimFilenameAndFlag(prev.EepromIdRealScan7884.PushFilenameAndFlag);
-                recent.EepromIdRealScan7884.PushFilenameAndFlag = iv.TrimFilenameAndFlag(recent.EepromIdRealScan7884.PushFilenameAndFlag);
-                prev.EepromIdRealScan7884.PullFilenameAndFlag = iv.TrimFilenameAndFlag(prev.EepromIdRealScan7884.PullFilenameAndFlag);
-                recent.EepromIdRealScan7884.PullFilenameAndFlag = iv.TrimFilenameAndFlag(recent.EepromIdRealScan7884.PullFilenameAndFlag);
-                prev.EepromIdRealScan7884.EeuserDefinitionFile = iv.TrimFilenameAndFlag(prev.EepromIdRealScan7884.EeuserDefinitionFile);
-                recent.EepromIdRealScan7884.EeuserDefinitionFile = iv.TrimFilenameAndFlag(recent.EepromIdRealScan7884.EeuserDefinitionFile);
+                prev.EepromIdRealScan7884.Name = iniValidator.TrimFilenameAndFlag(prev.EepromIdRealScan7884.Name);
+                recent.EepromIdRealScan7884.Name = iniValidator.TrimFilenameAndFlag(recent.EepromIdRealScan7884.Name);
+                prev.EepromIdRealScan7884.PushFilenameAndFlag = iniValidator.TrimFilenameAndFlag(prev.EepromIdRealScan7884.PushFilenameAndFlag);
+                recent.EepromIdRealScan7884.PushFilenameAndFlag = iniValidator.TrimFilenameAndFlag(recent.EepromIdRealScan7884.PushFilenameAndFlag);
+                prev.EepromIdRealScan7884.PullFilenameAndFlag = iniValidator.TrimFilenameAndFlag(prev.EepromIdRealScan7884.PullFilenameAndFlag);
+                recent.EepromIdRealScan7884.PullFilenameAndFlag = iniValidator.TrimFilenameAndFlag(recent.EepromIdRealScan7884.PullFilenameAndFlag);
+                prev.EepromIdRealScan7884.EeuserDefinitionFile = iniValidator.TrimFilenameAndFlag(prev.EepromIdRealScan7884.EeuserDefinitionFile);
+                recent.EepromIdRealScan7884.EeuserDefinitionFile = iniValidator.TrimFilenameAndFlag(recent.EepromIdRealScan7884.EeuserDefinitionFile);
 
                 if (string.Compare(prev.EepromIdRealScan7884.Name, recent.EepromIdRealScan7884.Name) != 0)
                 {
@@ -1155,14 +1155,14 @@ namespace Fenvivia.RealScan.FlashDrivePrep.FlashIni
 
             if (prev.EepromIdRealScan7874 != null && recent.EepromIdRealScan7874 != null)
             {
-                prev.EepromIdRealScan7874.Name = iv.TrimFilenameAndFlag(prev.EepromIdRealScan7874.Name);
-                recent.EepromIdRealScan7874.Name = iv.TrimFilenameAndFlag(recent.EepromIdRealScan7874.Name);
-                prev.EepromIdRealScan7874.PushFilenameAndFlag = iv.TrimFilenameAndFlag(prev.EepromIdRealScan7874.PushFilenameAndFlag);
-                recent.EepromIdRealScan7874.PushFilenameAndFlag = iv.TrimFilenameAndFlag(recent.EepromIdRealScan7874.PushFilenameAndFlag);
-                prev.EepromIdRealScan7874.PullFilenameAndFlag = iv.TrimFilenameAndFlag(prev.EepromIdRealScan7874.PullFilenameAndFlag);
-                recent.EepromIdRealScan7874.PullFilenameAndFlag = iv.TrimFilenameAndFlag(recent.EepromIdRealScan7874.PullFilenameAndFlag);
-                prev.EepromIdRealScan7874.EeuserDefinitionFile = iv.TrimFilenameAndFlag(prev.EepromIdRealScan7874.EeuserDefinitionFile);
-                recent.EepromIdRealScan7874.EeuserDefinitionFile = iv.TrimFilenameAndFlag(recent.EepromIdRealScan7874.EeuserDefinitionFile);
+                prev.EepromIdRealScan7874.Name = iniValidator.TrimFilenameAndFlag(prev.EepromIdRealScan7874.Name);
+                recent.EepromIdRealScan7874.Name = iniValidator.TrimFilenameAndFlag(recent.EepromIdRealScan7874.Name);
+                prev.EepromIdRealScan7874.PushFilenameAndFlag = iniValidator.TrimFilenameAndFlag(prev.EepromIdRealScan7874.PushFilenameAndFlag);
+                recent.EepromIdRealScan7874.PushFilenameAndFlag = iniValidator.TrimFilenameAndFlag(recent.EepromIdRealScan7874.PushFilenameAndFlag);
+                prev.EepromIdRealScan7874.PullFilenameAndFlag = iniValidator.TrimFilenameAndFlag(prev.EepromIdRealScan7874.PullFilenameAndFlag);
+                recent.EepromIdRealScan7874.PullFilenameAndFlag = iniValidator.TrimFilenameAndFlag(recent.EepromIdRealScan7874.PullFilenameAndFlag);
+                prev.EepromIdRealScan7874.EeuserDefinitionFile = iniValidator.TrimFilenameAndFlag(prev.EepromIdRealScan7874.EeuserDefinitionFile);
+                recent.EepromIdRealScan7874.EeuserDefinitionFile = iniValidator.TrimFilenameAndFlag(recent.EepromIdRealScan7874.EeuserDefinitionFile);
 
                 if (string.Compare(prev.EepromIdRealScan7874.Name, recent.EepromIdRealScan7874.Name) != 0)
                 {
@@ -1184,10 +1184,10 @@ namespace Fenvivia.RealScan.FlashDrivePrep.FlashIni
 
             if (prev.CurrentComSection != null && recent.CurrentComSection != null)
             {
-                prev.CurrentComSection.Name = iv.TrimFilenameAndFlag(prev.CurrentComSection.Name);
-                recent.CurrentComSection.Name = iv.TrimFilenameAndFlag(recent.CurrentComSection.Name);
-                prev.CurrentComSection.PortType = iv.TrimFilenameAndFlag(prev.CurrentComSection.PortType);
-                recent.CurrentComSection.PortType = iv.TrimFilenameAndFlag(recent.CurrentComSection.PortType);
+                prev.CurrentComSection.Name = iniValidator.TrimFilenameAndFlag(prev.CurrentComSection.Name);
+                recent.CurrentComSection.Name = iniValidator.TrimFilenameAndFlag(recent.CurrentComSection.Name);
+                prev.CurrentComSection.PortType = iniValidator.TrimFilenameAndFlag(prev.CurrentComSection.PortType);
+                recent.CurrentComSection.PortType = iniValidator.TrimFilenameAndFlag(recent.CurrentComSection.PortType);
 
                 if (string.Compare(prev.CurrentComSection.Name, recent.CurrentComSection.Name) != 0)
                 {
@@ -1201,8 +1201,8 @@ namespace Fenvivia.RealScan.FlashDrivePrep.FlashIni
 
             if (prev.CloneSection != null && recent.CloneSection != null)
             {
-                prev.CloneSection.Name = iv.TrimFilenameAndFlag(prev.CloneSection.Name);
-                recent.CloneSection.Name = iv.TrimFilenameAndFlag(recent.CloneSection.Name);
+                prev.CloneSection.Name = iniValidator.TrimFilenameAndFlag(prev.CloneSection.Name);
+                recent.CloneSection.Name = iniValidator.TrimFilenameAndFlag(recent.CloneSection.Name);
 
                 if (string.Compare(prev.CloneSection.Name, recent.CloneSection.Name) != 0)
                 {
@@ -1222,8 +1222,8 @@ namespace Fenvivia.RealScan.FlashDrivePrep.FlashIni
             // The else branch returns the same value as the final return.
             if (prev.DumpSection != null && recent.DumpSection != null)
             {
-                prev.DumpSection.Name = iv.TrimFilenameAndFlag(prev.DumpSection.Name);
-                recent.DumpSection.Name = iv.TrimFilenameAndFlag(recent.DumpSection.Name);
+                prev.DumpSection.Name = iniValidator.TrimFilenameAndFlag(prev.DumpSection.Name);
+                recent.DumpSection.Name = iniValidator.TrimFilenameAndFlag(recent.DumpSection.Name);
 
                 if (string.Compare(prev.DumpSection.Name, recent.DumpSection.Name) != 0)
                 {
@@ -1445,8 +1445,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep.FlashIni
             {
                 binAndFlag = binAndFlag.Trim();
                 // The one-element array is replaced straight away by the result of Split.
-                string[] values = new string[1];
-                values = binAndFlag.Split(comma.ToCharArray());
+                string[] values = binAndFlag.Split(comma.ToCharArray());
 
                 if ((values.Length > 2) || (values.Length < 2))
                 {
@@ -1473,8 +1472,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep.FlashIni
         {
             if (binAndFlag != null)
             {
-                string[] values = new string[1];
-                values = binAndFlag.Split(comma.ToCharArray());
+                string[] values = binAndFlag.Split(comma.ToCharArray());
 
                 if ((values.Length > 2) || (values.Length < 2))
                 {
@@ -1510,8 +1508,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep.FlashIni
         {
             if (binAndFlag != null)
             {
-                string[] values = new string[1];
-                values = binAndFlag.Split(comma.ToCharArray());
+                string[] values = binAndFlag.Split(comma.ToCharArray());
 
                 if ((values.Length > 2) || (values.Length < 2))
                 {
@@ -1547,8 +1544,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep.FlashIni
         {
             if (binAndFlag != null)
             {
-                string[] values = new string[1];
-                values = binAndFlag.Split(comma.ToCharArray());
+                string[] values = binAndFlag.Split(comma.ToCharArray());
 
                 // The <= 1 test is the same as < 2, so the comma rule matches the other helpers.
                 if ((values.Length > 2) || (values.Length <= 1))
@@ -1614,8 +1610,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep.FlashIni
         {
             if (binAndFlag != null)
             {
-                string[] values = new string[1];
-                values = binAndFlag.Split(comma.ToCharArray());
+                string[] values = binAndFlag.Split(comma.ToCharArray());
 
                 if (values[1].Trim().ToLower().Equals("y"))
                 {
@@ -1640,8 +1635,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep.FlashIni
         {
             if (binAndFlag != null)
             {
-                string[] values = new string[1];
-                values = binAndFlag.Split(comma.ToCharArray());
+                string[] values = binAndFlag.Split(comma.ToCharArray());
 
                 if (values[1].Trim().ToLower().Equals("n"))
                 {
