@@ -17,7 +17,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep.Tests
         {
             byte[] image = new byte[size];
             new byte[] { 0x2E, 0x50, 0x58, 0x41 }.CopyTo(image, 268);
-            GalteDor.StrToByteArray(classSignature).CopyTo(image, 1036);
+            GeneralUtilities.StrToByteArray(classSignature).CopyTo(image, 1036);
             return image;
         }
 
@@ -31,7 +31,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep.Tests
             image[250] = 0x78;
             if (size == 1030) { image[512] = 0x50; image[513] = 0x31; image[515] = 0x02; }
             if (size == 1546) { image[1028] = 0x50; image[1029] = 0x32; image[1031] = 0x02; }
-            ushort crc = GalteDor.ComputeCrc16(0, image, (ulong)(size - 2));
+            ushort crc = GeneralUtilities.ComputeCrc16(0, image, (ulong)(size - 2));
             if (badCrc) crc++;
             image[size - 2] = (byte)(crc & 0xFF);
             image[size - 1] = (byte)(crc >> 8);
@@ -67,21 +67,21 @@ namespace Fenvivia.RealScan.FlashDrivePrep.Tests
         }
 
         [Fact]
-        public void Job12_GalteDorConvertsAndComputesCrc16()
+        public void Job12_GeneralUtilitiesConvertsAndComputesCrc16()
         {
             using (new TestFolder())
             {
-                Assert.Equal(31, GalteDor.ConvertHexToDecimal("1F"));
-                Assert.Equal("FF", GalteDor.ConvertDecimalToHex("255"));
-                Assert.Equal("0x2E505841", GalteDor.ConvertByteArrayToHexString(new byte[] { 0x2E, 0x50, 0x58, 0x41 }));
-                Assert.Equal(0x0102u, GalteDor.Pack(new byte[] { 1, 2 }));
-                Assert.Equal("0000000000000101", GalteDor.ToBits((ushort)5));
-                Assert.Equal(new byte[] { 0xA5 }, GalteDor.ToByte("10100101"));
-                Assert.Equal("0xA5", GalteDor.ConvertOneByteBitstringToHex("10100101"));
-                Assert.Equal("10100101", GalteDor.ConvertOneByteHexToBitString("0xA5"));
-                Assert.Equal(0x1021, GalteDor.ComputeCrc16(0, new byte[] { 1 }, 1));
-                Assert.Equal(0x1373, GalteDor.ComputeCrc16(0, new byte[] { 1, 2 }, 2));
-                Assert.Equal(0x0210, GalteDor.ComputeCrc16(0, new byte[] { 0x11 }, 1));
+                Assert.Equal(31, GeneralUtilities.ConvertHexToDecimal("1F"));
+                Assert.Equal("FF", GeneralUtilities.ConvertDecimalToHex("255"));
+                Assert.Equal("0x2E505841", GeneralUtilities.ConvertByteArrayToHexString(new byte[] { 0x2E, 0x50, 0x58, 0x41 }));
+                Assert.Equal(0x0102u, GeneralUtilities.Pack(new byte[] { 1, 2 }));
+                Assert.Equal("0000000000000101", GeneralUtilities.ToBits((ushort)5));
+                Assert.Equal(new byte[] { 0xA5 }, GeneralUtilities.ToByte("10100101"));
+                Assert.Equal("0xA5", GeneralUtilities.ConvertOneByteBitstringToHex("10100101"));
+                Assert.Equal("10100101", GeneralUtilities.ConvertOneByteHexToBitString("0xA5"));
+                Assert.Equal(0x1021, GeneralUtilities.ComputeCrc16(0, new byte[] { 1 }, 1));
+                Assert.Equal(0x1373, GeneralUtilities.ComputeCrc16(0, new byte[] { 1, 2 }, 2));
+                Assert.Equal(0x0210, GeneralUtilities.ComputeCrc16(0, new byte[] { 0x11 }, 1));
             }
         }
 

@@ -52,13 +52,13 @@ namespace Fenvivia.RealScan.FlashDrivePrep.Tests
         public void Job12_RemovableDrivesAreTheDriveFoldersWithTheirLabels()
         {
             using (var folder = new TestFolder(false))
-                Assert.Empty(GalteDor.SearchWin32LogicalDrives(folder.Path));
+                Assert.Empty(GeneralUtilities.SearchWin32LogicalDrives(folder.Path));
             using (var folder = new TestFolder(false))
             {
                 Directory.CreateDirectory(folder.File("E:"));
                 Directory.CreateDirectory(folder.File("REALSCAN"));
                 Process.Start("ln", "-s \"" + folder.File("REALSCAN") + "\" \"" + folder.File("F:") + "\"").WaitForExit();
-                List<string> drives = GalteDor.SearchWin32LogicalDrives(folder.Path);
+                List<string> drives = GeneralUtilities.SearchWin32LogicalDrives(folder.Path);
                 Assert.Equal(new[] { "E:" + Path.DirectorySeparatorChar, "F:" + Path.DirectorySeparatorChar + "REALSCAN" }, drives);
             }
         }

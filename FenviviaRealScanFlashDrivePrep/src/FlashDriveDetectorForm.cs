@@ -89,7 +89,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
          f.MainForm = mainForm;
          // Must run after the constructor, which creates the list, and before f.ShowDialog,
          // because the Load handler reads the list when the form opens.
-         drivesDetectedAtStartUp.AddRange(GalteDor.SearchWin32LogicalDrives(System.Windows.Forms.Application.StartupPath));
+         drivesDetectedAtStartUp.AddRange(GeneralUtilities.SearchWin32LogicalDrives(System.Windows.Forms.Application.StartupPath));
          f.ShowDialog(); // modal
          f.Dispose();
          // selectedOption is static and is set by the Submit and Cancel handlers before they close
@@ -111,7 +111,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep
             Console.WriteLine(driveArrived);
             Logger.Log(Logger.Info, "Drive detected.");
             string virtualDriveLetter = driveArrived;
-            string virtualVolumeName = GalteDor.GetVolumeInformation(virtualDriveLetter);
+            string virtualVolumeName = GeneralUtilities.GetVolumeInformation(virtualDriveLetter);
             string virtualNode = virtualDriveLetter + virtualVolumeName;
             Logger.Log(Logger.Info, "Drive Info: " + virtualNode);
 

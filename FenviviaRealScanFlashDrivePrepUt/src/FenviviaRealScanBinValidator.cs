@@ -123,7 +123,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep.Utilities
                         // This should be the PXA Flash File ID.
                         byte[] id = new byte[4];
                         fileObj.Read(id, 0, 4);
-                        string PxaFlashId = GalteDor.ConvertByteArrayToHexString(id);
+                        string PxaFlashId = GeneralUtilities.ConvertByteArrayToHexString(id);
                         
                         // If the ID does not match, no branch returns here. Control leaves the try
                         // block through finally and reaches the -1 return at the end of the
@@ -137,7 +137,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep.Utilities
                             fileObj.Seek(1036, SeekOrigin.Begin);
                             byte[] signature = new byte[4];
                             fileObj.Read(signature, 0, 4);
-                            string firmwareSignature = GalteDor.ConvertByteArrayToHexString(signature);
+                            string firmwareSignature = GeneralUtilities.ConvertByteArrayToHexString(signature);
                             Logger.Log(Logger.Info, "Flash File signature: " + firmwareSignature);
                             // The stream is closed before returning. The finally block closes it
                             // again, and closing an already closed FileStream has no effect.
@@ -229,7 +229,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep.Utilities
                         fileObj.Read(signature, 0, 4);
                         // As in IsPxaBin, the signature is read as hex text, so bytes 0x37 0x38
                         // 0x37 0x38 give "0x37383738".
-                        string firmwareSignature = GalteDor.ConvertByteArrayToHexString(signature);
+                        string firmwareSignature = GeneralUtilities.ConvertByteArrayToHexString(signature);
                         
                         fileObj.Flush();
                         fileObj.Close();
@@ -295,7 +295,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep.Utilities
                         fileObj.Seek(1036, SeekOrigin.Begin);
                         byte[] signature = new byte[4];
                         fileObj.Read(signature, 0, 4);
-                        string firmwareSignature = GalteDor.ConvertByteArrayToHexString(signature);
+                        string firmwareSignature = GeneralUtilities.ConvertByteArrayToHexString(signature);
                         
                         
                         fileObj.Flush();
@@ -358,7 +358,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep.Utilities
                         fileObj.Seek(1036, SeekOrigin.Begin);
                         byte[] signature = new byte[4];
                         fileObj.Read(signature, 0, 4);
-                        string firmwareSignature = GalteDor.ConvertByteArrayToHexString(signature);
+                        string firmwareSignature = GeneralUtilities.ConvertByteArrayToHexString(signature);
                         
                         fileObj.Flush();
                         fileObj.Close();
@@ -456,10 +456,10 @@ namespace Fenvivia.RealScan.FlashDrivePrep.Utilities
 
                                 // The CRC16 is seeded with 0 and covers all 512 data bytes,
                                 // excluding the trailer.
-                                ushort computedcrc16 = GalteDor.ComputeCrc16(0, eeprom, 512);
+                                ushort computedcrc16 = GeneralUtilities.ComputeCrc16(0, eeprom, 512);
                                 Logger.Log(Logger.Info, "File's Computed CRC16: " + computedcrc16);
                                 
-                                ushort crc16 = (ushort)GalteDor.Pack(crcInByte); 
+                                ushort crc16 = (ushort)GeneralUtilities.Pack(crcInByte); 
                                 Logger.Log(Logger.Info, "File's CRC16: " + crc16);
 
                                 if (computedcrc16 == crc16)
@@ -516,7 +516,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep.Utilities
                                 // hex text.
                                 fileObj.Seek(512, SeekOrigin.Begin);
                                 fileObj.Read(signature, 0, 2);
-                                string eepromSignature = GalteDor.ConvertByteArrayToHexString(signature);
+                                string eepromSignature = GeneralUtilities.ConvertByteArrayToHexString(signature);
                                 Logger.Log(Logger.Info, "Extracted Signature: " + eepromSignature);
                                 if (string.Compare(eepromSignature, EepromParam1Signature) == 0)
                                 {
@@ -528,7 +528,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep.Utilities
                                     // therefore read from bytes 514..515.
                                     fileObj.Seek(0, SeekOrigin.Current);
                                     fileObj.Read(byteLength, 0, 2);
-                                    string byteLengthInHexString = GalteDor.ConvertByteArrayToHexString(byteLength);
+                                    string byteLengthInHexString = GeneralUtilities.ConvertByteArrayToHexString(byteLength);
                                     Logger.Log(Logger.Info, "Extracted Byte Length: " + byteLengthInHexString + " bytes");
 
                                     if (string.Compare(byteLengthInHexString, EepromParamValidByteLength) == 0)
@@ -547,10 +547,10 @@ namespace Fenvivia.RealScan.FlashDrivePrep.Utilities
                                         crcInByte[1] = (byte)fileObj.ReadByte();
                                         crcInByte[0] = (byte)fileObj.ReadByte();
 
-                                        ushort computedcrc16 = GalteDor.ComputeCrc16(0, eeprom, 1028);
+                                        ushort computedcrc16 = GeneralUtilities.ComputeCrc16(0, eeprom, 1028);
                                         Logger.Log(Logger.Info, "File's Computed CRC16: " + computedcrc16);
 
-                                        ushort crc16 = (ushort)GalteDor.Pack(crcInByte); 
+                                        ushort crc16 = (ushort)GeneralUtilities.Pack(crcInByte); 
                                         Logger.Log(Logger.Info, "File's CRC16: " + crc16);
 
 										// On a match this returns without closing here; the
@@ -597,7 +597,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep.Utilities
                                 // field follows at 1030..1031.
                                 fileObj.Seek(1028, SeekOrigin.Begin);
                                 fileObj.Read(signature, 0, 2);
-                                string eepromSignature = GalteDor.ConvertByteArrayToHexString(signature);
+                                string eepromSignature = GeneralUtilities.ConvertByteArrayToHexString(signature);
                                 Logger.Log(Logger.Info, "Extracted Signature: " + eepromSignature);
                                 if (string.Compare(eepromSignature, EepromParam2Signature) == 0)
                                 {
@@ -606,7 +606,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep.Utilities
                                     byte[] byteLength = new byte[2];
                                     fileObj.Seek(0, SeekOrigin.Current);
                                     fileObj.Read(byteLength, 0, 2);
-                                    string byteLengthInHexString = GalteDor.ConvertByteArrayToHexString(byteLength);
+                                    string byteLengthInHexString = GeneralUtilities.ConvertByteArrayToHexString(byteLength);
                                     Logger.Log(Logger.Info, "Extracted Byte Length: " + byteLengthInHexString + " bytes");
 
                                     if (string.Compare(byteLengthInHexString, EepromParamValidByteLength) == 0)
@@ -625,10 +625,10 @@ namespace Fenvivia.RealScan.FlashDrivePrep.Utilities
                                         crcInByte[1] = (byte)fileObj.ReadByte();
                                         crcInByte[0] = (byte)fileObj.ReadByte();
 
-                                        ushort computedcrc16 = GalteDor.ComputeCrc16(0, eeprom, 1544);
+                                        ushort computedcrc16 = GeneralUtilities.ComputeCrc16(0, eeprom, 1544);
                                         Logger.Log(Logger.Info, "File's Computed CRC16: " + computedcrc16);
 
-                                        ushort crc16 = (ushort)GalteDor.Pack(crcInByte);
+                                        ushort crc16 = (ushort)GeneralUtilities.Pack(crcInByte);
                                         Logger.Log(Logger.Info, "File's CRC16: " + crc16);
 
 										if (computedcrc16 == crc16)

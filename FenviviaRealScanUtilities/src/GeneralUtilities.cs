@@ -5,7 +5,7 @@ using System.Text;
 
 namespace Fenvivia.RealScan.Utilities
 {
-    public class GalteDor
+    public class GeneralUtilities
     {
         /// <summary>
         /// Defined constants for DriveType;
