@@ -73,9 +73,7 @@ namespace Fenvivia.RealScan.Utilities
         {
             // Throws if dec is not a decimal integer; negative values come out as two's-complement
             // hex, for example -1 gives FFFFFFFF.
-            int Dec = int.Parse(dec);
-            string Hex = Dec.ToString("x");
-            return Hex.ToUpper();
+            return int.Parse(dec).ToString("x").ToUpper();
         }        
 
         /// <summary>
@@ -190,7 +188,7 @@ namespace Fenvivia.RealScan.Utilities
             string bit = Convert.ToString(n, 2);
             while (true)
             {
-                if (bit.Length >= (bytectr * 8))
+                if (bit.Length >= (bytectr * NumOfBitsInAByte))
                     break;
                 bit = "0" + bit;
             }
@@ -279,7 +277,7 @@ namespace Fenvivia.RealScan.Utilities
             int cnt;
             // Only whole groups of 8 characters are used; trailing characters are ignored. Input
             // shorter than 8 yields one zero byte.
-            int ctr = (int)bitstring.Length / 8;
+            int ctr = bitstring.Length / NumOfBitsInAByte;
 
             byte[] val;
             
@@ -299,7 +297,7 @@ namespace Fenvivia.RealScan.Utilities
 
             for (int indxctr = 0; indxctr < ctr; ++indxctr)
             {               
-                for (cnt = 0; cnt < 8; ++cnt)
+                for (cnt = 0; cnt < NumOfBitsInAByte; ++cnt)
                 {
                     // Any character other than '1' counts as a 0 bit.
                     if (array[index] == '1')
@@ -406,7 +404,7 @@ namespace Fenvivia.RealScan.Utilities
                 }
             }
             // The result has no leading zero, for example 0x5 rather than 0x05.
-            return ("0x" + ConvertDecimalToHex((string)("" + hex)));
+            return ("0x" + ConvertDecimalToHex("" + hex));
         }
 
         /// <summary>
@@ -417,8 +415,6 @@ namespace Fenvivia.RealScan.Utilities
         /// <returns></returns>
         public static string ConvertOneByteHexToBitString(string oneByteHex)
         {
-            string bitstring = null;
-
             // Remove first two chars of the string;
             if (oneByteHex.StartsWith("0x"))
             {
@@ -437,11 +433,11 @@ namespace Fenvivia.RealScan.Utilities
                 return null;
             }
             // Perform bit pattern;
-            byte value = (byte)((int)oneByteHex[0] & 0xF);
+            byte value = (byte)(oneByteHex[0] & 0xF);
 
 
             value = (byte)(value << 4); // shift four bits;
-            value = (byte)(value | (byte)((int)(oneByteHex[1] & 0xF)));
+            value = (byte)(value | (byte)(oneByteHex[1] & 0xF));
 
             // For a letter digit the nibble is off by 9 ('A' gives 1, wanted 10), so 0x09 is added
             // per letter position; for example "AC" gives 0x13 + 0x99 = 0xAC.
@@ -461,9 +457,7 @@ namespace Fenvivia.RealScan.Utilities
                 }
             }
 
-            bitstring = HexToBitstring(value);
-
-            return bitstring;
+            return HexToBitstring(value);
         }
 
         /// <summary>
@@ -488,9 +482,9 @@ namespace Fenvivia.RealScan.Utilities
                dec = (byte)(dec / 2);
                cnt--;
            }
-           for (int nCnt = 0; nCnt < 8; ++nCnt)
+           for (int nCnt = 0; nCnt < NumOfBitsInAByte; ++nCnt)
            {
-               bitstring = bitstring + (char)array[nCnt];
+               bitstring = bitstring + array[nCnt];
            }
            return bitstring;
        }
@@ -511,16 +505,13 @@ namespace Fenvivia.RealScan.Utilities
             hex.Append("0x");
             for (int byteCnt = 0; byteCnt < rawBytes.Length; ++byteCnt)
             {
-                int currDigit = (int)(rawBytes[byteCnt] >> 4) & 0xF;
+                int currDigit = (rawBytes[byteCnt] >> 4) & 0xF;
                 hex.Append(hexDigits[currDigit]);
                 currDigit = rawBytes[byteCnt] & 0xF;
                 hex.Append(hexDigits[currDigit]);
             }
-            // Assign the computed Hexadecimal string to return variable.
-            string hexString = hex.ToString();
-
             // Return the Hexadecimal string.
-            return hexString;
+            return hex.ToString();
         }      
 
         /// <summary>
@@ -709,10 +700,7 @@ namespace Fenvivia.RealScan.Utilities
              volumeNameBuff, ref serialNumber, ref maxFileNameLen, 
              ref fileSystemFlags, fileSystemName, fileSystemNameBuff); 
 
-          string vol = string.Empty;
-          vol += volumeName;
-
-          return vol;
+          return volumeName.ToString();
        }
      }
 }
