@@ -51,8 +51,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep.Utilities
         /// </summary>
         public static string ModifyFileExtension(string filePath, string newExtension)
         {
-            string fileWithNewExtension = Path.ChangeExtension(filePath, newExtension);
-            return fileWithNewExtension;
+            return Path.ChangeExtension(filePath, newExtension);
         }
     }
 }

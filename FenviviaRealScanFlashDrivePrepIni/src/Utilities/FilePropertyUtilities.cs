@@ -50,9 +50,7 @@ namespace Fenvivia.RealScan.FlashDrivePrep.Utilities
         /// </summary>
         public static string ModifyFileExtension(string filePath, string newExtension)
         {
-            string modifiedFilenameWithTemporaryExtension = Path.ChangeExtension(filePath, newExtension);
-
-            return modifiedFilenameWithTemporaryExtension;
+            return Path.ChangeExtension(filePath, newExtension);
         }
     }
 }
